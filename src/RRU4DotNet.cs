@@ -131,6 +131,49 @@ namespace RRU4DotNet
         public byte ubMoreWords;
     };
 
+    /// <summary>
+    /// Antenna mode, set apart for synchronous and for asynchronous commands.
+    /// </summary>
+    public enum tAntennaMode : byte
+    {
+        AM_SingleAntenna,
+        AM_Multiplex
+    };
+
+    /// <summary>
+    /// AES modes the security module encrypts and decrypts with.
+    /// </summary>
+    public enum tAESMode : byte
+    {
+        AESM_ECB,
+        AESM_CBC
+    };
+
+    /// <summary>
+    /// Card settings of an RS485 I/O card.
+    /// </summary>
+    public struct tCardConfig
+    {
+    };
+
+    /// <summary>
+    /// Tells whether a tag or message is coming into or going out of the field.
+    /// </summary>
+    public enum tComingGoingFlag : byte
+    {
+        CGF_Coming,
+        CGF_Going
+    };
+
+    /// <summary>
+    /// The reader's command function mode: normal commands, or direct (low-level) commands.
+    /// </summary>
+    public enum tCommandFunctionMode : byte
+    {
+        CFM_Normal,
+        CFM_Direct
+    };
+
     public enum tETSIPortChannelSwitchingMode : byte
     {
         EPCSW_Mode0,
