@@ -16,7 +16,7 @@ namespace RRU4DotNet {
           // A true return from the native wrapper means the command could not be sent. It maps to
           // REC_CommunicationError, and false maps to REC_NoError. Every starter in this class
           // follows the same inverted convention, so keep the ternary order if you copy it.
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncUntraceableAny(m_pPort, udwPassword, bU, ubEPC, ubTID, bUser, ubRange) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncUntraceableAny(udwPassword, bU, ubEPC, ubTID, bUser, ubRange) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -81,7 +81,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncReadBufferAny(m_pPort, udwPassword, uwWordPointer, uwBitCount) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncReadBufferAny(udwPassword, uwWordPointer, uwBitCount) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -135,7 +135,7 @@ namespace RRU4DotNet {
             if (0xFF >= (UInt32)iLength) {
               // The buffer size is given in bytes, two per word. For example, 3 words allocate 6
               // bytes.
-              puwData = (UInt16*)CRRU4SharpAsyncWrapper.malloc((UInt32)(iLength << 1));
+              puwData = (UInt16*)Module1.malloc((UInt32)(iLength << 1));
               if (null != puwData) {
                 IntPtr ptrData = (IntPtr)puwData;
                 // Marshal.Copy has no UInt16 overload. Casting through object reinterprets the
@@ -151,11 +151,11 @@ namespace RRU4DotNet {
           // The device command is sent only if the length check and the allocation both succeeded.
           // Otherwise the earlier error code is returned.
           if (tReaderErrorCode.REC_NoError == enReaderErrorCode) {
-            enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncReadAfterWriteAny(m_pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (Byte)iLength, puwData) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+            enReaderErrorCode = m_pPort->ASyncReadAfterWriteAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (Byte)iLength, puwData) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
           }
           // This runs on every path that had a port, including when no buffer was allocated. The
           // native layer does not keep the buffer after the call returns.
-          CRRU4SharpAsyncWrapper.free(puwData);
+          Module1.free(puwData);
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -198,7 +198,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncReadDataRaw(m_pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncReadDataRaw(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -256,7 +256,7 @@ namespace RRU4DotNet {
             // The length is trimmed to the needed byte count, so the buffer never holds more than
             // the bit length covers.
             udwLength = ((UInt32)(uwMessageBitLength + 7)) / 8;
-            pubMessage = (Byte*)CRRU4SharpAsyncWrapper.malloc(udwLength);
+            pubMessage = (Byte*)Module1.malloc(udwLength);
             if (null != pubMessage) {
               IntPtr ptrMessage = (IntPtr)pubMessage;
               Marshal.Copy(rgubMessage, 0, ptrMessage, (int)udwLength);
@@ -272,11 +272,11 @@ namespace RRU4DotNet {
         if ((0 != uwMessageBitLength) && (0 == udwLength)) {
           enReaderErrorCode = tReaderErrorCode.REC_WrongParameters;
         } else if (tReaderErrorCode.REC_NoError == enReaderErrorCode) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncReadAndAuthenticateAny(m_pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount, ubCSI, uwMessageBitLength, pubMessage) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncReadAndAuthenticateAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount, ubCSI, uwMessageBitLength, pubMessage) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         }
         // The buffer is released on every path once a port exists, whether or not the native call
         // was made.
-        CRRU4SharpAsyncWrapper.free(pubMessage);
+        Module1.free(pubMessage);
       } else {
         enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
       }
@@ -317,7 +317,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncSJ5511ActivateSecureModeAny(m_pPort, udwPassword, ubRFU) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncSJ5511ActivateSecureModeAny(udwPassword, ubRFU) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -364,14 +364,14 @@ namespace RRU4DotNet {
           int iLength = rgubR96.Length;
           if (12 == iLength) {
             // The fixed 12-byte buffer matches the length checked just above.
-            pubR96 = (Byte*)CRRU4SharpAsyncWrapper.malloc(12);
+            pubR96 = (Byte*)Module1.malloc(12);
             if (null != pubR96) {
               IntPtr ptrR96 = (IntPtr)pubR96;
               Marshal.Copy(rgubR96, 0, ptrR96, 12);
-              enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncSJ5511AuthenticateOBUAny(m_pPort, udwPassword, bTC, ubRFU, pubR96) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+              enReaderErrorCode = m_pPort->ASyncSJ5511AuthenticateOBUAny(udwPassword, bTC, ubRFU, pubR96) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
               // The buffer is freed only after the native call has returned. It is not freed when
               // the allocation failed, because then there is nothing to free.
-              CRRU4SharpAsyncWrapper.free(pubR96);
+              Module1.free(pubR96);
             } else {
               enReaderErrorCode = tReaderErrorCode.REC_NoMemory;
             }
@@ -422,7 +422,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncNXPG2XReadProtectAny(m_pPort, udwPassword) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncNXPG2XReadProtectAny(udwPassword) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -465,7 +465,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncNXPG2XResetReadProtectAny(m_pPort, udwPassword) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncNXPG2XResetReadProtectAny(udwPassword) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -507,7 +507,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncNXPG2XChangeEASAny(m_pPort, udwPassword, ubEASAlarmBit) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncNXPG2XChangeEASAny(udwPassword, ubEASAlarmBit) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -550,7 +550,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncNXPG2XEASAlarm(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncNXPG2XEASAlarm() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }
@@ -594,7 +594,7 @@ namespace RRU4DotNet {
 
       unsafe {
         if (null != m_pPort) {
-          enReaderErrorCode = CRRU4SharpAsyncWrapper.ASyncStopCommand(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+          enReaderErrorCode = m_pPort->ASyncStopCommand() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
         } else {
           enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
         }

@@ -12,7 +12,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qb(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->ASyncGetTagRate() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 // Keeps this instance reachable until the native call has returned, so the
                 // finalizer cannot release the port while the call is still using it.
                 global::System.GC.KeepAlive(this);
@@ -45,7 +45,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qd(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->GetAntennaList() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -74,7 +74,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qf(m_pPort, ubPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->SetAntenna(ubPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -99,7 +99,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qh(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->SelectFrequencyAndSwitchCarrierOn() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -128,7 +128,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qj(m_pPort, udwFrequency) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->SetFrequency(udwFrequency) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -149,7 +149,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.ql(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->GetNoiseValue() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -173,7 +173,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qn(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->GetETSILBTReferenceNoiseValue() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -202,7 +202,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qp(m_pPort, (global::tOnOffFlag)enOnOffFlag) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->CarrierOnOff((global::tOnOffFlag)enOnOffFlag) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -223,7 +223,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qr(m_pPort, (global::tOnOffFlag)enOnOffFlag) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->RandomModulationOnOff((global::tOnOffFlag)enOnOffFlag) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -244,7 +244,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qt(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->MeasureTxPower() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -268,7 +268,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qv(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->MeasureRxPower() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -289,7 +289,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qx(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->MeasureVSWR() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -314,7 +314,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.qz(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->StartInventory() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -339,7 +339,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rb(m_pPort, ubFlags) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->OpenNoninventoriedTag(ubFlags) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -388,7 +388,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rf(m_pPort, uwTimeToRead) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->DirectBulkGetEPCs(uwTimeToRead) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -414,7 +414,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rh(m_pPort, uwHandle, udwPassword) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->ExecuteAccessSequence(uwHandle, udwPassword) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -439,7 +439,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rj(m_pPort, uwHandle, udwPassword, ubRecommissioningBits) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->ExecuteKillSequence(uwHandle, udwPassword, ubRecommissioningBits) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -464,7 +464,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rl(m_pPort, uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, uwData) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->ExecuteWriteSequence(uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, uwData) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -512,7 +512,7 @@ namespace RRU4DotNet
                             // longer array are ignored. For example, 13 bits with a 4-byte array
                             // copies 2 bytes.
                             udwMaskByteLength = (uint)((ubMaskBitLength + 7) / 8);
-                            pubMask = (byte*)global::Module1.malloc(udwMaskByteLength);
+                            pubMask = (byte*)Module1.malloc(udwMaskByteLength);
                             if (null != pubMask)
                             {
                                 global::System.IntPtr intPtrMask = (global::System.IntPtr)pubMask;
@@ -539,11 +539,11 @@ namespace RRU4DotNet
                     {
                         // The command is sent only when validation and the allocation both
                         // succeeded; otherwise the earlier error code is returned.
-                        eReaderErrorCode = (global::Module1.rn(m_pPort, ubTarget, ubAction, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubMaskBitLength, pubMask) ? global::RRU4DotNet.tReaderErrorCode.REC_CommunicationError : global::RRU4DotNet.tReaderErrorCode.REC_NoError);
+                        eReaderErrorCode = (m_pPort->TxGen2CommandSelect(ubTarget, ubAction, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubMaskBitLength, pubMask) ? global::RRU4DotNet.tReaderErrorCode.REC_CommunicationError : global::RRU4DotNet.tReaderErrorCode.REC_NoError);
                     }
                     // Runs on every path, including the error paths where pubMask is still null,
                     // so the buffer is freed after the native call whatever the outcome.
-                    global::Module1.free(pubMask);
+                    Module1.free(pubMask);
                 }
                 else
                 {
@@ -574,7 +574,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rp(m_pPort, uwHandle) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->TxGen2CommandACK(uwHandle) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -584,12 +584,20 @@ namespace RRU4DotNet
         {
             m_pResultHandlerTxGen2CommandACK = pResultHandlerTxGen2CommandACK;
         }
+        /// <summary>
+        /// The answer carries what the tag backscatters on ACK: its PC and its EPC.
+        /// </summary>
+        private unsafe void ResultHandlerTxGen2CommandACKNative(global::tResultFlag enResultFlag, byte ubPCWordLength, ushort* puwPC, byte ubEPCWordLength, ushort* puwEPC, CPort* pPort, void* pTag)
+        {
+            RRU4DotNet.CRRU4.tDelegateResultHandlerTxGen2CommandACK pResultHandlerTxGen2CommandACK = m_pResultHandlerTxGen2CommandACK;
+            pResultHandlerTxGen2CommandACK?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, CopyWords(puwPC, ubPCWordLength), new RRU4DotNet.CEPC(CopyWords(puwEPC, ubEPCWordLength)));
+        }
 
         public RRU4DotNet.tReaderErrorCode TxGen2CommandNAK()
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rr(m_pPort) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->TxGen2CommandNAK() ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -610,7 +618,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rt(m_pPort, uwHandle) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->TxGen2CommandReqRN(uwHandle) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -635,7 +643,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rv(m_pPort, uwHandle, uwEcryptedPassword) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->TxGen2CommandAccess(uwHandle, uwEcryptedPassword) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }
@@ -659,7 +667,7 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (global::Module1.rx(m_pPort, uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubWordCount) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = ((m_pPort != null) ? (m_pPort->TxGen2CommandRead(uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubWordCount) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError) : RRU4DotNet.tReaderErrorCode.REC_NotInitialized);
                 global::System.GC.KeepAlive(this);
                 return enReaderErrorCode;
             }

@@ -25,7 +25,7 @@ namespace RRU4DotNet
           {
              // A true result from the native export means the command could not be sent. It maps
              // to REC_CommunicationError, and false means success.
-             if (Export_TxGen2CommandWrite(pPort, uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, uwEncryptedData))
+             if (pPort->TxGen2CommandWrite(uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, uwEncryptedData))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -75,7 +75,7 @@ namespace RRU4DotNet
           if (pPort != null)
           {
              // A true result means the kill command could not be sent to the reader.
-             if (Export_TxGen2CommandKill(pPort, uwHandle, uwEncryptedKillPassword, ubRecommissioningBits, ubSecondKillFlag))
+             if (pPort->TxGen2CommandKill(uwHandle, uwEncryptedKillPassword, ubRecommissioningBits, ubSecondKillFlag))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -117,7 +117,7 @@ namespace RRU4DotNet
           {
              // The payload word is passed through unchanged. This method does not check its bit
              // layout.
-             if (Export_TxGen2CommandLock(pPort, uwHandle, udwPayload))
+             if (pPort->TxGen2CommandLock(uwHandle, udwPayload))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -173,7 +173,7 @@ namespace RRU4DotNet
                    // Allocates two bytes per 16-bit word on the native heap. For example, 3 words
                    // need 3 << 1 = 6 bytes. The length was checked against 255 just above, so the
                    // shift cannot overflow.
-                   pguwData = (System.UInt16 *)malloc((uint)(lenArrayData << 1));
+                   pguwData = (System.UInt16 *)Module1.malloc((uint)(lenArrayData << 1));
                    if (pguwData != null)
                    {
                       System.IntPtr dst = (System.IntPtr)(void *)pguwData;
@@ -193,7 +193,7 @@ namespace RRU4DotNet
              {
                 // A null or empty array still reaches the native call, with a null pointer and a
                 // count of zero.
-                if (Export_TxGen2CommandBlockWrite(m_pPort, uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, (System.Byte)lenArrayData, pguwData))
+                if (m_pPort->TxGen2CommandBlockWrite(uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, (System.Byte)lenArrayData, pguwData))
                    rv = tReaderErrorCode.REC_CommunicationError;
                 else
                    rv = tReaderErrorCode.REC_NoError;
@@ -201,7 +201,7 @@ namespace RRU4DotNet
 
              // Runs on every path inside the initialized branch, including when the buffer was
              // never allocated and the pointer is still null.
-             free((void *)(pguwData));
+             Module1.free((void *)(pguwData));
           }
           else
              rv = tReaderErrorCode.REC_NotInitialized;
@@ -240,7 +240,7 @@ namespace RRU4DotNet
           if (pPort != null)
           {
              // ubWordCount is passed as given. A count of zero is not rejected here.
-             if (Export_TxGen2CommandBlockErase(pPort, uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubWordCount))
+             if (pPort->TxGen2CommandBlockErase(uwHandle, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubWordCount))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -283,7 +283,7 @@ namespace RRU4DotNet
           {
              // The query parameters are passed straight through as bytes, and no range is checked
              // here.
-             if (Export_TxGen2CommandQuery(pPort, ubDivideRatio, ubMillerMode, ubTRext, ubSel, ubSession, ubTarget, ubInitialQ))
+             if (pPort->TxGen2CommandQuery(ubDivideRatio, ubMillerMode, ubTRext, ubSel, ubSession, ubTarget, ubInitialQ))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -327,7 +327,7 @@ namespace RRU4DotNet
           CPort *pPort = m_pPort;
           if (pPort != null)
           {
-             if (Export_TxGen2CommandQueryAdjust(pPort, ubSession, ubAdjustValue))
+             if (pPort->TxGen2CommandQueryAdjust(ubSession, ubAdjustValue))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -367,7 +367,7 @@ namespace RRU4DotNet
           CPort *pPort = m_pPort;
           if (pPort != null)
           {
-             if (Export_TxGen2CommandQueryRep(pPort, ubSession))
+             if (pPort->TxGen2CommandQueryRep(ubSession))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -420,7 +420,7 @@ namespace RRU4DotNet
                         // Only the bytes the bit length needs are copied. Any extra bytes at the
                         // end of a longer array are ignored.
                         lenArrayMessage = (uint)((uwMessageLength + 7) / 8);
-                        pgubMessage = (System.Byte *)malloc(lenArrayMessage);
+                        pgubMessage = (System.Byte *)Module1.malloc(lenArrayMessage);
                         if (pgubMessage != null)
                         {
                            System.IntPtr dst = (System.IntPtr)(void *)pgubMessage;
@@ -439,7 +439,7 @@ namespace RRU4DotNet
                      rv = tReaderErrorCode.REC_WrongParameters;
                   else if (tReaderErrorCode.REC_NoError == rv)
                   {
-                     if (Export_TxGen2CommandAuthenticate(m_pPort, uwHandle, ubCSI, uwMessageLength, pgubMessage))
+                     if (m_pPort->TxGen2CommandAuthenticate(uwHandle, ubCSI, uwMessageLength, pgubMessage))
                         rv = tReaderErrorCode.REC_CommunicationError;
                      else
                         rv = tReaderErrorCode.REC_NoError;
@@ -447,7 +447,7 @@ namespace RRU4DotNet
 
                   // Reached on every path inside the initialized branch, whether or not a buffer
                   // was allocated.
-                  free(pgubMessage);
+                  Module1.free(pgubMessage);
           }
           else
              rv = tReaderErrorCode.REC_NotInitialized;
@@ -503,18 +503,18 @@ namespace RRU4DotNet
                 // or null, gives REC_WrongParameters before any allocation is made.
                 if (12 == lenArrayR96)
                 {
-                   System.Byte *pgubR96 = (System.Byte *)malloc(12);
+                   System.Byte *pgubR96 = (System.Byte *)Module1.malloc(12);
                    if (pgubR96 != null)
                    {
                       System.IntPtr dst = (System.IntPtr)(void *)pgubR96;
                       Marshal.Copy(rgubR96, 0, dst, 12);
-                      if (Export_TxSJ5511AuthenticateOBU(m_pPort, uwHandle, bTC, ubRFU, pgubR96))
+                      if (m_pPort->TxSJ5511AuthenticateOBU(uwHandle, bTC, ubRFU, pgubR96))
                          rv = tReaderErrorCode.REC_CommunicationError;
                       else
                          rv = tReaderErrorCode.REC_NoError;
                       // The buffer is freed right after the synchronous native call. Nothing keeps
                       // the pointer after this method returns.
-                      free(pgubR96);
+                      Module1.free(pgubR96);
                    }
                    else
                       rv = tReaderErrorCode.REC_NoMemory;
@@ -581,18 +581,18 @@ namespace RRU4DotNet
                 // The same 12-byte (96-bit) rule applies here as in TxSJ5511AuthenticateOBU.
                 if (12 == lenArrayR96)
                 {
-                   System.Byte *pgubR96 = (System.Byte *)malloc(12);
+                   System.Byte *pgubR96 = (System.Byte *)Module1.malloc(12);
                    if (pgubR96 != null)
                    {
                       System.IntPtr dst = (System.IntPtr)(void *)pgubR96;
                       Marshal.Copy(rgubR96, 0, dst, 12);
-                      if (Export_OpenNoninventoriedTagAndSJ5511AuthenticateOBU(m_pPort, ubFlags, bTC, ubRFU, pgubR96))
+                      if (m_pPort->OpenNoninventoriedTagAndSJ5511AuthenticateOBU(ubFlags, bTC, ubRFU, pgubR96))
                          rv = tReaderErrorCode.REC_CommunicationError;
                       else
                          rv = tReaderErrorCode.REC_NoError;
                       // Freed directly after the native call returns, on the success and failure
                       // results alike.
-                      free(pgubR96);
+                      Module1.free(pgubR96);
                    }
                    else
                       rv = tReaderErrorCode.REC_NoMemory;
@@ -611,7 +611,6 @@ namespace RRU4DotNet
       }
 
       #region ResultHandlerOpenNoninventoriedTagAndSJ5511AuthenticateOBU delegate stuff
-      public delegate void tDelegateResultHandlerOpenNoninventoriedTagAndSJ5511AuthenticateOBU(CRRU4 sender, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
       public void SetResultHandlerOpenNoninventoriedTagAndSJ5511AuthenticateOBU(tDelegateResultHandlerOpenNoninventoriedTagAndSJ5511AuthenticateOBU pResultHandlerOpenNoninventoriedTagAndSJ5511AuthenticateOBU)
       {
          m_pResultHandlerOpenNoninventoriedTagAndSJ5511AuthenticateOBU = pResultHandlerOpenNoninventoriedTagAndSJ5511AuthenticateOBU;
@@ -656,7 +655,7 @@ namespace RRU4DotNet
                      {
                         // Only the needed bytes are copied, and extra array elements are ignored.
                         lenArrayData = (uint)((ubBitCount + 7) / 8);
-                        pgubData = (System.Byte *)malloc(lenArrayData);
+                        pgubData = (System.Byte *)Module1.malloc(lenArrayData);
                         if (pgubData != null)
                         {
                            System.IntPtr dst = (System.IntPtr)(void *)pgubData;
@@ -677,7 +676,7 @@ namespace RRU4DotNet
                   {
                      // ubAnswerBitCount and ubFlagRegister are passed through without being
                      // checked.
-                     if (Export_TxGen2CommandCustomCommand(m_pPort, ubBitCount, pgubData, ubAnswerBitCount, ubFlagRegister))
+                     if (m_pPort->TxGen2CommandCustomCommand(ubBitCount, pgubData, ubAnswerBitCount, ubFlagRegister))
                         rv = tReaderErrorCode.REC_CommunicationError;
                      else
                         rv = tReaderErrorCode.REC_NoError;
@@ -685,7 +684,7 @@ namespace RRU4DotNet
 
                   // Freed on every path after the native call, including when nothing was
                   // allocated.
-                  free(pgubData);
+                  Module1.free(pgubData);
           }
           else
              rv = tReaderErrorCode.REC_NotInitialized;
@@ -730,7 +729,7 @@ namespace RRU4DotNet
           {
              // This switches the reader's test modulation. The result only says whether the
              // command was sent, and the outcome arrives through the handler.
-             if (Export_EN302208TestmodulationOnOff(pPort, (global::tOnOffFlag)enOnOffFlag))
+             if (pPort->EN302208TestmodulationOnOff((global::tOnOffFlag)enOnOffFlag))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -743,7 +742,6 @@ namespace RRU4DotNet
       }
 
       #region ResultHandlerEN302208TestmodulationOnOff delegate stuff
-      public delegate void tDelegateResultHandlerEN302208TestmodulationOnOff(CRRU4 sender, tResultFlag enResultFlag);
       public void SetResultHandlerEN302208TestmodulationOnOff(tDelegateResultHandlerEN302208TestmodulationOnOff pResultHandlerEN302208TestmodulationOnOff)
       {
          m_pResultHandlerEN302208TestmodulationOnOff = pResultHandlerEN302208TestmodulationOnOff;
@@ -772,7 +770,7 @@ namespace RRU4DotNet
           if (pPort != null)
           {
              // ubCount is passed as given. This method does not check it against the bank size.
-             if (Export_SyncReadDataUntilEndOfBankAny(pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+             if (pPort->SyncReadDataUntilEndOfBankAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -785,7 +783,6 @@ namespace RRU4DotNet
       }
 
       #region ResultHandlerSyncReadDataUntilEndOfBankAny delegate stuff
-      public delegate void tDelegateResultHandlerSyncReadDataUntilEndOfBankAny(CRRU4 sender, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
       public void SetResultHandlerSyncReadDataUntilEndOfBankAny(tDelegateResultHandlerSyncReadDataUntilEndOfBankAny pResultHandlerSyncReadDataUntilEndOfBankAny)
       {
          m_pResultHandlerSyncReadDataUntilEndOfBankAny = pResultHandlerSyncReadDataUntilEndOfBankAny;
@@ -808,7 +805,6 @@ namespace RRU4DotNet
       #endregion
 
       #region ResultHandlerSyncReadDataUntilEndOfBankSpecific delegate stuff
-      public delegate void tDelegateResultHandlerSyncReadDataUntilEndOfBankSpecific(CRRU4 sender, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
       public void SetResultHandlerSyncReadDataUntilEndOfBankSpecific(tDelegateResultHandlerSyncReadDataUntilEndOfBankSpecific pResultHandlerSyncReadDataUntilEndOfBankSpecific)
       {
          m_pResultHandlerSyncReadDataUntilEndOfBankSpecific = pResultHandlerSyncReadDataUntilEndOfBankSpecific;
@@ -840,7 +836,7 @@ namespace RRU4DotNet
           CPort *pPort = m_pPort;
           if (pPort != null)
           {
-             if (Export_ASyncReadDataUntilEndOfBankAny(pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+             if (pPort->ASyncReadDataUntilEndOfBankAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
                 rv = tReaderErrorCode.REC_CommunicationError;
              else
                 rv = tReaderErrorCode.REC_NoError;
@@ -859,7 +855,6 @@ namespace RRU4DotNet
       /// </summary>
       public delegate void tDelegateResultHandlerASyncReadDataUntilEndOfBankAnySync(CRRU4 sender, tResultFlag enResultFlag, tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
-      public delegate void tDelegateResultHandlerASyncReadDataUntilEndOfBankAnyASync(CRRU4 sender, tComingGoingFlag enComingGoingFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
       /// <summary>
       /// Both handlers are replaced together. A null for either one clears that handler.
@@ -899,10 +894,6 @@ namespace RRU4DotNet
       #endregion
 
       #region ResultHandlerMessage delegate stuff
-      /// <summary>
-      /// The timestamp and message type are passed through as raw values from the reader.
-      /// </summary>
-      public delegate void tDelegateResultHandlerMessage(CRRU4 sender, System.UInt32 udwTimestamp, System.Byte ubMessageType, tErrorMessageId enErrorMessageId, tComingGoingFlag enComingGoingFlag);
       public void SetResultHandlerMessage(tDelegateResultHandlerMessage pResultHandlerMessage)
       {
          m_pResultHandlerMessage = pResultHandlerMessage;
@@ -920,7 +911,6 @@ namespace RRU4DotNet
       #endregion
 
       #region ResultHandlerInternalError delegate stuff
-      public delegate void tDelegateResultHandlerInternalError(CRRU4 sender, tInternalError enInternalError);
       public void SetResultHandlerInternalError(tDelegateResultHandlerInternalError pResultHandlerInternalError)
       {
          m_pResultHandlerInternalError = pResultHandlerInternalError;

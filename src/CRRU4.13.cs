@@ -19,7 +19,7 @@ namespace RRU4DotNet {
                 if(null != rgubData) { iByteArraySize = rgubData.Length; }
                 else { iByteArraySize = 0; }
                 if(0 != iByteArraySize) {
-                    pulDataBuffer = (byte*)malloc((UInt32)iByteArraySize);
+                    pulDataBuffer = (byte*)Module1.malloc((UInt32)iByteArraySize);
                     if(null != pulDataBuffer) {
                         IntPtr intPtr = new IntPtr((void*)pulDataBuffer);
                         Marshal.Copy(rgubData, 0, intPtr, iByteArraySize);
@@ -40,7 +40,7 @@ namespace RRU4DotNet {
                 }
                 // Runs on both success and failure. pulDataBuffer is null when nothing was
                 // allocated, and free accepts null.
-                free(pulDataBuffer);
+                Module1.free(pulDataBuffer);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;
@@ -215,7 +215,7 @@ namespace RRU4DotNet {
                 if(null != rgubData) { iByteArraySize = rgubData.Length; }
                 else { iByteArraySize = 0; }
                 if(0 != iByteArraySize) {
-                    pulDataBuffer = (byte*)malloc((UInt32)iByteArraySize);
+                    pulDataBuffer = (byte*)Module1.malloc((UInt32)iByteArraySize);
                     if(null != pulDataBuffer) {
                         IntPtr intPtr = new IntPtr((void*)pulDataBuffer);
                         Marshal.Copy(rgubData, 0, intPtr, iByteArraySize);
@@ -229,7 +229,7 @@ namespace RRU4DotNet {
                         returnValue = tReaderErrorCode.REC_CommunicationError;
                     }
                 }
-                free(pulDataBuffer);
+                Module1.free(pulDataBuffer);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;
@@ -277,6 +277,22 @@ namespace RRU4DotNet {
         }
 
         public void SetResultHandlerGPIOGetActionlist(tDelegateResultHandlerGPIOGetActionlist pResultHandlerGPIOGetActionlist) { m_pResultHandlerGPIOGetActionlist = pResultHandlerGPIOGetActionlist; }
+
+        /// <summary>
+        /// The flat native bytes are cut into actions of 9 bytes each, the first byte of each the
+        /// action's length.
+        /// </summary>
+        private unsafe void ResultHandlerGPIOGetActionlistNative(global::tResultFlag enResultFlag, byte ubActionlist, uint udwActionsLength, byte* pubActions, CPort* pPort, void* pTag) {
+            tDelegateResultHandlerGPIOGetActionlist pResultHandler = m_pResultHandlerGPIOGetActionlist;
+            if(null != pResultHandler) {
+                byte[][] rgrgubActions = new byte[pubActions != null ? udwActionsLength / 9 : 0][];
+                for(int i = 0; i < rgrgubActions.Length; i++) {
+                    rgrgubActions[i] = new byte[9];
+                    Marshal.Copy((IntPtr)(pubActions + i * 9), rgrgubActions[i], 0, 9);
+                }
+                pResultHandler(this, (tResultFlag)enResultFlag, ubActionlist, rgrgubActions);
+            }
+        }
 
         public void SetResultHandlerGPIOSetActionlist(tDelegateResultHandlerGPIOSetActionlist pResultHandlerGPIOSetActionlist) { m_pResultHandlerGPIOSetActionlist = pResultHandlerGPIOSetActionlist; }
 
@@ -446,6 +462,34 @@ namespace RRU4DotNet {
 
         public void SetResultHandlerGetQueryXY(tDelegateResultHandlerGetQueryXY pResultHandlerGetQueryXY) { m_pResultHandlerGetQueryXY = pResultHandlerGetQueryXY; }
 
+        /// <summary>
+        /// Each native entry of the list becomes one tQueryXY; the Flx mask holds the bytes its bit
+        /// length needs.
+        /// </summary>
+        private unsafe void ResultHandlerGetQueryXYNative(global::tResultFlag enResultFlag, stQueryXY* pstQueryXY, CPort* pPort, void* pTag) {
+            tDelegateResultHandlerGetQueryXY pResultHandler = m_pResultHandlerGetQueryXY;
+            if(null != pResultHandler) {
+                System.Collections.Generic.List<tQueryXY> rgstQueryXY = new System.Collections.Generic.List<tQueryXY>();
+                for(stQueryXY* p = pstQueryXY; p != null; p = p->pNext) {
+                    tQueryXY stQueryXY;
+                    stQueryXY.ubAction = p->ubAction;
+                    stQueryXY.ubSelType = p->ubSelType;
+                    stQueryXY.uwFastMask = p->uwFastMask;
+                    stQueryXY.bFlx = p->bFlx != 0;
+                    stQueryXY.ubFlxComp = p->ubFlxComp;
+                    stQueryXY.ubFlxMemBank = p->ubFlxMemBank;
+                    stQueryXY.udwFlxPointer = p->udwFlxPointer;
+                    stQueryXY.ubFlxLength = p->ubFlxLength;
+                    stQueryXY.rgubFlxMask = new byte[(p->ubFlxLength + 7) >> 3];
+                    Marshal.Copy((IntPtr)p->rgubFlxMask, stQueryXY.rgubFlxMask, 0, stQueryXY.rgubFlxMask.Length);
+                    stQueryXY.bFlxTruncate = p->bFlxTruncate != 0;
+                    stQueryXY.ubAckData = p->ubAckData;
+                    rgstQueryXY.Add(stQueryXY);
+                }
+                pResultHandler(this, (tResultFlag)enResultFlag, rgstQueryXY.ToArray());
+            }
+        }
+
         public void SetResultHandlerSetQueryXY(tDelegateResultHandlerSetQueryXY pResultHandlerSetQueryXY) { m_pResultHandlerSetQueryXY = pResultHandlerSetQueryXY; }
 
         private unsafe void ResultHandlerSetQueryXYNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag) {
@@ -474,6 +518,17 @@ namespace RRU4DotNet {
 
         public void SetResultHandlerGetCommunicationStandardList(tDelegateResultHandlerGetCommunicationStandardList pResultHandlerGetCommunicationStandardList) { m_pResultHandlerGetCommunicationStandardList = pResultHandlerGetCommunicationStandardList; }
 
+        private unsafe void ResultHandlerGetCommunicationStandardListNative(global::tResultFlag enResultFlag, global::tCommunicationStandard* pCommunicationStandardList, byte ubCommunicationStandardListLength, CPort* pPort, void* pTag) {
+            tDelegateResultHandlerGetCommunicationStandardList pResultHandler = m_pResultHandlerGetCommunicationStandardList;
+            if(null != pResultHandler) {
+                tCommunicationStandard[] rgCommunicationStandardList = new tCommunicationStandard[pCommunicationStandardList != null ? ubCommunicationStandardListLength : 0];
+                for(int i = 0; i < rgCommunicationStandardList.Length; i++) {
+                    rgCommunicationStandardList[i] = (tCommunicationStandard)pCommunicationStandardList[i];
+                }
+                pResultHandler(this, (tResultFlag)enResultFlag, rgCommunicationStandardList);
+            }
+        }
+
         /// <summary>
         /// Copies each managed array into its own malloc'd native buffer, sends the request and
         /// frees the buffers before returning. The returned code only reports whether the request
@@ -500,7 +555,7 @@ namespace RRU4DotNet {
                 if(null != rgubDiversificationData) { iKeyDiversificationLength = rgubDiversificationData.Length; }
                 else { iKeyDiversificationLength = 0; }
                 if(0 != iPlaintextLength) {
-                    pubPlaintext = (byte*)malloc((uint)iPlaintextLength);
+                    pubPlaintext = (byte*)Module1.malloc((uint)iPlaintextLength);
                     if(null != pubPlaintext) {
                         IntPtr intPtr = new IntPtr((void*)pubPlaintext);
                         Marshal.Copy(rgubPlaintext, 0, intPtr, iPlaintextLength);
@@ -517,7 +572,7 @@ namespace RRU4DotNet {
                     // above 255 would wrap (256 becomes 0). It is rejected with
                     // REC_WrongParameters instead, and nothing is allocated for it.
                     if(255 >= iIVLength) {
-                        pubIV = (byte*)malloc((uint)iIVLength);
+                        pubIV = (byte*)Module1.malloc((uint)iIVLength);
                         if(null != pubIV) {
                             IntPtr intPtr = new IntPtr((void*)pubIV);
                             Marshal.Copy(rgubIV, 0, intPtr, iIVLength);
@@ -537,7 +592,7 @@ namespace RRU4DotNet {
                     // also limited to 255. A 300-byte array fails here rather than being sent as
                     // length 44.
                     if(255 >= iKeyDiversificationLength) {
-                        pubKeyDiversification = (byte*)malloc((uint)iKeyDiversificationLength);
+                        pubKeyDiversification = (byte*)Module1.malloc((uint)iKeyDiversificationLength);
                         if(null != pubKeyDiversification) {
                             IntPtr intPtr = new IntPtr((void*)pubKeyDiversification);
                             Marshal.Copy(rgubDiversificationData, 0, intPtr, iKeyDiversificationLength);
@@ -564,9 +619,9 @@ namespace RRU4DotNet {
                 // The buffers are freed after the native call returns, so the driver must not keep
                 // these pointers. Every pointer was set to null before any allocation, so unused
                 // or failed buffers reach free as null, which the C runtime treats as a no-op.
-                free(pubPlaintext);
-                free(pubIV);
-                free(pubKeyDiversification);
+                Module1.free(pubPlaintext);
+                Module1.free(pubIV);
+                Module1.free(pubKeyDiversification);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;
@@ -618,7 +673,7 @@ namespace RRU4DotNet {
                 if(null != rgubDiversificationData) { iKeyDiversificationLength = rgubDiversificationData.Length; }
                 else { iKeyDiversificationLength = 0; }
                 if(0 != iCiphertextLength) {
-                    pubCiphertext = (byte*)malloc((uint)iCiphertextLength);
+                    pubCiphertext = (byte*)Module1.malloc((uint)iCiphertextLength);
                     if(null != pubCiphertext) {
                         IntPtr intPtr = new IntPtr((void*)pubCiphertext);
                         Marshal.Copy(rgubCiphertext, 0, intPtr, iCiphertextLength);
@@ -632,7 +687,7 @@ namespace RRU4DotNet {
                 // anything is sent.
                 if((0 != iIVLength) && (tReaderErrorCode.REC_NoError == returnValue)) {
                     if(255 >= iIVLength) {
-                        pubIV = (byte*)malloc((uint)iIVLength);
+                        pubIV = (byte*)Module1.malloc((uint)iIVLength);
                         if(null != pubIV) {
                             IntPtr intPtr = new IntPtr((void*)pubIV);
                             Marshal.Copy(rgubIV, 0, intPtr, iIVLength);
@@ -649,7 +704,7 @@ namespace RRU4DotNet {
                 // earlier steps succeeded.
                 if((0 != iKeyDiversificationLength) && (tReaderErrorCode.REC_NoError == returnValue)) {
                     if(255 >= iKeyDiversificationLength) {
-                        pubKeyDiversification = (byte*)malloc((uint)iKeyDiversificationLength);
+                        pubKeyDiversification = (byte*)Module1.malloc((uint)iKeyDiversificationLength);
                         if(null != pubKeyDiversification) {
                             IntPtr intPtr = new IntPtr((void*)pubKeyDiversification);
                             Marshal.Copy(rgubDiversificationData, 0, intPtr, iKeyDiversificationLength);
@@ -672,9 +727,9 @@ namespace RRU4DotNet {
                 }
                 // All three pointers start as null, so freeing them together is valid on every
                 // path, including early allocation failures.
-                free(pubCiphertext);
-                free(pubIV);
-                free(pubKeyDiversification);
+                Module1.free(pubCiphertext);
+                Module1.free(pubIV);
+                Module1.free(pubKeyDiversification);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;
@@ -789,7 +844,7 @@ namespace RRU4DotNet {
                 if(null != rgubSignedChallenge) { iSignedChallengeByteArraySize = rgubSignedChallenge.Length; }
                 else { iSignedChallengeByteArraySize = 0; }
                 if(0 != iSignedChallengeByteArraySize) {
-                    pulSignedChallengeBuffer = (byte*)malloc((UInt32)iSignedChallengeByteArraySize);
+                    pulSignedChallengeBuffer = (byte*)Module1.malloc((UInt32)iSignedChallengeByteArraySize);
                     if(null != pulSignedChallengeBuffer) {
                         IntPtr intPtr = new IntPtr((void*)pulSignedChallengeBuffer);
                         Marshal.Copy(rgubSignedChallenge, 0, intPtr, iSignedChallengeByteArraySize);
@@ -808,7 +863,7 @@ namespace RRU4DotNet {
                 }
                 // Freed whether or not the send succeeded. The pointer is null when nothing was
                 // allocated.
-                free(pulSignedChallengeBuffer);
+                Module1.free(pulSignedChallengeBuffer);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;

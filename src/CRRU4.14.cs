@@ -312,6 +312,15 @@ namespace RRU4DotNet
         }
 
 
+        /// <summary>
+        /// Hands the static result handlers to a newly created search object.
+        /// </summary>
+        static private unsafe void RegisterResultHandlers(CSearchReaderIP* pSearchReaderIP)
+        {
+            pSearchReaderIP->SetResultHandler("FoundReaderIP", Marshal.GetFunctionPointerForDelegate(m_pResultHandlerFoundReaderIPNative));
+            pSearchReaderIP->SetResultHandler("SendFactoryDefaultBroadcast", Marshal.GetFunctionPointerForDelegate(m_pResultHandlerSendFactoryDefaultBroadcastNative));
+        }
+
         static public unsafe tReaderErrorCode StopSearchReaderIP()
         {
             // The search object is shared by every instance and by the broadcast methods, so it is
@@ -336,6 +345,36 @@ namespace RRU4DotNet
         static public void SetResultHandlerFoundReaderIP(tDelegateResultHandlerFoundReaderIP pResultHandlerFoundReaderIP)
         {
             m_pResultHandlerFoundReaderIP = pResultHandlerFoundReaderIP;
+        }
+
+        /// <summary>
+        /// Copies every field of the native description of a found reader into the managed class.
+        /// </summary>
+        static private unsafe void ResultHandlerFoundReaderIPNative(global::tFoundReaderIP* pstFoundReaderIP)
+        {
+            tDelegateResultHandlerFoundReaderIP pResultHandlerFoundReaderIPTemp = m_pResultHandlerFoundReaderIP;
+            if (null != pResultHandlerFoundReaderIPTemp && null != pstFoundReaderIP)
+            {
+                tFoundReaderIP pFoundReaderIP = new tFoundReaderIP();
+                pFoundReaderIP.sNetworkName = new String(pstFoundReaderIP->rgcNetworkName);
+                pFoundReaderIP.bUseDHCP = 0 != pstFoundReaderIP->bUseDHCP;
+                pFoundReaderIP.rgubIPAddress = new Span<Byte>(pstFoundReaderIP->rgubIPAddress, 4).ToArray();
+                pFoundReaderIP.rgubSubnetMask = new Span<Byte>(pstFoundReaderIP->rgubSubnetMask, 4).ToArray();
+                pFoundReaderIP.rgubGateway = new Span<Byte>(pstFoundReaderIP->rgubGateway, 4).ToArray();
+                pFoundReaderIP.rgubMACAddress = new Span<Byte>(pstFoundReaderIP->rgubMACAddress, 6).ToArray();
+                pFoundReaderIP.sInterface = new String(pstFoundReaderIP->rgcInterface);
+                pFoundReaderIP.enConnectable = (tConnectable)pstFoundReaderIP->ubConnectable;
+                pFoundReaderIP.stIPv6.rgstIPAddresses = new tFoundReaderIPv6Address[Math.Min((int)pstFoundReaderIP->ubIPv6AddressCount, 4)];
+                for (int i = 0; i < pFoundReaderIP.stIPv6.rgstIPAddresses.Length; i++)
+                {
+                    pFoundReaderIP.stIPv6.rgstIPAddresses[i].rgubIPAddress = new Span<Byte>(pstFoundReaderIP->rgubIPv6Address + 16 * i, 16).ToArray();
+                    pFoundReaderIP.stIPv6.rgstIPAddresses[i].ubSubnetPrefixLength = pstFoundReaderIP->rgubIPv6SubnetPrefixLength[i];
+                    pFoundReaderIP.stIPv6.rgstIPAddresses[i].enConnectable = (tConnectable)pstFoundReaderIP->rgubIPv6Connectable[i];
+                }
+                pFoundReaderIP.stIPv6.rgubGateway = new Span<Byte>(pstFoundReaderIP->rgubIPv6Gateway, 16).ToArray();
+                pFoundReaderIP.sSerialNumber = new String(pstFoundReaderIP->rgcSerialNumber);
+                pResultHandlerFoundReaderIPTemp.Invoke(pFoundReaderIP);
+            }
         }
 
         static public void SetResultHandlerSendFactoryDefaultBroadcast(tDelegateResultHandlerSendFactoryDefaultBroadcast pResultHandlerSendFactoryDefaultBroadcast)
@@ -385,6 +424,7 @@ namespace RRU4DotNet
                         if (null != pSearchReaderIPTemp2)
                         {
                             pSearchReaderIPTemp2 = pSearchReaderIPTemp2->Create();
+                            RegisterResultHandlers(pSearchReaderIPTemp2);
                         }
                         else
                         {
@@ -464,6 +504,7 @@ namespace RRU4DotNet
                         if (null != pSearchReaderIPTemp2)
                         {
                             pSearchReaderIPTemp2 = pSearchReaderIPTemp2->Create();
+                            RegisterResultHandlers(pSearchReaderIPTemp2);
                         }
                         else
                         {
@@ -533,6 +574,11 @@ namespace RRU4DotNet
             // run again.
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
+        }
+
+        ~CRRU4()
+        {
+            Dispose(false);
         }
 
         // Delegates for reader commands

@@ -259,12 +259,6 @@ namespace RRU4DotNet {
 			global::tResultFlag enResultFlag, global::tStartStopHeartbeatFlag enStartStopHeartbeatFlag,
 			CPort* pPort, void* pTag);
 
-		/// <summary>
-		/// Sync variant for ReadDataUntilEndOfBankAny. It passes the result flag and heartbeat
-		/// state only.
-		/// </summary>
-		public delegate void tDelegateResultHandlerASyncReadDataUntilEndOfBankAnySync(
-			CRRU4 pRRU4, tResultFlag enResultFlag, tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 
 

@@ -340,5 +340,57 @@ namespace RRU4DotNet
         public delegate void tDelegateResultHandlerSetInitialQ(CRRU4 pRRU4, tResultFlag enResultFlag);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         unsafe private delegate void tDelegateResultHandlerSetInitialQNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerSyncWriteDataSpecificNative(global::tResultFlag enResultFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerSyncWriteMaskedDataAnyNative(global::tResultFlag enResultFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerSyncWriteMaskedDataSpecificNative(global::tResultFlag enResultFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerSyncWriteEPCSpecific(CRRU4 pRRU4, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerSyncWriteEPCSpecificNative(global::tResultFlag enResultFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerSyncWriteEPCToSingleTag(CRRU4 pRRU4, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerSyncWriteEPCToSingleTagNative(global::tResultFlag enResultFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerTxGen2CommandSelect(CRRU4 pRRU4, tResultFlag enResultFlag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandSelectNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerTxGen2CommandACK(CRRU4 pRRU4, tResultFlag enResultFlag, UInt16[] rguwPC, CEPC pEPC);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandACKNative(global::tResultFlag enResultFlag, Byte ubPCWordLength, UInt16* puwPC, Byte ubEPCWordLength, UInt16* puwEPC, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerTxGen2CommandNAK(CRRU4 pRRU4, tResultFlag enResultFlag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandNAKNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerTxGen2CommandReqRN(CRRU4 pRRU4, tResultFlag enResultFlag, UInt16 uwRN);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandReqRNNative(global::tResultFlag enResultFlag, UInt16 uwRN, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerTxGen2CommandAccess(CRRU4 pRRU4, tResultFlag enResultFlag, UInt16 uwHandle);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandAccessNative(global::tResultFlag enResultFlag, UInt16 uwHandle, CPort* pPort, void* pTag);
+        public delegate void tDelegateResultHandlerTxGen2CommandRead(CRRU4 pRRU4, tResultFlag enResultFlag, tTagErrorCode enTagErrorCode, UInt16 uwHandle, UInt16[] rguwData);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandReadNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, UInt16 uwHandle, Byte ubWordCount, UInt16* puwData, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandWriteNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, UInt16 uwHandle, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandKillNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, UInt16 uwHandle, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandLockNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, UInt16 uwHandle, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandBlockWriteNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, UInt16 uwHandle, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandBlockEraseNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, UInt16 uwHandle, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandQueryNative(global::tResultFlag enResultFlag, UInt16 uwRN, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandQueryAdjustNative(global::tResultFlag enResultFlag, UInt16 uwRN, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandQueryRepNative(global::tResultFlag enResultFlag, UInt16 uwRN, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandAuthenticateNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, UInt16 uwDataLength, Byte* pubData, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxGen2CommandCustomCommandNative(global::tResultFlag enResultFlag, Byte* pubData, UInt32 udwDataLength, CPort* pPort, void* pTag);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        unsafe private delegate void tDelegateResultHandlerTxSJ5511AuthenticateOBUNative(global::tResultFlag enResultFlag, global::tTagErrorCode enTagErrorCode, [MarshalAs(UnmanagedType.U1)] bool bTC, Byte* pubCiphertext, CPort* pPort, void* pTag);
     } /* class CRRU4 */
 }

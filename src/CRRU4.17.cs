@@ -19,11 +19,6 @@ namespace RRU4DotNet
 			tExtendedResultFlagMask enExtendedResultFlag,
 			tEPCListEntry[] rgstEPCList);
 
-		public delegate void tDelegateResultHandlerSyncReadDataSpecific(
-			CRRU4 pRRU4,
-			tResultFlag enResultFlag,
-			tExtendedResultFlagMask enExtendedResultFlag,
-			tEPCListEntry[] rgstEPCList);
 
 		public delegate void tDelegateResultHandlerSyncWriteDataSpecific(
 			CRRU4 pRRU4,

@@ -15,10 +15,10 @@ public partial class CRRU4 : IDisposable
     /// result handler, and creates the synchronisation objects for opening, closing and network
     /// discovery. No port is opened here, and no call into the native driver is made.
     /// </summary>
-    public CRRU4()
+    public unsafe CRRU4()
     {
-        // The port handle starts at zero, before any port has been opened through this instance.
-        m_pPort = 0;
+        // The port handle starts at null, before any port has been opened through this instance.
+        m_pPort = null;
         // These public result handler slots start empty, so no caller code receives results until
         // it assigns a handler itself. When the matching native handler fires, it reaches a null
         // slot unless one has been set. Each slot is paired with a field ending in Native, which
@@ -306,6 +306,7 @@ public partial class CRRU4 : IDisposable
         // for as long as native code may call it. If it is collected, a later callback can crash
         // the process. Do not replace these fields with delegates created inline at the call site.
         m_pResultHandlerGetModeNative = ResultHandlerGetModeNative;
+        m_pResultHandlerGetModeNativeProtCheck = ResultHandlerGetModeNativeProtCheck;
         // Each Native field gets its own delegate object. The method group conversion creates a
         // new delegate each time it is written, so the instance the driver receives must be read
         // from this field, not rebuilt.

@@ -7,7 +7,7 @@ namespace RRU4DotNet
 {
     public partial class CRRU4 : IDisposable
     {
-        private void DestroyReader()
+        private void ReleaseNativeResources()
         {
             this.CloseReader();
         }
@@ -30,8 +30,8 @@ namespace RRU4DotNet
                 // Change it only together with that type.
                 Module1.delete((void*)pSearchReaderIP, 112ul);
             }
-            this.m_pSearchReaderIP = null;
-            System.Threading.Monitor.Exit(this.m_csSearchReaderIP);
+            m_pSearchReaderIP = null;
+            System.Threading.Monitor.Exit(m_csSearchReaderIP);
             // Keeps this instance reachable until the native teardown has returned, so the
             // finalizer cannot run while the pointer is still in use.
             GC.KeepAlive(this);
@@ -47,6 +47,177 @@ namespace RRU4DotNet
         }
 
         /// <summary>
+        /// How long the Ethernet auto-discovery waits for a generation to answer its GetMode probe.
+        /// </summary>
+        const int EthernetAutoDiscoverTimeoutMilliseconds = 2000;
+
+        /// <summary>
+        /// Opens the port the configuration names; a port opened before is closed first. For
+        /// CT_EthernetAuto each Ethernet generation is probed with GetMode, Gen2 first, and the one
+        /// that answers is kept. nCommunicationType gives back the communication type the port was
+        /// opened with.
+        /// </summary>
+        public unsafe tReaderErrorCode ConnectReaderEx(tCommunicationConfigData pstCommunicationConfigData, ref int nCommunicationType)
+        {
+            tReaderErrorCode enReaderErrorCode;
+            m_semOpenAndClose.WaitOne();
+            try
+            {
+                if (pstCommunicationConfigData == null || pstCommunicationConfigData.enCommunicationType == tCommunicationType.CT_None)
+                {
+                    return tReaderErrorCode.REC_WrongParameters;
+                }
+                ClosePort();
+                tCommunicationType enCommunicationType = pstCommunicationConfigData.enCommunicationType;
+                CPort* pPort;
+                if (enCommunicationType == tCommunicationType.CT_EthernetAuto)
+                {
+                    m_mreEthernetAutoDiscoverGen2Done.Reset();
+                    m_mreEthernetAutoDiscoverDone.Reset();
+                    enCommunicationType = tCommunicationType.CT_EthernetGen2;
+                    pPort = ProbeEthernetGeneration(pstCommunicationConfigData, enCommunicationType);
+                    m_bDeleteGen2 = pPort == null;
+                    m_mreEthernetAutoDiscoverGen2Done.Set();
+                    if (m_bDeleteGen2)
+                    {
+                        enCommunicationType = tCommunicationType.CT_EthernetGen3;
+                        pPort = ProbeEthernetGeneration(pstCommunicationConfigData, enCommunicationType);
+                        m_bDeleteGen3 = pPort == null;
+                    }
+                    m_mreEthernetAutoDiscoverDone.Set();
+                }
+                else
+                {
+                    pPort = OpenPort(pstCommunicationConfigData, enCommunicationType);
+                }
+                if (pPort != null)
+                {
+                    m_pPort = pPort;
+                    nCommunicationType = (int)enCommunicationType;
+                    enReaderErrorCode = tReaderErrorCode.REC_NoError;
+                }
+                else
+                {
+                    enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
+                }
+            }
+            finally
+            {
+                m_semOpenAndClose.Release();
+                GC.KeepAlive(this);
+            }
+            return enReaderErrorCode;
+        }
+
+        /// <summary>
+        /// Closes and frees the port. Without an open port it returns REC_NotInitialized.
+        /// </summary>
+        public unsafe tReaderErrorCode DisconnectReader()
+        {
+            m_semOpenAndClose.WaitOne();
+            tReaderErrorCode enReaderErrorCode = m_pPort != null ? tReaderErrorCode.REC_NoError : tReaderErrorCode.REC_NotInitialized;
+            ClosePort();
+            m_semOpenAndClose.Release();
+            GC.KeepAlive(this);
+            return enReaderErrorCode;
+        }
+
+        /// <summary>
+        /// Callers hold m_semOpenAndClose.
+        /// </summary>
+        private unsafe void ClosePort()
+        {
+            CPort* pPort = m_pPort;
+            m_pPort = null;
+            DeletePort(pPort);
+        }
+
+        private static unsafe void DeletePort(CPort* pPort)
+        {
+            if (pPort != null)
+            {
+                pPort->Close();
+                pPort->DeleteMe();
+                Module1.delete(pPort, (ulong)sizeof(CPort));
+            }
+        }
+
+        /// <summary>
+        /// Creates a port, registers every result handler with it and opens it as the
+        /// communication type says: the serial port of stSerial, or the address and TCP port of
+        /// stEthernet. Gives null when the port cannot be opened.
+        /// </summary>
+        private unsafe CPort* OpenPort(tCommunicationConfigData pstCommunicationConfigData, tCommunicationType enCommunicationType)
+        {
+            CPort* pPort = ((CPort*)Module1.@new((ulong)sizeof(CPort)))->Create();
+            RegisterResultHandlers(pPort);
+            bool bFailed;
+            if (enCommunicationType == tCommunicationType.CT_Serial)
+            {
+                tSerial stSerial = pstCommunicationConfigData.stSerial;
+                bFailed = pPort->OpenSerial(stSerial.ubPort, stSerial.udwBaudRate, (byte)stSerial.enUartParity, (byte)stSerial.enUartStopBits, (byte)stSerial.enUartFlowControl);
+            }
+            else
+            {
+                tEthernet stEthernet = pstCommunicationConfigData.stEthernet;
+                string sAddress = stEthernet.sNetworkName;
+                if (stEthernet.bIsIPAddress)
+                {
+                    byte[] rgubAddress = stEthernet.enIPAddressType == tIPAddressType.IPAT_IPv6 ? stEthernet.rgubIPv6Address : stEthernet.rgubIPv4Address;
+                    sAddress = rgubAddress != null ? new System.Net.IPAddress(rgubAddress).ToString() : null;
+                }
+                IntPtr intPtr = Marshal.StringToHGlobalAnsi(sAddress ?? string.Empty);
+                bFailed = pPort->OpenEthernet((sbyte*)intPtr.ToPointer(), stEthernet.uwPort, (byte)enCommunicationType, stEthernet.udwKeepAliveTime);
+                Marshal.FreeHGlobal(intPtr);
+            }
+            if (bFailed)
+            {
+                DeletePort(pPort);
+                pPort = null;
+            }
+            return pPort;
+        }
+
+        /// <summary>
+        /// Hands every m_pResultHandler...Native delegate to the port, under the name of its
+        /// command or message. The fields keep the delegates alive as long as this instance.
+        /// </summary>
+        private unsafe void RegisterResultHandlers(CPort* pPort)
+        {
+            foreach (System.Reflection.FieldInfo fieldInfo in typeof(CRRU4).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                string sName = fieldInfo.Name;
+                Delegate pResultHandlerNative = fieldInfo.GetValue(this) as Delegate;
+                if (sName.StartsWith("m_pResultHandler") && sName.EndsWith("Native") && pResultHandlerNative != null)
+                {
+                    pPort->SetResultHandler(sName.Substring(16, sName.Length - 22), Marshal.GetFunctionPointerForDelegate(pResultHandlerNative));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens a port with one Ethernet generation and asks it for its mode; the answer reaches
+        /// ResultHandlerGetModeNativeProtCheck. Keeps the port only when it answered in time.
+        /// </summary>
+        private unsafe CPort* ProbeEthernetGeneration(tCommunicationConfigData pstCommunicationConfigData, tCommunicationType enCommunicationType)
+        {
+            m_rgmreEthernetAutoDiscover[0].Reset();
+            CPort* pPort = OpenPort(pstCommunicationConfigData, enCommunicationType);
+            if (pPort != null)
+            {
+                pPort->SetResultHandler("GetMode", Marshal.GetFunctionPointerForDelegate(m_pResultHandlerGetModeNativeProtCheck));
+                bool bAnswered = !pPort->GetMode() && m_rgmreEthernetAutoDiscover[0].WaitOne(EthernetAutoDiscoverTimeoutMilliseconds);
+                pPort->SetResultHandler("GetMode", Marshal.GetFunctionPointerForDelegate(m_pResultHandlerGetModeNative));
+                if (!bAnswered)
+                {
+                    DeletePort(pPort);
+                    pPort = null;
+                }
+            }
+            return pPort;
+        }
+
+        /// <summary>
         /// Only sends the request. The mode itself arrives later through the handler set with
         /// SetResultHandlerGetMode. REC_NoError means the command went out, not that the device
         /// answered.
@@ -58,9 +229,9 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                // Every Module1.m_* command in this class returns true on failure. That is why
+                // Every native port command in this class returns true on failure. That is why
                 // true maps to REC_CommunicationError and false to REC_NoError.
-                if (Module1.m_GetMode(pPort))
+                if (pPort->GetMode())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -121,7 +292,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetMode(pPort, (global::tCommandFunctionMode)enCommandFunctionMode))
+                if (pPort->SetMode((global::tCommandFunctionMode)enCommandFunctionMode))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -168,7 +339,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetCommunicationStandard(pPort))
+                if (pPort->GetCommunicationStandard())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -215,7 +386,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetCommunicationStandard(pPort, (global::tCommunicationStandard)enCommunicationStandard))
+                if (pPort->SetCommunicationStandard((global::tCommunicationStandard)enCommunicationStandard))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -267,7 +438,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetERPPower(pPort, ubPort))
+                if (pPort->GetERPPower(ubPort))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -336,7 +507,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetERPPower(pPort, ubPort, ubERPPower))
+                if (pPort->SetERPPower(ubPort, ubERPPower))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -392,7 +563,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetCarrierFollowUpTime(pPort))
+                if (pPort->GetCarrierFollowUpTime())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -438,7 +609,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetCarrierFollowUpTime(pPort, uwCarrierFollowUpTime))
+                if (pPort->SetCarrierFollowUpTime(uwCarrierFollowUpTime))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -481,7 +652,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetAntennaMode(pPort))
+                if (pPort->GetAntennaMode())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -527,7 +698,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetAntennaMode(pPort, (global::tAntennaMode)enAntennaModeSync, (global::tAntennaMode)enAntennaModeAsync))
+                if (pPort->SetAntennaMode((global::tAntennaMode)enAntennaModeSync, (global::tAntennaMode)enAntennaModeAsync))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -570,7 +741,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetPortMultiplexSequenceAndExposureTime(pPort))
+                if (pPort->GetPortMultiplexSequenceAndExposureTime())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -591,6 +762,27 @@ namespace RRU4DotNet
         public void SetResultHandlerGetPortMultiplexSequenceAndExposureTime(tDelegateResultHandlerGetPortMultiplexSequenceAndExposureTime pResultHandlerGetPortMultiplexSequenceAndExposureTime)
         {
             this.m_pResultHandlerGetPortMultiplexSequenceAndExposureTime = pResultHandlerGetPortMultiplexSequenceAndExposureTime;
+        }
+
+        /// <summary>
+        /// The native list is linked through pNext and copied in list order, the sequence in which
+        /// the ports are multiplexed.
+        /// </summary>
+        private unsafe void ResultHandlerGetPortMultiplexSequenceAndExposureTimeNative(stPortMultiplexAndExposureTimeListEntry* pstPortMultiplexAndExposureTimeList, CPort* pPort, void* pTag)
+        {
+            tDelegateResultHandlerGetPortMultiplexSequenceAndExposureTime pResultHandlerGetPortMultiplexSequenceAndExposureTime = m_pResultHandlerGetPortMultiplexSequenceAndExposureTime;
+            if (pResultHandlerGetPortMultiplexSequenceAndExposureTime != null)
+            {
+                System.Collections.Generic.List<tPortMultiplexAndExposureTimeListEntry> rgstList = new System.Collections.Generic.List<tPortMultiplexAndExposureTimeListEntry>();
+                for (stPortMultiplexAndExposureTimeListEntry* p = pstPortMultiplexAndExposureTimeList; p != null; p = p->pNext)
+                {
+                    tPortMultiplexAndExposureTimeListEntry stEntry;
+                    stEntry.ubPort = p->ubPort;
+                    stEntry.uwExposureTime = p->uwExposureTime;
+                    rgstList.Add(stEntry);
+                }
+                pResultHandlerGetPortMultiplexSequenceAndExposureTime(this, rgstList.ToArray());
+            }
         }
 
         public void SetResultHandlerSetPortMultiplexSequenceAndExposureTime(tDelegateResultHandlerSetPortMultiplexSequenceAndExposureTime pResultHandlerSetPortMultiplexSequenceAndExposureTime)
@@ -618,7 +810,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetCableLossAndAntennaGain(pPort, ubPort))
+                if (pPort->GetCableLossAndAntennaGain(ubPort))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -665,7 +857,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetCableLossAndAntennaGain(pPort, ubPort, ubCableLoss, sbAntennaGain))
+                if (pPort->SetCableLossAndAntennaGain(ubPort, ubCableLoss, sbAntennaGain))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -704,7 +896,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetETSIPortChannelList(pPort, ubPort))
+                if (pPort->GetETSIPortChannelList(ubPort))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -796,7 +988,7 @@ namespace RRU4DotNet
                     {
                         enReaderErrorCode = tReaderErrorCode.REC_NoMemory;
                     }
-                    else if (Module1.m_SetETSIPortChannelList(this.m_pPort, ubPort, pubChannelList, (byte)nChannelListLength))
+                    else if (this.m_pPort->SetETSIPortChannelList(ubPort, pubChannelList, (byte)nChannelListLength))
                     {
                         enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                     }
@@ -839,7 +1031,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetETSIPortChannelSwitchingMode(pPort))
+                if (pPort->GetETSIPortChannelSwitchingMode())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -882,7 +1074,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetETSIPortChannelSwitchingMode(pPort, (global::tETSIPortChannelSwitchingMode)enETSIPortChannelSwitchingMode))
+                if (pPort->SetETSIPortChannelSwitchingMode((global::tETSIPortChannelSwitchingMode)enETSIPortChannelSwitchingMode))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -925,7 +1117,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetProfileList(pPort))
+                if (pPort->GetProfileList())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -949,6 +1141,26 @@ namespace RRU4DotNet
         }
 
         /// <summary>
+        /// Each profile comes with its number and a zero-terminated description.
+        /// </summary>
+        private unsafe void ResultHandlerGetProfileListNative(stProfileListEntry* pstProfileList, CPort* pPort, void* pTag)
+        {
+            tDelegateResultHandlerGetProfileList pResultHandlerGetProfileList = m_pResultHandlerGetProfileList;
+            if (pResultHandlerGetProfileList != null)
+            {
+                System.Collections.Generic.List<tProfileListEntry> rgstList = new System.Collections.Generic.List<tProfileListEntry>();
+                for (stProfileListEntry* p = pstProfileList; p != null; p = p->pNext)
+                {
+                    tProfileListEntry stEntry;
+                    stEntry.ubProfile = p->ubProfile;
+                    stEntry.sDescription = new string(p->rgcDescription);
+                    rgstList.Add(stEntry);
+                }
+                pResultHandlerGetProfileList(this, rgstList.ToArray());
+            }
+        }
+
+        /// <summary>
         /// Only sends the request. The current profile number arrives as a byte through the
         /// GetProfile handler.
         /// </summary>
@@ -959,7 +1171,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetProfile(pPort))
+                if (pPort->GetProfile())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -1002,7 +1214,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetProfile(pPort, ubProfile))
+                if (pPort->SetProfile(ubProfile))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -1044,7 +1256,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetModulationType(pPort))
+                if (pPort->GetModulationType())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -1083,7 +1295,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetModulationType(pPort, (global::tModulationType)enModulationType))
+                if (pPort->SetModulationType((global::tModulationType)enModulationType))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -1122,7 +1334,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_GetExtendedResultFlag(pPort))
+                if (pPort->GetExtendedResultFlag())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -1169,7 +1381,7 @@ namespace RRU4DotNet
             if (pPort != null)
             {
                 tReaderErrorCode enReaderErrorCode;
-                if (Module1.m_SetExtendedResultFlag(pPort, (byte)enExtendedResultFlag))
+                if (pPort->SetExtendedResultFlag((byte)enExtendedResultFlag))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }

@@ -43,7 +43,7 @@ namespace RRU4DotNet
 			{
 				// The native call returns true on failure, so true maps to REC_CommunicationError
 				// and false to REC_NoError.
-				result = NativeMethods.GetErrorStatus(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetErrorStatus() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -77,7 +77,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.ClearErrorStatus(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->ClearErrorStatus() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -106,7 +106,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetDefaultParameterSet(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetDefaultParameterSet() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -139,7 +139,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.SetDefaultParameterSet(m_pPort, ubParameterSet) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->SetDefaultParameterSet(ubParameterSet) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -168,7 +168,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetActiveParameterSet(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetActiveParameterSet() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -197,7 +197,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.SetActiveParameterSet(m_pPort, ubParameterSet) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->SetActiveParameterSet(ubParameterSet) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -231,7 +231,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.SaveActiveParameterSet(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->SaveActiveParameterSet() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -262,7 +262,7 @@ namespace RRU4DotNet
 			{
 				// The enum's numeric value is sent as the config ID, so enum values must match the
 				// reader's IDs exactly.
-				result = NativeMethods.GetParameterByConfigId(m_pPort, (uint)enConfigId) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetParameterByConfigId((uint)enConfigId) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -294,7 +294,7 @@ namespace RRU4DotNet
 			if (m_pPort != null)
 			{
 				// The value is an opaque 32-bit word. How it is read depends on the config ID.
-				result = NativeMethods.SetParameterByConfigId(m_pPort, (uint)enConfigId, udwValue) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->SetParameterByConfigId((uint)enConfigId, udwValue) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -323,7 +323,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetIOCardHwConfig(m_pPort, ubIOCard) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetIOCardHwConfig(ubIOCard) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -336,6 +336,27 @@ namespace RRU4DotNet
 		public void SetResultHandlerGetIOCardHwConfig(CRRU4.tDelegateResultHandlerGetIOCardHwConfig pResultHandlerGetIOCardHwConfig)
 		{
 			m_pResultHandlerGetIOCardHwConfig = pResultHandlerGetIOCardHwConfig;
+		}
+
+		/// <summary>
+		/// The card type and service come as values; the card's configuration data stays as the
+		/// raw bytes the reader sent.
+		/// </summary>
+		private unsafe void ResultHandlerGetIOCardHwConfigNative(global::tResultFlag enResultFlag, byte ubIOCard, global::tIOCardType enIOCardType, global::tIOCardService enIOCardService, byte* pubData, uint udwDataLength, CPort* pPort, void* pTag)
+		{
+			CRRU4.tDelegateResultHandlerGetIOCardHwConfig pResultHandlerGetIOCardHwConfig = m_pResultHandlerGetIOCardHwConfig;
+			if (pResultHandlerGetIOCardHwConfig != null)
+			{
+				tIOCardConfigData pstIOCardConfigData = new tIOCardConfigData();
+				pstIOCardConfigData.enIOCardType = (tIOCardType)enIOCardType;
+				pstIOCardConfigData.enIOCardService = (tIOCardService)enIOCardService;
+				pstIOCardConfigData.rgubData = new byte[pubData != null ? udwDataLength : 0];
+				if (pstIOCardConfigData.rgubData.Length != 0)
+				{
+					Marshal.Copy((IntPtr)pubData, pstIOCardConfigData.rgubData, 0, pstIOCardConfigData.rgubData.Length);
+				}
+				pResultHandlerGetIOCardHwConfig(this, (tResultFlag)enResultFlag, ubIOCard, pstIOCardConfigData);
+			}
 		}
 
 		public void SetResultHandlerSetIOCardHwConfig(CRRU4.tDelegateResultHandlerSetIOCardHwConfig pResultHandlerSetIOCardHwConfig)
@@ -361,7 +382,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetIOCardProtocolConfig(m_pPort, ubIOCard) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetIOCardProtocolConfig(ubIOCard) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -411,7 +432,7 @@ namespace RRU4DotNet
 				{
 					// The payload is copied into native heap memory because the native call takes
 					// a raw pointer, and a managed array could be moved by the garbage collector.
-					pubData = (byte*)NativeMethods.malloc((uint)num);
+					pubData = (byte*)Module1.malloc((uint)num);
 					if (pubData != null)
 					{
 						Marshal.Copy(rgubData, 0, (IntPtr)pubData, num);
@@ -423,7 +444,7 @@ namespace RRU4DotNet
 				}
 				if (bAllocated)
 				{
-					result = NativeMethods.SetIOCardProtocolConfig(m_pPort, ubIOCard, pubData, (uint)num) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					result = m_pPort->SetIOCardProtocolConfig(ubIOCard, pubData, (uint)num) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 				}
 				else
 				{
@@ -434,7 +455,7 @@ namespace RRU4DotNet
 				// This runs on every path where a port exists, including when nothing was
 				// allocated and pubData is still null. Keep it after the native call, because the
 				// call reads the buffer.
-				NativeMethods.free(pubData);
+				Module1.free(pubData);
 			}
 			else
 			{
@@ -463,7 +484,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetTime(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetTime() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -497,7 +518,7 @@ namespace RRU4DotNet
 			{
 				// The signed seconds value is passed bit for bit as unsigned, so -1 arrives as
 				// 0xFFFFFFFF. The result handler gets the value back as a signed int.
-				result = NativeMethods.SetTime(m_pPort, (uint)sdwSeconds) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->SetTime((uint)sdwSeconds) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -526,7 +547,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetTemperature(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetTemperature() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -558,7 +579,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetSwVersion(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetSwVersion() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -616,7 +637,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetHwVersion(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetHwVersion() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -631,12 +652,32 @@ namespace RRU4DotNet
 			m_pResultHandlerGetHwVersion = pResultHandlerGetHwVersion;
 		}
 
+		/// <summary>
+		/// The module list is turned into 8 descriptions, one per slot; a slot with no module
+		/// installed gives an empty string.
+		/// </summary>
+		private unsafe void ResultHandlerGetHwVersionNative(sbyte* pcCPUDescription, sbyte* pcPADescription, stModuleDescriptionListEntry* pstModuleDescriptionList, CPort* pPort, void* pTag)
+		{
+			CRRU4.tDelegateResultHandlerGetHwVersion pResultHandlerGetHwVersion = m_pResultHandlerGetHwVersion;
+			if (pResultHandlerGetHwVersion != null)
+			{
+				string[] rgsModulDesciptionList = new string[8];
+				stModuleDescriptionListEntry* p = pstModuleDescriptionList;
+				for (int i = 0; i < rgsModulDesciptionList.Length; i++)
+				{
+					rgsModulDesciptionList[i] = p != null ? new string(p->rgcDescription) : string.Empty;
+					p = p != null ? p->pNext : null;
+				}
+				pResultHandlerGetHwVersion(this, new string(pcCPUDescription), new string(pcPADescription), rgsModulDesciptionList);
+			}
+		}
+
 		public unsafe tReaderErrorCode GetLicenseKey()
 		{
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetLicenseKey(m_pPort) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetLicenseKey() ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -674,7 +715,7 @@ namespace RRU4DotNet
 					// The key is passed as a null-terminated ANSI copy in unmanaged memory.
 					// Characters outside the ANSI code page are not kept as they are.
 					IntPtr intPtr = Marshal.StringToHGlobalAnsi(sLicenseKey);
-					result = NativeMethods.SetLicenseKey(m_pPort, (sbyte*)intPtr.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					result = m_pPort->SetLicenseKey((sbyte*)intPtr.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 					// The unmanaged copy is freed only after the native call returns, so the call
 					// must not keep the pointer.
 					Marshal.FreeHGlobal(intPtr);
@@ -711,7 +752,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.GetIOCardExtendedInfo(m_pPort, ubIOCard) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->GetIOCardExtendedInfo(ubIOCard) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -757,7 +798,7 @@ namespace RRU4DotNet
 					// the synchronous call has returned.
 					IntPtr intPtr = Marshal.StringToHGlobalAnsi(sOldPassword);
 					IntPtr intPtr2 = Marshal.StringToHGlobalAnsi(sNewPassword);
-					result = NativeMethods.SetConfigPassword(m_pPort, (sbyte*)intPtr.ToPointer(), (sbyte*)intPtr2.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					result = m_pPort->SetConfigPassword((sbyte*)intPtr.ToPointer(), (sbyte*)intPtr2.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 					Marshal.FreeHGlobal(intPtr);
 					Marshal.FreeHGlobal(intPtr2);
 				}
@@ -798,7 +839,7 @@ namespace RRU4DotNet
 				if (sPassword != null)
 				{
 					IntPtr intPtr = Marshal.StringToHGlobalAnsi(sPassword);
-					result = NativeMethods.EnterConfigPassword(m_pPort, (sbyte*)intPtr.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					result = m_pPort->EnterConfigPassword((sbyte*)intPtr.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 					Marshal.FreeHGlobal(intPtr);
 				}
 				else
@@ -837,7 +878,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.LoadFactoryDefaults(m_pPort, bLoadAllParameterSetsToFactoryDefault, ubParameterSet) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->LoadFactoryDefaults(bLoadAllParameterSetsToFactoryDefault, ubParameterSet) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{
@@ -870,7 +911,7 @@ namespace RRU4DotNet
 			tReaderErrorCode result;
 			if (m_pPort != null)
 			{
-				result = NativeMethods.FirmwareUpdatePrepare(m_pPort, udwLength, uwCRC) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+				result = m_pPort->FirmwareUpdatePrepare(udwLength, uwCRC) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 			}
 			else
 			{

@@ -55,7 +55,7 @@ namespace RRU4DotNet
                 // size passed on is 0.
                 if (0 != iSize)
                 {
-                    pubData = (byte *)RRU_API.malloc((uint)iSize);
+                    pubData = (byte *)Module1.malloc((uint)iSize);
                     if (null != pubData)
                     {
                         IntPtr intptrDestination = (IntPtr)pubData;
@@ -71,7 +71,7 @@ namespace RRU4DotNet
                 {
                     // A true return from the native call means the request could not be sent. The
                     // wrapper maps that to REC_CommunicationError, and false to REC_NoError.
-                    if (global::RRU_API.FirmwareUpdateTransmitData(m_pPort, pubData, (uint)iSize))
+                    if (m_pPort->FirmwareUpdateTransmitData(pubData, (uint)iSize))
                     {
                         enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                     }
@@ -84,7 +84,7 @@ namespace RRU4DotNet
                 // The native copy is released once the call returns, whether it succeeded or not.
                 // This assumes the native layer has finished with the buffer by then. When nothing
                 // was allocated, pubData is null here.
-                RRU_API.free(pubData);
+                Module1.free(pubData);
             }
             else
             {
@@ -118,7 +118,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.FirmwareUpdateFlash(m_pPort))
+                if (m_pPort->FirmwareUpdateFlash())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -156,7 +156,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.RebootSystem(m_pPort, uwData))
+                if (m_pPort->RebootSystem(uwData))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -193,7 +193,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.ActivateBuzzer(m_pPort, uwTime))
+                if (m_pPort->ActivateBuzzer(uwTime))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -231,7 +231,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetDeviceSerialNumber(m_pPort))
+                if (m_pPort->GetDeviceSerialNumber())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -275,7 +275,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetDeviceTypeNumber(m_pPort))
+                if (m_pPort->GetDeviceTypeNumber())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -315,7 +315,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetSelSessionAndTarget(m_pPort))
+                if (m_pPort->GetSelSessionAndTarget())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -358,7 +358,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.SetSelSessionAndTarget(m_pPort, ubSel, ubSession, ubTarget))
+                if (m_pPort->SetSelSessionAndTarget(ubSel, ubSession, ubTarget))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -392,7 +392,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetInitialQ(m_pPort))
+                if (m_pPort->GetInitialQ())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -431,7 +431,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.SetInitialQ(m_pPort, ubInitialQ))
+                if (m_pPort->SetInitialQ(ubInitialQ))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -465,7 +465,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetMaxAirCommErrorCount(m_pPort))
+                if (m_pPort->GetMaxAirCommErrorCount())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -500,7 +500,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.SetMaxAirCommErrorCount(m_pPort, ubMaxAirCommErrorCount))
+                if (m_pPort->SetMaxAirCommErrorCount(ubMaxAirCommErrorCount))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -534,7 +534,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetASyncObservedListParameters(m_pPort))
+                if (m_pPort->GetASyncObservedListParameters())
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -573,7 +573,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.SetASyncObservedListParameters(m_pPort, ubGlimpsedTimoutCount, ubObservedThresholdCount, ubObservedTimeoutCount))
+                if (m_pPort->SetASyncObservedListParameters(ubGlimpsedTimoutCount, ubObservedThresholdCount, ubObservedTimeoutCount))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -611,7 +611,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetSelectFilterOnOff(m_pPort, ubFilter))
+                if (m_pPort->GetSelectFilterOnOff(ubFilter))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -650,7 +650,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.SetSelectFilterOnOff(m_pPort, ubFilter, (global::tOnOffFlag)enOnOffFlag))
+                if (m_pPort->SetSelectFilterOnOff(ubFilter, (global::tOnOffFlag)enOnOffFlag))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -689,7 +689,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GetSelectFilterData(m_pPort, ubFilter))
+                if (m_pPort->GetSelectFilterData(ubFilter))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -775,7 +775,7 @@ namespace RRU4DotNet
                         // trailing bytes in rgubMask are dropped, so a 5-byte array with a 12-bit
                         // length sends just its first 2 bytes.
                         udwMaskSize = (UInt32)(ubMaskBitLength + 7) / 8;
-                        pubMask = (byte *)RRU_API.malloc(udwMaskSize);
+                        pubMask = (byte *)Module1.malloc(udwMaskSize);
                         if (null != pubMask)
                         {
                             IntPtr intptrDestination = (IntPtr)pubMask;
@@ -802,7 +802,7 @@ namespace RRU4DotNet
                 {
                     // The tag memory bank is passed as its raw byte value. This means the managed
                     // enum values must match the numbering the native layer expects.
-                    if (global::RRU_API.SetSelectFilterData(m_pPort, ubFilter, (global::tOnOffFlag)enOnOffFlag, ubTarget, ubAction, (byte)enTagMemoryBank, udwBitPointer, ubMaskBitLength, pubMask))
+                    if (m_pPort->SetSelectFilterData(ubFilter, (global::tOnOffFlag)enOnOffFlag, ubTarget, ubAction, (byte)enTagMemoryBank, udwBitPointer, ubMaskBitLength, pubMask))
                     {
                         enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                     }
@@ -812,8 +812,8 @@ namespace RRU4DotNet
                     }
                 }
                 // This runs on every path, including the parameter-error paths where pubMask is
-                // still null. That relies on RRU_API.free accepting a null pointer.
-                RRU_API.free(pubMask);
+                // still null. That relies on Module1.free accepting a null pointer.
+                Module1.free(pubMask);
 
             }
             else
@@ -842,7 +842,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GPIOGetIOData(m_pPort, ubIOCard))
+                if (m_pPort->GPIOGetIOData(ubIOCard))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -885,7 +885,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GPIOSetOutput(m_pPort, ubIOCard, ubOutput, uwTime))
+                if (m_pPort->GPIOSetOutput(ubIOCard, ubOutput, uwTime))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }
@@ -938,7 +938,7 @@ namespace RRU4DotNet
                 if (0 != iSize)
                 {
                     // A failed allocation skips the native call and returns REC_NoMemory.
-                    pubData = (byte *)RRU_API.malloc((uint)iSize);
+                    pubData = (byte *)Module1.malloc((uint)iSize);
                     if (null != pubData)
                     {
                         IntPtr intptrDestination = (IntPtr)pubData;
@@ -952,7 +952,7 @@ namespace RRU4DotNet
 
                 if (tReaderErrorCode.REC_NoError == enReaderErrorCode)
                 {
-                    if (global::RRU_API.GPIOAddActionToActionlist(m_pPort, ubActionList, pubData, (uint)iSize))
+                    if (m_pPort->GPIOAddActionToActionlist(ubActionList, pubData, (uint)iSize))
                     {
                         enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                     }
@@ -964,7 +964,7 @@ namespace RRU4DotNet
 
                 // This runs on every path. pubData is null when the input was empty or the
                 // allocation failed.
-                RRU_API.free(pubData);
+                Module1.free(pubData);
             }
             else
             {
@@ -996,7 +996,7 @@ namespace RRU4DotNet
             tReaderErrorCode enReaderErrorCode;
             if (null != m_pPort)
             {
-                if (global::RRU_API.GPIOClearActionlist(m_pPort, ubActionList))
+                if (m_pPort->GPIOClearActionlist(ubActionList))
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
                 }

@@ -5,6 +5,73 @@ namespace RRU4DotNet
 {
 	public partial class CRRU4 : IDisposable
 	{
+		/// <summary>
+		/// Copies a native tag list, linked through pNext, into managed entries in list order.
+		/// The native list stays owned by the driver. A null list gives an empty array.
+		/// </summary>
+		static unsafe tEPCListEntry[] MakeManagedArrayOfList(stEPCListEntry* pstEPCList)
+		{
+			int nCount = 0;
+			for (stEPCListEntry* p = pstEPCList; p != null; p = p->pNext)
+			{
+				nCount++;
+			}
+			tEPCListEntry[] rgstEPCList = new tEPCListEntry[nCount];
+			int i = 0;
+			for (stEPCListEntry* p = pstEPCList; p != null; p = p->pNext, i++)
+			{
+				rgstEPCList[i].ubPort = p->ubPort;
+				rgstEPCList[i].ubRSSI = p->ubRSSI;
+				rgstEPCList[i].udwTimestamp = p->udwTimestamp;
+				rgstEPCList[i].rguwPC = CopyWords(p->rguwPC, p->ubPCWordLength);
+				rgstEPCList[i].pEPC = new CEPC(CopyWords(p->rguwEPC, p->ubEPCWordLength));
+				rgstEPCList[i].enTagErrorCode = (tTagErrorCode)p->enTagErrorCode;
+				rgstEPCList[i].uwReadCount = p->uwReadCount;
+				rgstEPCList[i].ubCountWords = p->ubCountWords;
+				rgstEPCList[i].ubMoreWords = p->ubMoreWords;
+				rgstEPCList[i].rguwData = CopyWords(p->puwData, p->ubCountWords);
+				rgstEPCList[i].udwFrequency = p->udwFrequency;
+				rgstEPCList[i].uwTagPhase = p->uwTagPhase;
+				rgstEPCList[i].stGen2V2Message.udwMessageLength = p->udwGen2V2MessageLength;
+				rgstEPCList[i].stGen2V2Message.rgubMessage = new byte[p->pubGen2V2Message != null ? p->udwGen2V2MessageLength : 0];
+				if (rgstEPCList[i].stGen2V2Message.rgubMessage.Length != 0)
+				{
+					Marshal.Copy((IntPtr)p->pubGen2V2Message, rgstEPCList[i].stGen2V2Message.rgubMessage, 0, rgstEPCList[i].stGen2V2Message.rgubMessage.Length);
+				}
+				rgstEPCList[i].swRSSIdBmValue = p->swRSSIdBmValue;
+				if (p->pstSJ5511Data != null)
+				{
+					tSJ5511Data pstSJ5511Data = new tSJ5511Data();
+					pstSJ5511Data.bExecutionStatus = p->pstSJ5511Data->bExecutionStatus != 0;
+					pstSJ5511Data.bTransmissionCounter = p->pstSJ5511Data->bTransmissionCounter != 0;
+					pstSJ5511Data.rgubCiphertext = new byte[p->pstSJ5511Data->ubCiphertextLength];
+					for (int j = 0; j < pstSJ5511Data.rgubCiphertext.Length; j++)
+					{
+						pstSJ5511Data.rgubCiphertext[j] = p->pstSJ5511Data->rgubCiphertext[j];
+					}
+					rgstEPCList[i].pstSJ5511Data = pstSJ5511Data;
+				}
+				rgstEPCList[i].rgstMultiReadDataResult = new tMultiReadDataResult[p->pstMultiReadDataResult != null ? p->ubMultiReadDataResultCount : 0];
+				for (int j = 0; j < rgstEPCList[i].rgstMultiReadDataResult.Length; j++)
+				{
+					rgstEPCList[i].rgstMultiReadDataResult[j].enTagErrorCode = (tTagErrorCode)p->pstMultiReadDataResult[j].enTagErrorCode;
+					rgstEPCList[i].rgstMultiReadDataResult[j].rguwData = CopyWords(p->pstMultiReadDataResult[j].puwData, p->pstMultiReadDataResult[j].ubCountWords);
+				}
+				rgstEPCList[i].ulwTimestampUTCMilliseconds = p->ulwTimestampUTCMilliseconds;
+			}
+			return rgstEPCList;
+		}
+
+		static unsafe ushort[] CopyWords(ushort* puwWords, int nCount)
+		{
+			ushort[] rguwWords = new ushort[puwWords != null ? nCount : 0];
+			for (int i = 0; i < rguwWords.Length; i++)
+			{
+				rguwWords[i] = puwWords[i];
+			}
+			return rguwWords;
+		}
+
 
 		public unsafe tReaderErrorCode GPIOAssignInputToActionlist(byte ubIOCard, byte ubInput, byte ubEdge, byte ubActionlist)
 		{
@@ -17,7 +84,7 @@ namespace RRU4DotNet
 				// The native call returns true on failure, so true maps to a communication error
 				// and false to success. The same inverted convention applies to every native call
 				// in this class.
-				if (true == unsafe_SyncGPIOAssignInputToActionlist(this.m_pPort, ubIOCard, ubInput,
+				if (true == this.m_pPort->GPIOAssignInputToActionlist(ubIOCard, ubInput,
 					ubEdge, ubActionlist))
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
@@ -40,7 +107,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerGPIOAssignInputToActionlist(CRRU4 Sender, tResultFlag enResultFlag, byte ubIOCard, byte ubInput, byte ubEdge);
 
         /// <summary>
         /// Replaces any earlier handler; passing null stops results for this command from reaching
@@ -70,15 +136,13 @@ namespace RRU4DotNet
 			return;
 		}
 
-		unsafe static extern bool unsafe_SyncGPIOAssignInputToActionlist(CPort* pPort, byte ubIOCard, byte ubInput, byte ubEdge, byte ubActionlist);
-
 		public unsafe tReaderErrorCode SyncGetEPCs()
 		{
 			tReaderErrorCode enRC;
 
 			if (null != this.m_pPort)
 			{
-				if (true == unsafe_SyncGetEPCs(this.m_pPort))
+				if (true == this.m_pPort->SyncGetEPCs())
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -97,7 +161,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncGetEPCs(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncGetEPCs(tDelegateResultHandlerSyncGetEPCs pResultHandlerSyncGetEPCs)
 		{
@@ -123,8 +186,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		unsafe static extern bool unsafe_SyncGetEPCs(CPort* pPort);
-
 		/// <summary>
 		/// The time to read is passed unchanged to the native bulk read; no range is enforced here.
 		/// </summary>
@@ -134,9 +195,7 @@ namespace RRU4DotNet
 
 			if (null != this.m_pPort)
 			{
-				// The wrapper is named SyncBulkGetEPCs but calls the native entry point
-				// unsafe_BulkGetEPCs.
-				if (true == unsafe_BulkGetEPCs(this.m_pPort, uwTimeToRead))
+				if (true == this.m_pPort->SyncBulkGetEPCs(uwTimeToRead))
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -155,7 +214,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncBulkGetEPCs(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncBulkGetEPCs(tDelegateResultHandlerSyncBulkGetEPCs pResultHandlerSyncBulkGetEPCs)
 		{
@@ -176,8 +234,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		unsafe static extern bool unsafe_BulkGetEPCs(CPort* pPort, ushort uwTimeToRead);
-
 		/// <summary>
 		/// The word pointer and count go to the native side unchanged; ubCount as a byte caps a
 		/// read at 255 words.
@@ -189,8 +245,7 @@ namespace RRU4DotNet
 
 			if (null != this.m_pPort)
 			{
-				if (true == unsafe_SyncReadDataAny(this.m_pPort,
-					udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+				if (true == this.m_pPort->SyncReadDataAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -209,7 +264,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncReadDataAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncReadDataAny(tDelegateResultHandlerSyncReadDataAny pResultHandlerSyncReadDataAny)
 		{
@@ -255,7 +309,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncMultiReadDataAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncMultiReadDataAny(tDelegateResultHandlerSyncMultiReadDataAny pResultHandlerSyncMultiReadDataAny)
 		{
@@ -276,7 +329,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncMultiReadDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncMultiReadDataSpecific(tDelegateResultHandlerSyncMultiReadDataSpecific pResultHandlerSyncMultiReadDataSpecific)
 		{
@@ -297,9 +349,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		unsafe static extern bool unsafe_SyncReadDataAny(CPort* pPort,
-			uint udwPassword, global::tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount);
-
 		/// <summary>
 		/// Takes the same parameters as SyncReadDataAny but goes to a separate native entry point.
 		/// </summary>
@@ -309,7 +358,7 @@ namespace RRU4DotNet
 
 			if (null != this.m_pPort)
 			{
-				if (true == unsafe_SyncReadVarAny(this.m_pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+				if (true == this.m_pPort->SyncReadVarAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -328,7 +377,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncReadVarAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncReadVarAny(tDelegateResultHandlerSyncReadVarAny pResultHandlerSyncReadVarAny)
 		{
@@ -349,7 +397,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncReadVarSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncReadVarSpecific(tDelegateResultHandlerSyncReadVarSpecific pResultHandlerSyncReadVarSpecific)
 		{
@@ -369,9 +416,6 @@ namespace RRU4DotNet
 
 			return;
 		}
-
-		unsafe static extern bool unsafe_SyncReadVarAny(CPort* pPort,
-			uint udwPassword, global::tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount);
 
 		/// <summary>
 		/// Writes rguwData word by word starting at udwWordPointer. A null array is treated the
@@ -407,7 +451,7 @@ namespace RRU4DotNet
 					{
 						// The managed array is copied into native memory so the native side gets a
 						// stable pointer that the garbage collector will not move.
-						pwData = (ushort*)malloc((uint)(sizeof(ushort) * iCount));
+						pwData = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iCount));
 						if (pwData != null)
 						{
 							IntPtr pTMP;
@@ -428,8 +472,7 @@ namespace RRU4DotNet
 
 				if (tReaderErrorCode.REC_NoError == enRC)
 				{
-					if (true == unsafe_SyncWriteDataAny(this.m_pPort,
-						udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iCount, pwData))
+					if (true == this.m_pPort->SyncWriteDataAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iCount, pwData))
 					{
 						enRC = tReaderErrorCode.REC_CommunicationError;
 					}
@@ -442,7 +485,7 @@ namespace RRU4DotNet
 				// Freed after the native call returns, so the native side must not keep the
 				// pointer past the call. pwData is still null on the empty, rejected and
 				// out-of-memory paths.
-				free(pwData);
+				Module1.free(pwData);
 			}
 			else
 			{
@@ -454,7 +497,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncWriteDataAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncWriteDataAny(tDelegateResultHandlerSyncWriteDataAny pResultHandlerSyncWriteDataAny)
 		{
@@ -475,7 +517,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncWriteDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncWriteDataSpecific(tDelegateResultHandlerSyncWriteDataSpecific pResultHandlerSyncWriteDataSpecific)
 		{
@@ -495,9 +536,6 @@ namespace RRU4DotNet
 
 			return;
 		}
-
-		unsafe static extern bool unsafe_SyncWriteDataAny(CPort* pPort,
-			uint udwPassword, global::tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount, ushort* pwData);
 
 		/// <summary>
 		/// Writes data under a mask of the same word count. Each array may hold at most 255 words.
@@ -540,7 +578,7 @@ namespace RRU4DotNet
 				{
 					if ((0 < iDataCount) && (255 >= iDataCount))
 					{
-						pwData = (ushort*)malloc((uint)(sizeof(ushort) * iDataCount));
+						pwData = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iDataCount));
 						if (pwData != null)
 						{
 							IntPtr pTMP;
@@ -566,7 +604,7 @@ namespace RRU4DotNet
 				{
 					if ((0 < iMaskCount) && (255 >= iMaskCount))
 					{
-						pwMask = (ushort*)malloc((uint)(sizeof(ushort) * iMaskCount));
+						pwMask = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iMaskCount));
 						if (pwMask != null)
 						{
 							IntPtr pTMP;
@@ -596,9 +634,7 @@ namespace RRU4DotNet
 				}
 				else if (tReaderErrorCode.REC_NoError == enRC)
 				{
-					if (true == unsafe_SyncWriteMaskedDataAny(
-						this.m_pPort,
-						udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iDataCount, pwData, pwMask))
+					if (true == this.m_pPort->SyncWriteMaskedDataAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iDataCount, pwData, pwMask))
 					{
 						enRC = tReaderErrorCode.REC_CommunicationError;
 					}
@@ -610,8 +646,8 @@ namespace RRU4DotNet
 
 				// Both buffers are freed on every path in the initialized branch; each is null
 				// when not allocated.
-				free(pwData);
-				free(pwMask);
+				Module1.free(pwData);
+				Module1.free(pwMask);
 			}
 			else
 			{
@@ -665,9 +701,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		unsafe static extern bool unsafe_SyncWriteMaskedDataAny(CPort* pPort,
-			uint udwPassword, global::tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount, ushort* pwData, ushort* pwMask);
-
 		/// <summary>
 		/// Erases ubCount words from the word pointer onward; ubCount is a byte, so the limit is
 		/// 255.
@@ -679,7 +712,7 @@ namespace RRU4DotNet
 
 			if (null != this.m_pPort)
 			{
-				if (true == unsafe_SyncBlockEraseAny(this.m_pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+				if (true == this.m_pPort->SyncBlockEraseAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -698,7 +731,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncBlockEraseAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncBlockEraseAny(tDelegateResultHandlerSyncBlockEraseAny pResultHandlerSyncBlockEraseAny)
 		{
@@ -719,7 +751,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncBlockEraseSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncBlockEraseSpecific(tDelegateResultHandlerSyncBlockEraseSpecific pResultHandlerSyncBlockEraseSpecific)
 		{
@@ -740,9 +771,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		unsafe static extern bool unsafe_SyncBlockEraseAny(CPort* pPort,
-			uint udwPassword, global::tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount);
-
 		/// <summary>
 		/// The password and lock payload go to the native side as they are; the payload is not
 		/// checked here.
@@ -753,7 +781,7 @@ namespace RRU4DotNet
 
 			if (null != this.m_pPort)
 			{
-				if (true == unsafe_SyncLockAny(this.m_pPort, udwPassword, udwPayload))
+				if (true == this.m_pPort->SyncLockAny(udwPassword, udwPayload))
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -772,7 +800,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncLockAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncLockAny(tDelegateResultHandlerSyncLockAny pResultHandlerSyncLockAny)
 		{
@@ -793,7 +820,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncLockSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncLockSpecific(tDelegateResultHandlerSyncLockSpecific pResultHandlerSyncLockSpecific)
 		{
@@ -814,9 +840,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		unsafe static extern bool unsafe_SyncLockAny(CPort* pPort,
-			uint udwPassword, uint udwPayload);
-
 		/// <summary>
 		/// The recommissioning bits are forwarded as given, next to the kill password.
 		/// </summary>
@@ -826,7 +849,7 @@ namespace RRU4DotNet
 
 			if (null != this.m_pPort)
 			{
-				if (true == unsafe_SyncKillAny(this.m_pPort, udwPassword, ubRecommissioningBits))
+				if (true == this.m_pPort->SyncKillAny(udwPassword, ubRecommissioningBits))
 				{
 					enRC = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -845,7 +868,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncKillAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncKillAny(tDelegateResultHandlerSyncKillAny pResultHandlerSyncKillAny)
 		{
@@ -866,7 +888,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncKillSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncKillSpecific(tDelegateResultHandlerSyncKillSpecific pResultHandlerSyncKillSpecific)
 		{
@@ -886,9 +907,6 @@ namespace RRU4DotNet
 
 			return;
 		}
-
-		unsafe static extern bool unsafe_SyncKillAny(CPort* pPort,
-			uint udwPassword, byte ubRecommissioningBits);
 
 		/// <summary>
 		/// Sets the block permalock starting at the block pointer; each mask word covers one step
@@ -921,7 +939,7 @@ namespace RRU4DotNet
 					// 255 words, just as for writes.
 					if ((0 < iCount) && (255 >= iCount))
 					{
-						pwMask = (ushort*)malloc((uint)(sizeof(ushort) * iCount));
+						pwMask = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iCount));
 						if (pwMask != null)
 						{
 							IntPtr pTMP;
@@ -942,8 +960,7 @@ namespace RRU4DotNet
 
 				if (tReaderErrorCode.REC_NoError == enRC)
 				{
-					if (true == unsafe_SyncBlockPermalockAny(this.m_pPort,
-						udwPassword, ubReadLock, (global::tTagMemoryBank)enTagMemoryBank, udwBlockPointer, (byte)iCount, pwMask))
+					if (true == this.m_pPort->SyncBlockPermalockAny(udwPassword, ubReadLock, (global::tTagMemoryBank)enTagMemoryBank, udwBlockPointer, (byte)iCount, pwMask))
 					{
 						enRC = tReaderErrorCode.REC_CommunicationError;
 					}
@@ -955,7 +972,7 @@ namespace RRU4DotNet
 
 				// Released on every initialized path, after the native call; pwMask is null when
 				// nothing was allocated.
-				free(pwMask);
+				Module1.free(pwMask);
 			}
 			else
 			{
@@ -967,7 +984,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncBlockPermalockAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncBlockPermalockAny(tDelegateResultHandlerSyncBlockPermalockAny pResultHandlerSyncBlockPermalockAny)
 		{
@@ -988,7 +1004,6 @@ namespace RRU4DotNet
 			return;
 		}
 
-		public delegate void tDelegateResultHandlerSyncBlockPermalockSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncBlockPermalockSpecific(tDelegateResultHandlerSyncBlockPermalockSpecific pResultHandlerSyncBlockPermalockSpecific)
 		{
@@ -1008,9 +1023,6 @@ namespace RRU4DotNet
 
 			return;
 		}
-
-		unsafe static extern bool unsafe_SyncBlockPermalockAny(CPort* pPort,
-			uint udwPassword, byte ubReadLock, global::tTagMemoryBank enTagMemoryBank, uint udwBlockPointer, byte ubRange, ushort* puwMask);
 
 		/// <summary>
 		/// The message is given as a bit length plus a byte array; only the bytes the bit length
@@ -1052,7 +1064,7 @@ namespace RRU4DotNet
 						if ((uint)iCount >= ((uwMessageBitLength + 7) / 8))
 						{
 							udwMessageByteLength = (uint)((uwMessageBitLength + 7) / 8);
-							pubMessage = (byte*)malloc(udwMessageByteLength);
+							pubMessage = (byte*)Module1.malloc(udwMessageByteLength);
 							if (pubMessage != null)
 							{
 								IntPtr pTMP;
@@ -1083,8 +1095,7 @@ namespace RRU4DotNet
 					}
 					else if (tReaderErrorCode.REC_NoError == enRC)
 					{
-						if (true == unsafe_SyncAuthenticateAny(
-							this.m_pPort, udwPassword, ubCSI, uwMessageBitLength, pubMessage))
+						if (true == this.m_pPort->SyncAuthenticateAny(udwPassword, ubCSI, uwMessageBitLength, pubMessage))
 						{
 							enRC = tReaderErrorCode.REC_CommunicationError;
 						}
@@ -1097,7 +1108,7 @@ namespace RRU4DotNet
 					// Runs on every path inside the initialized branch, including the rejected and
 					// out-of-memory ones; pubMessage is still null there when nothing was
 					// allocated.
-					free(pubMessage);
+					Module1.free(pubMessage);
 				}
 			}
 			else
@@ -1110,7 +1121,6 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncAuthenticateAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncAuthenticateAny(tDelegateResultHandlerSyncAuthenticateAny pResultHandlerSyncAuthenticateAny)
 		{
@@ -1130,9 +1140,6 @@ namespace RRU4DotNet
 
 			return;
 		}
-
-		unsafe static extern bool unsafe_SyncAuthenticateAny(CPort* pPort,
-			uint udwPassword, byte ubCSI, ushort uwMessageBitLength, byte* pubMessage);
 
 	}
 }

@@ -53,7 +53,7 @@ namespace RRU4DotNet
 			{
 				// The native call returns true on failure. True maps to CommunicationError and
 				// false to NoError.
-				enReturnValue = RRU4.Untraceable_Any(pPort, udwPassword, bU, ubEPC, ubTID, bUser, ubRange) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				enReturnValue = pPort->SyncUntraceableAny(udwPassword, bU, ubEPC, ubTID, bUser, ubRange) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 			}
 			// Keeps this object reachable until the native call has returned. Otherwise it could
 			// be collected, and finalized, while native code still uses its port.
@@ -95,7 +95,7 @@ namespace RRU4DotNet
 			CPort* pPort = m_pPort;
 			if (null != pPort)
 			{
-				enReturnValue = RRU4.ReadBuffer_Any(pPort, udwPassword, uwWordPointer, uwBitCount) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				enReturnValue = pPort->SyncReadBufferAny(udwPassword, uwWordPointer, uwBitCount) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 			}
 			GC.KeepAlive(this);
 			return enReturnValue;
@@ -172,7 +172,7 @@ namespace RRU4DotNet
 					{
 						// The size is given in bytes, two per word. For example, 4 words allocate
 						// 8 bytes.
-						pBuffer = (ushort*)RRU4.malloc((uint)(udwWordCount * sizeof(ushort)));
+						pBuffer = (ushort*)Module1.malloc((uint)(udwWordCount * sizeof(ushort)));
 						if (null != pBuffer)
 						{
 							IntPtr pData = (IntPtr)pBuffer;
@@ -201,12 +201,12 @@ namespace RRU4DotNet
 				{
 					// The cast to byte is lossless here because the count was limited to 255
 					// above.
-					enReturnValue = RRU4.ReadAfterWrite_Any(m_pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)udwWordCount, pBuffer) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+					enReturnValue = m_pPort->SyncReadAfterWriteAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)udwWordCount, pBuffer) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 				}
 				// Runs on every path inside the port check: after a send, after a rejected count,
 				// or after a failed allocation. When the pointer is still null, the standard C
 				// free does nothing.
-				RRU4.free(pBuffer);
+				Module1.free(pBuffer);
 			}
 			else
 			{
@@ -294,7 +294,7 @@ namespace RRU4DotNet
 						// 10-byte array with a bit length of 20 copies just 3 bytes, and the extra
 						// bytes are ignored.
 						udwMessageMaxByteLength = ((uint)(uwMessageBitLength + 7)) / 8;
-						pMessage = (byte*)RRU4.malloc(udwMessageMaxByteLength);
+						pMessage = (byte*)Module1.malloc(udwMessageMaxByteLength);
 						if (null != pMessage)
 						{
 							IntPtr pData = (IntPtr)pMessage;
@@ -328,12 +328,12 @@ namespace RRU4DotNet
 					// is sent only if no earlier step set an error.
 					if (tReaderErrorCode.REC_NoError == enReturnValue)
 					{
-						enReturnValue = RRU4.ReadAndAuthenticate_Any(m_pPort, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount, ubCSI, uwMessageBitLength, pMessage) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+						enReturnValue = m_pPort->SyncReadAndAuthenticateAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount, ubCSI, uwMessageBitLength, pMessage) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 					}
 				}
 				// Frees the message buffer on every path inside the port check, including when the
 				// command was never sent.
-				RRU4.free(pMessage);
+				Module1.free(pMessage);
 			}
 			else
 			{
@@ -416,7 +416,7 @@ namespace RRU4DotNet
 			CPort* pPort = m_pPort;
 			if (null != pPort)
 			{
-				enReturnValue = RRU4.SJ5511_ActivateSecureMode_Any(pPort, udwPassword, ubRFU) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				enReturnValue = pPort->SyncSJ5511ActivateSecureModeAny(udwPassword, ubRFU) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 			}
 			GC.KeepAlive(this);
 			return enReturnValue;
@@ -481,17 +481,17 @@ namespace RRU4DotNet
 					if ((3 + 9) == MessageLengthInBytes)
 					{
 						// Exactly 12 bytes are allocated, matching the length check above.
-						pDestination = (byte*)RRU4.malloc((3 + 9) * sizeof(byte));
+						pDestination = (byte*)Module1.malloc((3 + 9) * sizeof(byte));
 						if (null != pDestination)
 						{
 							IntPtr pData = (IntPtr)pDestination;
 							Marshal.Copy(rgubR96, 0, pData, (3 + 9));
 							// The command is sent only after the bytes have been copied into
 							// unmanaged memory.
-							enReturnValue = RRU4.SJ5511_AuthenticateOBU_Any(m_pPort, udwPassword, bTC, ubRFU, pDestination) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+							enReturnValue = m_pPort->SyncSJ5511AuthenticateOBUAny(udwPassword, bTC, ubRFU, pDestination) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 							// Freed right after the call, inside the branch that allocated it, so
 							// the buffer is freed exactly once.
-							RRU4.free(pDestination);
+							Module1.free(pDestination);
 						}
 						else
 						{
@@ -608,7 +608,7 @@ namespace RRU4DotNet
 			CPort* pPort = m_pPort;
 			if (null != pPort)
 			{
-				enReturnValue = RRU4.NXPG2X_ReadProtect_Any(pPort, udwPassword) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				enReturnValue = pPort->SyncNXPG2XReadProtectAny(udwPassword) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 			}
 			GC.KeepAlive(this);
 			return enReturnValue;
@@ -663,7 +663,7 @@ namespace RRU4DotNet
 			CPort* pPort = m_pPort;
 			if (null != pPort)
 			{
-				enReturnValue = RRU4.NXPG2X_ResetReadProtect_Any(pPort, udwPassword) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				enReturnValue = pPort->SyncNXPG2XResetReadProtectAny(udwPassword) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 			}
 			GC.KeepAlive(this);
 			return enReturnValue;
@@ -720,7 +720,7 @@ namespace RRU4DotNet
 			CPort* pPort = m_pPort;
 			if (null != pPort)
 			{
-				enReturnValue = RRU4.NXPG2X_ChangeEAS_Any(pPort, udwPassword, ubEASAlarmBit) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				enReturnValue = pPort->SyncNXPG2XChangeEASAny(udwPassword, ubEASAlarmBit) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 			}
 			GC.KeepAlive(this);
 			return enReturnValue;
@@ -778,7 +778,7 @@ namespace RRU4DotNet
 			{
 				// As with the other commands, a true return from native code is reported as
 				// CommunicationError.
-				enReturnValue = RRU4.NXPG2X_EAS_Alarm(pPort) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				enReturnValue = pPort->SyncNXPG2XEASAlarm() ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 			}
 			GC.KeepAlive(this);
 			return enReturnValue;

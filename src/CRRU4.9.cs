@@ -17,7 +17,7 @@ namespace RRU4DotNet
 		  if (m_pPort != null)
 		  {
 			// The wrapper returns true on failure, so true maps to a communication error.
-			if (RRU4DNWrapper.RRU4ASyncGetRawEPCs(m_pPort))
+			if (m_pPort->ASyncGetRawEPCs())
 			{
 			  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			}
@@ -39,10 +39,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncGetRawEPCs sync callback
-		public delegate void tDelegateResultHandlerASyncGetRawEPCsSync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncGetRawEPCs async callback
-		public delegate void tDelegateResultHandlerASyncGetRawEPCsASync([In()]CRRU4 pRRU4, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncGetRawEPCs.
 		public void SetResultHandlerASyncGetRawEPCs(tDelegateResultHandlerASyncGetRawEPCsSync pResultHandlerASyncGetRawEPCsSync, tDelegateResultHandlerASyncGetRawEPCsASync pResultHandlerASyncGetRawEPCsASync)
@@ -92,7 +90,7 @@ namespace RRU4DotNet
 		  tReaderErrorCode enReaderErrorCode;
 		  if (m_pPort != null)
 		  {
-			if (RRU4DNWrapper.RRU4ASyncGetEPCs(m_pPort))
+			if (m_pPort->ASyncGetEPCs())
 			{
 			  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			}
@@ -110,10 +108,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncGetEPCs sync callback
-		public delegate void tDelegateResultHandlerASyncGetEPCsSync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncGetEPCs async callback
-		public delegate void tDelegateResultHandlerASyncGetEPCsASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncGetEPCs.
 		public void SetResultHandlerASyncGetEPCs(tDelegateResultHandlerASyncGetEPCsSync pResultHandlerASyncGetEPCsSync, tDelegateResultHandlerASyncGetEPCsASync pResultHandlerASyncGetEPCsASync)
@@ -157,7 +153,7 @@ namespace RRU4DotNet
 		  tReaderErrorCode enReaderErrorCode;
 		  if (m_pPort != null)
 		  {
-			if (RRU4DNWrapper.RRU4ASyncReadDataAny(m_pPort, udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ubCount))
+			if (m_pPort->ASyncReadDataAny(udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ubCount))
 			{
 			  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			}
@@ -175,10 +171,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncReadDataAny sync callback
-		public delegate void tDelegateResultHandlerASyncReadDataAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncReadDataAny async callback
-		public delegate void tDelegateResultHandlerASyncReadDataAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncReadDataAny.
 		public void SetResultHandlerASyncReadDataAny(tDelegateResultHandlerASyncReadDataAnySync pResultHandlerASyncReadDataAnySync, tDelegateResultHandlerASyncReadDataAnyASync pResultHandlerASyncReadDataAnyASync)
@@ -214,10 +208,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncMultiReadDataAny sync callback
-		public delegate void tDelegateResultHandlerASyncMultiReadDataAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncMultiReadDataAny async callback
-		public delegate void tDelegateResultHandlerASyncMultiReadDataAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncMultiReadDataAny.
 		public void SetResultHandlerASyncMultiReadDataAny(tDelegateResultHandlerASyncMultiReadDataAnySync pResultHandlerASyncMultiReadDataAnySync, tDelegateResultHandlerASyncMultiReadDataAnyASync pResultHandlerASyncMultiReadDataAnyASync)
@@ -261,7 +253,7 @@ namespace RRU4DotNet
 			tReaderErrorCode enReaderErrorCode;
 			if(m_pPort != null)
 			{
-				if (RRU4DNWrapper.RRU4ASyncReadVarAny(m_pPort, udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ubCount))
+				if (m_pPort->ASyncReadVarAny(udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ubCount))
 				{
 					enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -279,10 +271,8 @@ namespace RRU4DotNet
 		}
 
 		// Typedef to ASyncReadVarAny sync callback
-		public delegate void tDelegateResultHandlerASyncReadVarAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		// Typedef to ASyncReadVarAny async callback
-		public delegate void tDelegateResultHandlerASyncReadVarAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		// Sets Result Handler for ASyncReadVarAny.
 		public void SetResultHandlerASyncReadVarAny(tDelegateResultHandlerASyncReadVarAnySync pResultHandlerASyncReadVarAnySync, tDelegateResultHandlerASyncReadVarAnyASync pResultHandlerASyncReadVarAnyASync)
@@ -352,7 +342,7 @@ namespace RRU4DotNet
 			  {
 				// The words are copied into natively allocated memory so the wrapper gets a stable
 				// pointer independent of the managed array, which the garbage collector may move.
-				puwData = (UInt16*)RRU4DNWrapper.malloc((UInt32)(nCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
+				puwData = (UInt16*)Module1.malloc((UInt32)(nCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
 				if ((puwData != null))
 				{
 				  IntPtr pData = (IntPtr)puwData;
@@ -376,7 +366,7 @@ namespace RRU4DotNet
 			if (tReaderErrorCode.REC_NoError == enReaderErrorCode)
 			{
 			  // Call C++ wrapper
-			  if (RRU4DNWrapper.RRU4ASyncWriteDataAny(m_pPort, udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ((byte)(nCount)), puwData))
+			  if (m_pPort->ASyncWriteDataAny(udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ((byte)(nCount)), puwData))
 			  {
 				enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			  }
@@ -387,7 +377,7 @@ namespace RRU4DotNet
 			}
 
 			// Free word buffer
-			RRU4DNWrapper.free(puwData);
+			Module1.free(puwData);
 		  }
 		  else
 		  {
@@ -398,10 +388,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncWriteDataAny sync callback
-		public delegate void tDelegateResultHandlerASyncWriteDataAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncWriteDataAny async callback
-		public delegate void tDelegateResultHandlerASyncWriteDataAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncWriteDataAny.
 		public void SetResultHandlerASyncWriteDataAny(tDelegateResultHandlerASyncWriteDataAnySync pResultHandlerASyncWriteDataAnySync, tDelegateResultHandlerASyncWriteDataAnyASync pResultHandlerASyncWriteDataAnyASync)
@@ -477,7 +465,7 @@ namespace RRU4DotNet
 			{
 			  if (255 >= nDataCount)
 			  {
-				puwData = (UInt16*)RRU4DNWrapper.malloc((UInt32)(nDataCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
+				puwData = (UInt16*)Module1.malloc((UInt32)(nDataCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
 				if ((puwData != null))
 				{
 				  IntPtr pData = (IntPtr)puwData;
@@ -498,7 +486,7 @@ namespace RRU4DotNet
 			{
 			  if (255 >= nMaskCount)
 			  {
-				puwMask = (UInt16*)RRU4DNWrapper.malloc((UInt32)(nMaskCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
+				puwMask = (UInt16*)Module1.malloc((UInt32)(nMaskCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
 				if ((puwMask != null))
 				{
 				  IntPtr pMask = (IntPtr)puwMask;
@@ -526,7 +514,7 @@ namespace RRU4DotNet
 			  if (tReaderErrorCode.REC_NoError == enReaderErrorCode)
 			  {
 				// Call C++ wrapper
-				if (RRU4DNWrapper.RRU4ASyncWriteMaskedDataAny(m_pPort, udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ((byte)(nDataCount)), puwData, puwMask))
+				if (m_pPort->ASyncWriteMaskedDataAny(udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ((byte)(nDataCount)), puwData, puwMask))
 				{
 				  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -538,10 +526,10 @@ namespace RRU4DotNet
 			}
 
 			// Free word buffer
-			RRU4DNWrapper.free(puwData);
+			Module1.free(puwData);
 			// Both buffers are freed on every path, including mismatch and allocation failure, so
 			// neither allocation can leak; an unallocated buffer is still null here.
-			RRU4DNWrapper.free(puwMask);
+			Module1.free(puwMask);
 		  }
 		  else
 		  {
@@ -552,10 +540,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncWriteMaskedDataAny sync callback
-		public delegate void tDelegateResultHandlerASyncWriteMaskedDataAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncWriteMaskedDataAny async callback
-		public delegate void tDelegateResultHandlerASyncWriteMaskedDataAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncWriteMaskedDataAny.
 		public void SetResultHandlerASyncWriteMaskedDataAny(tDelegateResultHandlerASyncWriteMaskedDataAnySync pResultHandlerASyncWriteMaskedDataAnySync, tDelegateResultHandlerASyncWriteMaskedDataAnyASync pResultHandlerASyncWriteMaskedDataAnyASync)
@@ -598,7 +584,7 @@ namespace RRU4DotNet
 			tReaderErrorCode enReaderErrorCode;
 		  if (m_pPort != null)
 		  {
-			if (RRU4DNWrapper.RRU4ASyncBlockEraseAny(m_pPort, udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ubCount))
+			if (m_pPort->ASyncBlockEraseAny(udwPassword, ((global::tTagMemoryBank)(enTagMemoryBank)), udwWordPointer, ubCount))
 			{
 			  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			}
@@ -616,10 +602,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncBlockEraseAny sync callback
-		public delegate void tDelegateResultHandlerASyncBlockEraseAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncBlockEraseAny async callback
-		public delegate void tDelegateResultHandlerASyncBlockEraseAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncBlockEraseAny.
 		public void SetResultHandlerASyncBlockEraseAny(tDelegateResultHandlerASyncBlockEraseAnySync pResultHandlerASyncBlockEraseAnySync, tDelegateResultHandlerASyncBlockEraseAnyASync pResultHandlerASyncBlockEraseAnyASync)
@@ -663,7 +647,7 @@ namespace RRU4DotNet
 			tReaderErrorCode enReaderErrorCode;
 		  if (m_pPort != null)
 		  {
-			if (RRU4DNWrapper.RRU4ASyncLockAny(m_pPort, udwPassword, udwPayload))
+			if (m_pPort->ASyncLockAny(udwPassword, udwPayload))
 			{
 			  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			}
@@ -681,10 +665,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncLockAny sync callback
-		public delegate void tDelegateResultHandlerASyncLockAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncLockAny async callback
-		public delegate void tDelegateResultHandlerASyncLockAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncLockAny.
 		public void SetResultHandlerASyncLockAny(tDelegateResultHandlerASyncLockAnySync pResultHandlerASyncLockAnySync, tDelegateResultHandlerASyncLockAnyASync pResultHandlerASyncLockAnyASync)
@@ -728,7 +710,7 @@ namespace RRU4DotNet
 			tReaderErrorCode enReaderErrorCode;
 		  if (m_pPort != null)
 		  {
-			if (RRU4DNWrapper.RRU4ASyncKillAny(m_pPort, udwPassword, ubRecommissioningBits))
+			if (m_pPort->ASyncKillAny(udwPassword, ubRecommissioningBits))
 			{
 			  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			}
@@ -746,10 +728,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncKillAny sync callback
-		public delegate void tDelegateResultHandlerASyncKillAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncKillAny async callback
-		public delegate void tDelegateResultHandlerASyncKillAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncKillAny.
 		public void SetResultHandlerASyncKillAny(tDelegateResultHandlerASyncKillAnySync pResultHandlerASyncKillAnySync, tDelegateResultHandlerASyncKillAnyASync pResultHandlerASyncKillAnyASync)
@@ -814,7 +794,7 @@ namespace RRU4DotNet
 			  // rejected.
 			  if (255 >= nMaskCount)
 			  {
-				puwData = (UInt16*)RRU4DNWrapper.malloc((UInt32)(nMaskCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
+				puwData = (UInt16*)Module1.malloc((UInt32)(nMaskCount * System.Runtime.InteropServices.Marshal.SizeOf(typeof(UInt16))));
 				if ((puwData != null))
 				{
 				  IntPtr pData = (IntPtr)puwData;
@@ -836,7 +816,7 @@ namespace RRU4DotNet
 			if (tReaderErrorCode.REC_NoError == enReaderErrorCode)
 			{
 			  // Call C++ wrapper
-			  if (RRU4DNWrapper.RRU4ASyncBlockPermalockAny(m_pPort, udwPassword, ubReadLock, ((global::tTagMemoryBank)(enTagMemoryBank)), udwBlockPointer, ((byte)(nMaskCount)), puwData))
+			  if (m_pPort->ASyncBlockPermalockAny(udwPassword, ubReadLock, ((global::tTagMemoryBank)(enTagMemoryBank)), udwBlockPointer, ((byte)(nMaskCount)), puwData))
 			  {
 				enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 			  }
@@ -846,7 +826,7 @@ namespace RRU4DotNet
 			  }
 			}
 			// Free word buffer
-			RRU4DNWrapper.free(puwData);
+			Module1.free(puwData);
 		  }
 		  else
 		  {
@@ -857,10 +837,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncBlockPermalockAny sync callback
-		public delegate void tDelegateResultHandlerASyncBlockPermalockAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncBlockPermalockAny async callback
-		public delegate void tDelegateResultHandlerASyncBlockPermalockAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncBlockPermalockAny.
 		public void SetResultHandlerASyncBlockPermalockAny(tDelegateResultHandlerASyncBlockPermalockAnySync pResultHandlerASyncBlockPermalockAnySync, tDelegateResultHandlerASyncBlockPermalockAnyASync pResultHandlerASyncBlockPermalockAnyASync)
@@ -933,7 +911,7 @@ namespace RRU4DotNet
 				// Only the bytes covered by the bit length are copied to native memory; any extra
 				// trailing bytes in the caller's array are ignored.
 				uwMessageLength = (uint)((uwMessageBitLength + 7) / 8);
-				rgubMessageData = (byte*)RRU4DNWrapper.malloc(uwMessageLength);
+				rgubMessageData = (byte*)Module1.malloc(uwMessageLength);
 				if ((rgubMessageData != null))
 				{
 				  IntPtr pMessage = (IntPtr)rgubMessageData;
@@ -960,7 +938,7 @@ namespace RRU4DotNet
 			  if (tReaderErrorCode.REC_NoError == enReaderErrorCode)
 			  {
 				// Call C++ wrapper
-				if (RRU4DNWrapper.RRU4ASyncAuthenticateAny(m_pPort, udwPassword, ubCSI, uwMessageBitLength, rgubMessageData))
+				if (m_pPort->ASyncAuthenticateAny(udwPassword, ubCSI, uwMessageBitLength, rgubMessageData))
 				{
 				  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -971,7 +949,7 @@ namespace RRU4DotNet
 			  }
 			}
 			// Free message buffer
-			RRU4DNWrapper.free(rgubMessageData);
+			Module1.free(rgubMessageData);
 		  }
 		  else
 		  {
@@ -982,10 +960,8 @@ namespace RRU4DotNet
 		}
 
 		//! Typedef to ASyncAuthenticateAny sync callback
-		public delegate void tDelegateResultHandlerASyncAuthenticateAnySync([In()]CRRU4 pRRU4, [In()]tResultFlag enResultFlag, [In()]tStartStopHeartbeatFlag enStartStopHeartbeatFlag);
 
 		//! Typedef to ASyncAuthenticateAny async callback
-		public delegate void tDelegateResultHandlerASyncAuthenticateAnyASync([In()]CRRU4 pRRU4, [In()]tComingGoingFlag enComingGoingFlag, [In()]tExtendedResultFlagMask enExtendedResultFlag, [In()]tEPCListEntry[] EPCListEntry);
 
 		//!< Sets Result Handler for ASyncAuthenticateAny.
 		public void SetResultHandlerASyncAuthenticateAny(tDelegateResultHandlerASyncAuthenticateAnySync pResultHandlerASyncAuthenticateAnySync, tDelegateResultHandlerASyncAuthenticateAnyASync pResultHandlerASyncAuthenticateAnyASync)

@@ -64,6 +64,11 @@ namespace RRU4DotNet
         /// </summary>
         tDelegateResultHandlerGetMode m_pResultHandlerGetMode;
         tDelegateResultHandlerGetModeNative m_pResultHandlerGetModeNative;
+        /// <summary>
+        /// The GetMode answer handler of the Ethernet auto-discovery probe; the field keeps the
+        /// delegate alive while the driver may call it.
+        /// </summary>
+        tDelegateResultHandlerGetModeNative m_pResultHandlerGetModeNativeProtCheck;
         tDelegateResultHandlerSetMode m_pResultHandlerSetMode;
         tDelegateResultHandlerSetModeNative m_pResultHandlerSetModeNative;
         tDelegateResultHandlerGetCommunicationStandard m_pResultHandlerGetCommunicationStandard;
