@@ -1,4 +1,5 @@
 // Stand-in for the native driver's port object (CPort), continued. Not the real driver.
+using System.Collections.Generic;
 
 public unsafe partial struct CPort
 {
@@ -89,7 +90,14 @@ public unsafe partial struct CPort
 
     public bool SyncGetEPCs()
     {
-        return true;
+        StandInPort pPort = Port;
+        if (!pPort.Answers)
+        {
+            return true;
+        }
+        List<EPCListEntry> rgEntries = pPort.Reader.TagsInField().ConvertAll(t => new EPCListEntry(t));
+        pPort.AnswerEPCList("SyncGetEPCs", (byte)(rgEntries.Count != 0 ? tResultFlag.RF_NoError : tResultFlag.RF_NoTag), rgEntries);
+        return false;
     }
 
     public bool SyncBulkGetEPCs(ushort uwTimeToRead)

@@ -80,4 +80,49 @@ public sealed unsafe partial class StandInPort
             Reader = null;
         }
     }
+
+    /// <summary>
+    /// Answers a tag result list through the handler of that name, whose first parameter is a
+    /// result or coming/going flag, and frees the list once the handler has returned.
+    /// </summary>
+    internal void AnswerEPCList(string sName, byte ubFlag, IList<EPCListEntry> rgEntries)
+    {
+        stEPCListEntry* pstEPCList = EPCList.Build(rgEntries, Reader.ubAntenna, Reader.udwFrequency);
+        try
+        {
+            ((delegate* unmanaged[Cdecl]<byte, byte, stEPCListEntry*, CPort*, void*, void>)Handler(sName))(ubFlag, Reader.ubExtendedResultFlag, pstEPCList, pSelf, null);
+        }
+        finally
+        {
+            EPCList.Free(pstEPCList);
+        }
+    }
+
+    /// <summary>
+    /// The ASync command running on this port (the name its Sync and ASync handlers start
+    /// with), or null.
+    /// </summary>
+    internal string sASyncCommand;
+
+    /// <summary>
+    /// Starts an ASync command: its Sync handler answers the start, then its ASync handler gets
+    /// the tags as coming. ASyncStopCommand ends it.
+    /// </summary>
+    internal void StartASync(string sCommand, IList<EPCListEntry> rgEntries)
+    {
+        sASyncCommand = sCommand;
+        AnswerASyncSync(tResultFlag.RF_NoError, tStartStopHeartbeatFlag.SSHBF_Start);
+        if (rgEntries.Count != 0)
+        {
+            AnswerEPCList(sCommand + "ASync", (byte)tComingGoingFlag.CGF_Coming, rgEntries);
+        }
+    }
+
+    /// <summary>
+    /// Answers the Sync handler of the running ASync command.
+    /// </summary>
+    internal void AnswerASyncSync(tResultFlag enResultFlag, tStartStopHeartbeatFlag enStartStopHeartbeatFlag)
+    {
+        ((delegate* unmanaged[Cdecl]<tResultFlag, tStartStopHeartbeatFlag, CPort*, void*, void>)Handler(sASyncCommand + "Sync"))(enResultFlag, enStartStopHeartbeatFlag, pSelf, null);
+    }
 }

@@ -30,6 +30,21 @@ public sealed partial class StandInReader
 
     public tCommandFunctionMode enMode;
 
+    /// <summary>
+    /// What tag results report: the extended result flag (a tExtendedResultFlagMask), the
+    /// antenna port in use and the carrier frequency in kHz.
+    /// </summary>
+    public byte ubExtendedResultFlag;
+    public byte ubAntenna;
+    public uint udwFrequency;
+
+    /// <summary>
+    /// The antenna ports the reader has, 0 to PortCount - 1, and the ERP power set for each
+    /// (in the wrapper's units).
+    /// </summary>
+    public const byte PortCount = 4;
+    public readonly byte[] rgubERPPower = new byte[PortCount];
+
     internal readonly object csState = new object();
     internal readonly List<StandInPort> rgPorts = new List<StandInPort>();
 
@@ -100,6 +115,13 @@ public sealed partial class StandInReader
         lock (csState)
         {
             enMode = tCommandFunctionMode.CFM_Normal;
+            ubExtendedResultFlag = 0x7F;
+            ubAntenna = 0;
+            udwFrequency = 865700;
+            for (int i = 0; i < PortCount; i++)
+            {
+                rgubERPPower[i] = 120;
+            }
             LoadSettingsDefaults();
         }
     }
