@@ -321,6 +321,54 @@ namespace RRU4DotNet
             pSearchReaderIP->SetResultHandler("SendFactoryDefaultBroadcast", Marshal.GetFunctionPointerForDelegate(m_pResultHandlerSendFactoryDefaultBroadcastNative));
         }
 
+        unsafe delegate bool tDelegateSearchReaderIPCommand(CSearchReaderIP* pSearchReaderIP);
+
+        /// <summary>
+        /// Sends a command of the search object with a new search object, which replaces any
+        /// earlier one (and so ends a search that was running), as the broadcasts do.
+        /// </summary>
+        static private unsafe tReaderErrorCode SendSearchReaderIPCommand(tDelegateSearchReaderIPCommand pCommand)
+        {
+            tReaderErrorCode enResult;
+            Monitor.Enter(m_csSearchReaderIP);
+            CSearchReaderIP* pSearchReaderIPTemp = m_pSearchReaderIP;
+            if (null != pSearchReaderIPTemp)
+            {
+                pSearchReaderIPTemp->DeleteMe();
+                Module1.delete(pSearchReaderIPTemp, 112);
+            }
+            m_pSearchReaderIP = (CSearchReaderIP*)Module1.@new(112);
+            if (null == m_pSearchReaderIP)
+            {
+                enResult = tReaderErrorCode.REC_NoMemory;
+            }
+            else
+            {
+                m_pSearchReaderIP = m_pSearchReaderIP->Create();
+                RegisterResultHandlers(m_pSearchReaderIP);
+                // Both native calls return true on failure.
+                if (!m_pSearchReaderIP->Init() && !pCommand(m_pSearchReaderIP))
+                {
+                    enResult = tReaderErrorCode.REC_NoError;
+                }
+                else
+                {
+                    enResult = tReaderErrorCode.REC_CommunicationError;
+                }
+            }
+            Monitor.Exit(m_csSearchReaderIP);
+            return enResult;
+        }
+
+        /// <summary>
+        /// Starts a search for readers on the network; each reader found is reported to the
+        /// FoundReaderIP result handler until StopSearchReaderIP ends the search.
+        /// </summary>
+        static public unsafe tReaderErrorCode StartSearchReaderIP()
+        {
+            return SendSearchReaderIPCommand(pSearchReaderIP => pSearchReaderIP->StartSearchReaderIP());
+        }
+
         static public unsafe tReaderErrorCode StopSearchReaderIP()
         {
             // The search object is shared by every instance and by the broadcast methods, so it is
@@ -539,6 +587,39 @@ namespace RRU4DotNet
                     if (tReaderErrorCode.REC_NoError == enResult)
                     {
                         Marshal.Copy(pubMACTemp2, rgubMAC, 0, 6);
+                    }
+                    Module1.free(pubMACTemp);
+                }
+                else
+                {
+                    enResult = tReaderErrorCode.REC_NoMemory;
+                }
+            }
+            else
+            {
+                enResult = tReaderErrorCode.REC_WrongParameters;
+            }
+            return enResult;
+        }
+
+        /// <summary>
+        /// Makes the reader with that MAC load its factory defaults; it answers to the
+        /// SendFactoryDefaultBroadcast result handler.
+        /// </summary>
+        static public unsafe tReaderErrorCode SendFactoryDefaultBroadcast(ref Byte[] rgubMAC)
+        {
+            tReaderErrorCode enResult;
+            if (null != rgubMAC && (6 == rgubMAC.Length))
+            {
+                Byte* pubMACTemp = (Byte*)Module1.malloc(6);
+                if (null != pubMACTemp)
+                {
+                    Marshal.Copy(rgubMAC, 0, (IntPtr)pubMACTemp, 6);
+                    enResult = SendSearchReaderIPCommand(pSearchReaderIP => pSearchReaderIP->SendFactoryDefaultBroadcast(pubMACTemp));
+                    // Copied back on success, as the other broadcasts do.
+                    if (tReaderErrorCode.REC_NoError == enResult)
+                    {
+                        Marshal.Copy((IntPtr)pubMACTemp, rgubMAC, 0, 6);
                     }
                     Module1.free(pubMACTemp);
                 }

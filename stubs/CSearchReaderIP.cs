@@ -44,13 +44,85 @@ public unsafe partial struct CSearchReaderIP
         return false;
     }
 
+    /// <summary>
+    /// The registered result handler of that name, as a function pointer.
+    /// </summary>
+    void* Handler(string sName)
+    {
+        IntPtr pfn;
+        if (!ResultHandlers.TryGetValue(sName, out pfn) || pfn == IntPtr.Zero)
+        {
+            throw new InvalidOperationException("No result handler registered: " + sName);
+        }
+        return (void*)pfn;
+    }
+
+    /// <summary>
+    /// Reports every reader of this process to the FoundReaderIP result handler, at once.
+    /// </summary>
+    public bool StartSearchReaderIP()
+    {
+        void* pfnFoundReaderIP = Handler("FoundReaderIP");
+        foreach (StandInReader pReader in StandInReader.All())
+        {
+            tFoundReaderIP stFoundReaderIP = default;
+            pReader.DescribeFound(&stFoundReaderIP);
+            ((delegate* unmanaged[Cdecl]<tFoundReaderIP*, void>)pfnFoundReaderIP)(&stFoundReaderIP);
+        }
+        return false;
+    }
+
+    // A broadcast to a MAC no reader has is sent all the same; no reader reacts or answers.
+
     public bool SendBeepBroadcast(byte* pubMAC, ushort uwBuzzerTime)
     {
-        return true;
+        StandInReader pReader = StandInReader.FindByMAC(pubMAC);
+        if (pReader != null)
+        {
+            lock (pReader.csState)
+            {
+                pReader.udwBuzzerTime += uwBuzzerTime;
+            }
+        }
+        return false;
     }
 
     public bool SendBlinkBroadcast(byte* pubMAC, byte ubBlinkCount)
     {
-        return true;
+        StandInReader pReader = StandInReader.FindByMAC(pubMAC);
+        if (pReader != null)
+        {
+            lock (pReader.csState)
+            {
+                pReader.udwBlinks += ubBlinkCount;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The reader with that MAC loads its factory defaults and answers with its MAC and an info
+    /// text.
+    /// </summary>
+    public bool SendFactoryDefaultBroadcast(byte* pubMAC)
+    {
+        StandInReader pReader = StandInReader.FindByMAC(pubMAC);
+        if (pReader != null)
+        {
+            pReader.LoadFactoryDefaults();
+            IntPtr pcInfo = Marshal.StringToHGlobalAnsi(string.Format("{0} ({1}): factory defaults loaded", pReader.sNetworkName, pReader.sSerialNumber));
+            try
+            {
+                fixed (byte* pubReaderMAC = pReader.rgubMACAddress)
+                {
+                    ((delegate* unmanaged[Cdecl]<byte, byte*, sbyte*, void>)Handler("SendFactoryDefaultBroadcast"))((byte)tResultFlag.RF_NoError, pubReaderMAC, (sbyte*)pcInfo);
+                }
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pcInfo);
+            }
+        }
+        return false;
     }
 }
