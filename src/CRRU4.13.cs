@@ -490,6 +490,61 @@ namespace RRU4DotNet {
             }
         }
 
+        /// <summary>
+        /// Sends the entries as a native list linked through pNext, freed after the call; a null
+        /// array is sent as an empty list. Each Flx mask must hold the bytes its bit length needs
+        /// (REC_WrongParameters otherwise); only those bytes are sent.
+        /// </summary>
+        public unsafe tReaderErrorCode SetQueryXY(tQueryXY[] rgstQueryXY) {
+            int iCount;
+            stQueryXY* pstList;
+            tReaderErrorCode returnValue;
+            if(null != m_pPort) {
+                returnValue = tReaderErrorCode.REC_NoError;
+                pstList = null;
+                if(null != rgstQueryXY) { iCount = rgstQueryXY.Length; }
+                else { iCount = 0; }
+                for(int i = 0; i < iCount; i++) {
+                    int iMaskSize = (rgstQueryXY[i].ubFlxLength + 7) >> 3;
+                    if(0 != iMaskSize && (null == rgstQueryXY[i].rgubFlxMask || rgstQueryXY[i].rgubFlxMask.Length < iMaskSize)) {
+                        returnValue = tReaderErrorCode.REC_WrongParameters;
+                    }
+                }
+                if(tReaderErrorCode.REC_NoError == returnValue && 0 != iCount) {
+                    pstList = (stQueryXY*)Module1.malloc(iCount * sizeof(stQueryXY));
+                    if(null == pstList) {
+                        returnValue = tReaderErrorCode.REC_NoMemory;
+                    }
+                }
+                if(tReaderErrorCode.REC_NoError == returnValue) {
+                    for(int i = 0; i < iCount; i++) {
+                        stQueryXY* p = pstList + i;
+                        p->pNext = i + 1 < iCount ? p + 1 : null;
+                        p->ubAction = rgstQueryXY[i].ubAction;
+                        p->ubSelType = rgstQueryXY[i].ubSelType;
+                        p->uwFastMask = rgstQueryXY[i].uwFastMask;
+                        p->bFlx = (byte)(rgstQueryXY[i].bFlx ? 1 : 0);
+                        p->ubFlxComp = rgstQueryXY[i].ubFlxComp;
+                        p->ubFlxMemBank = rgstQueryXY[i].ubFlxMemBank;
+                        p->udwFlxPointer = rgstQueryXY[i].udwFlxPointer;
+                        p->ubFlxLength = rgstQueryXY[i].ubFlxLength;
+                        Marshal.Copy(rgstQueryXY[i].rgubFlxMask ?? new byte[0], 0, (IntPtr)p->rgubFlxMask, (rgstQueryXY[i].ubFlxLength + 7) >> 3);
+                        p->bFlxTruncate = (byte)(rgstQueryXY[i].bFlxTruncate ? 1 : 0);
+                        p->ubAckData = rgstQueryXY[i].ubAckData;
+                    }
+                    if(m_pPort->SetQueryXY(pstList)) {
+                        returnValue = tReaderErrorCode.REC_CommunicationError;
+                    }
+                }
+                Module1.free(pstList);
+            }
+            else {
+                returnValue = tReaderErrorCode.REC_NotInitialized;
+            }
+            GC.KeepAlive(this);
+            return returnValue;
+        }
+
         public void SetResultHandlerSetQueryXY(tDelegateResultHandlerSetQueryXY pResultHandlerSetQueryXY) { m_pResultHandlerSetQueryXY = pResultHandlerSetQueryXY; }
 
         private unsafe void ResultHandlerSetQueryXYNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag) {

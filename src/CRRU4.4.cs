@@ -785,6 +785,56 @@ namespace RRU4DotNet
             }
         }
 
+        /// <summary>
+        /// The entries go out in array order, the sequence in which the ports are multiplexed, as
+        /// a native list linked through pNext that is freed right after the call. A null array is
+        /// sent as an empty list.
+        /// </summary>
+        public unsafe tReaderErrorCode SetPortMultiplexSequenceAndExposureTime(tPortMultiplexAndExposureTimeListEntry[] rgstPortMultiplexAndExposureTimeList)
+        {
+            CPort* pPort = m_pPort;
+            tReaderErrorCode result;
+            if (pPort != null)
+            {
+                tReaderErrorCode enReaderErrorCode;
+                int nCount = rgstPortMultiplexAndExposureTimeList != null ? rgstPortMultiplexAndExposureTimeList.Length : 0;
+                stPortMultiplexAndExposureTimeListEntry* pstList = null;
+                if (nCount != 0)
+                {
+                    pstList = (stPortMultiplexAndExposureTimeListEntry*)Module1.malloc(nCount * sizeof(stPortMultiplexAndExposureTimeListEntry));
+                }
+                if (nCount != 0 && pstList == null)
+                {
+                    enReaderErrorCode = tReaderErrorCode.REC_NoMemory;
+                }
+                else
+                {
+                    for (int i = 0; i < nCount; i++)
+                    {
+                        pstList[i].pNext = i + 1 < nCount ? &pstList[i + 1] : null;
+                        pstList[i].ubPort = rgstPortMultiplexAndExposureTimeList[i].ubPort;
+                        pstList[i].uwExposureTime = rgstPortMultiplexAndExposureTimeList[i].uwExposureTime;
+                    }
+                    if (pPort->SetPortMultiplexSequenceAndExposureTime(pstList))
+                    {
+                        enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
+                    }
+                    else
+                    {
+                        enReaderErrorCode = tReaderErrorCode.REC_NoError;
+                    }
+                }
+                Module1.free(pstList);
+                result = enReaderErrorCode;
+            }
+            else
+            {
+                result = tReaderErrorCode.REC_NotInitialized;
+            }
+            GC.KeepAlive(this);
+            return result;
+        }
+
         public void SetResultHandlerSetPortMultiplexSequenceAndExposureTime(tDelegateResultHandlerSetPortMultiplexSequenceAndExposureTime pResultHandlerSetPortMultiplexSequenceAndExposureTime)
         {
             this.m_pResultHandlerSetPortMultiplexSequenceAndExposureTime = pResultHandlerSetPortMultiplexSequenceAndExposureTime;

@@ -359,6 +359,52 @@ namespace RRU4DotNet
 			}
 		}
 
+		/// <summary>
+		/// Sends the card type, the service and the card's configuration data as raw bytes, the
+		/// form GetIOCardHwConfig gives back. A null configuration is rejected with
+		/// REC_WrongParameters; null data is sent as a null pointer with length zero.
+		/// </summary>
+		public unsafe tReaderErrorCode SetIOCardHwConfig(byte ubIOCard, tIOCardConfigData pstIOCardConfigData)
+		{
+			tReaderErrorCode result;
+			if (m_pPort != null)
+			{
+				if (pstIOCardConfigData != null)
+				{
+					byte[] rgubData = pstIOCardConfigData.rgubData;
+					byte* pubData = null;
+					int num = (rgubData != null) ? rgubData.Length : 0;
+					if (num != 0)
+					{
+						pubData = (byte*)Module1.malloc((uint)num);
+						if (pubData != null)
+						{
+							Marshal.Copy(rgubData, 0, (IntPtr)pubData, num);
+						}
+					}
+					if (num != 0 && pubData == null)
+					{
+						result = tReaderErrorCode.REC_NoMemory;
+					}
+					else
+					{
+						result = m_pPort->SetIOCardHwConfig(ubIOCard, (global::tIOCardType)pstIOCardConfigData.enIOCardType, (global::tIOCardService)pstIOCardConfigData.enIOCardService, pubData, (uint)num) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					}
+					Module1.free(pubData);
+				}
+				else
+				{
+					result = tReaderErrorCode.REC_WrongParameters;
+				}
+			}
+			else
+			{
+				result = tReaderErrorCode.REC_NotInitialized;
+			}
+			GC.KeepAlive(this);
+			return result;
+		}
+
 		public void SetResultHandlerSetIOCardHwConfig(CRRU4.tDelegateResultHandlerSetIOCardHwConfig pResultHandlerSetIOCardHwConfig)
 		{
 			m_pResultHandlerSetIOCardHwConfig = pResultHandlerSetIOCardHwConfig;
