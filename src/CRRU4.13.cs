@@ -294,6 +294,52 @@ namespace RRU4DotNet {
             }
         }
 
+        /// <summary>
+        /// Replaces action list ubActionList with the actions given, in the form GPIOGetActionlist
+        /// delivers them: 9 bytes each, the first byte the action's length. The actions are copied
+        /// one after another into a native buffer for the call and then freed. A null or empty
+        /// array is sent as a null pointer with length 0 (an empty list). An action that is null
+        /// or not 9 bytes long returns REC_WrongParameters before anything is allocated.
+        /// </summary>
+        public unsafe tReaderErrorCode GPIOSetActionlist(byte ubActionList, byte[][] rgrgubActions) {
+            int iActionCount;
+            byte* pubActions;
+            tReaderErrorCode returnValue;
+            if(null != m_pPort) {
+                returnValue = tReaderErrorCode.REC_NoError;
+                pubActions = null;
+                if(null != rgrgubActions) { iActionCount = rgrgubActions.Length; }
+                else { iActionCount = 0; }
+                for(int i = 0; i < iActionCount; i++) {
+                    if(null == rgrgubActions[i] || 9 != rgrgubActions[i].Length) {
+                        returnValue = tReaderErrorCode.REC_WrongParameters;
+                    }
+                }
+                if(tReaderErrorCode.REC_NoError == returnValue && 0 != iActionCount) {
+                    pubActions = (byte*)Module1.malloc((UInt32)(iActionCount * 9));
+                    if(null != pubActions) {
+                        for(int i = 0; i < iActionCount; i++) {
+                            Marshal.Copy(rgrgubActions[i], 0, (IntPtr)(pubActions + i * 9), 9);
+                        }
+                    }
+                    else {
+                        returnValue = tReaderErrorCode.REC_NoMemory;
+                    }
+                }
+                if(tReaderErrorCode.REC_NoError == returnValue) {
+                    if(m_pPort->GPIOSetActionlist(ubActionList, pubActions, (UInt32)(iActionCount * 9))) {
+                        returnValue = tReaderErrorCode.REC_CommunicationError;
+                    }
+                }
+                Module1.free(pubActions);
+            }
+            else {
+                returnValue = tReaderErrorCode.REC_NotInitialized;
+            }
+            GC.KeepAlive(this);
+            return returnValue;
+        }
+
         public void SetResultHandlerGPIOSetActionlist(tDelegateResultHandlerGPIOSetActionlist pResultHandlerGPIOSetActionlist) { m_pResultHandlerGPIOSetActionlist = pResultHandlerGPIOSetActionlist; }
 
         private unsafe void ResultHandlerGPIOSetActionlistNative(global::tResultFlag enResultFlag, byte ubActionlist, CPort* pPort, void* pTag) {
