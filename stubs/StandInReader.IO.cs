@@ -7,10 +7,9 @@ using System.Collections.Generic;
 public sealed partial class StandInReader
 {
     /// <summary>
-    /// The I/O cards the reader has (0: the main board), each with IOLineCount inputs and
-    /// outputs, and the LEDs of the reader and of each antenna module.
+    /// The I/O cards the reader has (IOCardCount, 0: the main board) have IOLineCount inputs
+    /// and outputs each; LEDCount LEDs on the reader and on each antenna module.
     /// </summary>
-    public const byte IOCardCount = 1;
     public const byte IOLineCount = 16;
     public const byte LEDCount = 8;
 
