@@ -120,7 +120,7 @@ public sealed partial class StandInReader
             udwFrequency = 865700;
             for (int i = 0; i < PortCount; i++)
             {
-                rgubERPPower[i] = 120;
+                rgubERPPower[i] = 30;
             }
             LoadSettingsDefaults();
         }
