@@ -14,6 +14,18 @@ namespace RRU4Example
             {
                 pRRU4.SetResultHandlerSetMode((sender, enResultFlag) => Console.WriteLine("SetMode: {0}", enResultFlag));
                 pRRU4.SetResultHandlerGetMode((sender, enMode) => Console.WriteLine("GetMode: {0}", enMode));
+                pRRU4.SetResultHandlerSyncGetEPCs((sender, enResultFlag, enExtendedResultFlag, rgstEPCList) =>
+                {
+                    Console.WriteLine("SyncGetEPCs: {0}, {1} tags", enResultFlag, rgstEPCList.Length);
+                    foreach (tEPCListEntry stEntry in rgstEPCList)
+                    {
+                        Console.WriteLine("  EPC {0}", stEntry.pEPC.ToString("-"));
+                    }
+                });
+
+                // Two tags in the stand-in reader's field.
+                StandInReader.Default.PlaceTag(new ushort[] { 0x0001, 0x3000, 0xE200 });
+                StandInReader.Default.PlaceTag(new ushort[] { 0x0002, 0x3000, 0xE200 });
 
                 tCommunicationConfigData pstConfig = new tCommunicationConfigData();
                 pstConfig.enCommunicationType = tCommunicationType.CT_EthernetAuto;
@@ -29,6 +41,7 @@ namespace RRU4Example
 
                 pRRU4.SetMode(tCommandFunctionMode.CFM_Normal);
                 pRRU4.GetMode();
+                pRRU4.SyncGetEPCs();
 
                 Console.WriteLine("DisconnectReader: {0}", pRRU4.DisconnectReader());
             }
