@@ -364,15 +364,35 @@ namespace RRU4DotNet
             pResultHandlerOpenNoninventoriedTag?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tExtendedResultFlagMask)ubExtendedResultFlag, pInt1EPCList);
         }
 
+        /// <summary>
+        /// As OpenNoninventoriedTag, for the tag with the EPC given; a null EPC gives
+        /// REC_WrongParameters.
+        /// </summary>
+        public RRU4DotNet.tReaderErrorCode OpenSpecificTag(RRU4DotNet.CEPC pEPC, byte ubFlags)
+        {
+            unsafe
+            {
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode = RRU4DotNet.tReaderErrorCode.REC_NotInitialized;
+                if (m_pPort != null)
+                {
+                    enReaderErrorCode = RRU4DotNet.tReaderErrorCode.REC_NoError;
+                    ushort* puwEPC = MakeNativeEPC(pEPC, ref enReaderErrorCode);
+                    if (enReaderErrorCode == RRU4DotNet.tReaderErrorCode.REC_NoError)
+                    {
+                        enReaderErrorCode = (m_pPort->OpenSpecificTag(pEPC.GetEPCWordLength(), puwEPC, ubFlags) ? RRU4DotNet.tReaderErrorCode.REC_CommunicationError : RRU4DotNet.tReaderErrorCode.REC_NoError);
+                    }
+                    Module1.free(puwEPC);
+                }
+                global::System.GC.KeepAlive(this);
+                return enReaderErrorCode;
+            }
+        }
+
         public void SetResultHandlerOpenSpecificTag(RRU4DotNet.CRRU4.tDelegateResultHandlerOpenSpecificTag pResultHandlerOpenSpecificTag)
         {
             m_pResultHandlerOpenSpecificTag = pResultHandlerOpenSpecificTag;
         }
 
-        /// <summary>
-        /// There is no managed method in this class that sends the open-specific-tag request; this
-        /// callback serves only to deliver its result.
-        /// </summary>
         private unsafe void ResultHandlerOpenSpecificTagNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
         {
             RRU4DotNet.tEPCListEntry[] pInt1EPCList = RRU4DotNet.CRRU4.MakeManagedArrayOfList(pstEPCList);

@@ -804,6 +804,36 @@ namespace RRU4DotNet
       }
       #endregion
 
+      /// <summary>
+      /// signature: SyncReadDataUntilEndOfBankSpecific (the tag chosen by its EPC; a null EPC gives
+      /// REC_WrongParameters)
+      /// </summary>
+      public unsafe tReaderErrorCode SyncReadDataUntilEndOfBankSpecific(CEPC pEPC, System.UInt32 udwPassword, tTagMemoryBank enTagMemoryBank, 
+          System.UInt32 udwWordPointer, System.Byte ubCount)
+      {
+               tReaderErrorCode rv ;
+
+          CPort *pPort = m_pPort;
+          if (pPort != null)
+          {
+             rv = tReaderErrorCode.REC_NoError;
+             ushort* puwEPC = MakeNativeEPC(pEPC, ref rv);
+             if (rv == tReaderErrorCode.REC_NoError)
+             {
+                if (pPort->SyncReadDataUntilEndOfBankSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+                   rv = tReaderErrorCode.REC_CommunicationError;
+                else
+                   rv = tReaderErrorCode.REC_NoError;
+             }
+             Module1.free(puwEPC);
+          }
+          else
+             rv = tReaderErrorCode.REC_NotInitialized;
+
+          System.GC.KeepAlive(this);
+          return rv;
+      }
+
       #region ResultHandlerSyncReadDataUntilEndOfBankSpecific delegate stuff
       public void SetResultHandlerSyncReadDataUntilEndOfBankSpecific(tDelegateResultHandlerSyncReadDataUntilEndOfBankSpecific pResultHandlerSyncReadDataUntilEndOfBankSpecific)
       {

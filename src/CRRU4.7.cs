@@ -72,6 +72,103 @@ namespace RRU4DotNet
 			return rguwWords;
 		}
 
+		/// <summary>
+		/// Copies an array into native memory (null when the array is null or empty) for the caller
+		/// to free, as the Any commands copy theirs: more than 255 items set REC_WrongParameters, a
+		/// failed allocation REC_NoMemory; enRC is left as it is otherwise.
+		/// </summary>
+		static unsafe T* MakeNativeArray<T>(T[] rgItems, out int iCount, ref tReaderErrorCode enRC) where T : unmanaged
+		{
+			T* pItems = null;
+			iCount = (null != rgItems) ? rgItems.Length : 0;
+			if (255 < iCount)
+			{
+				enRC = tReaderErrorCode.REC_WrongParameters;
+			}
+			else if (0 != iCount)
+			{
+				pItems = (T*)Module1.malloc((uint)(sizeof(T) * iCount));
+				if (null != pItems)
+				{
+					for (int i = 0; i < iCount; i++) { pItems[i] = rgItems[i]; }
+				}
+				else
+				{
+					enRC = tReaderErrorCode.REC_NoMemory;
+				}
+			}
+			return pItems;
+		}
+
+		/// <summary>
+		/// Copies the EPC that chooses the tag of a Specific command into native memory; a null
+		/// CEPC sets REC_WrongParameters.
+		/// </summary>
+		static unsafe ushort* MakeNativeEPC(CEPC pEPC, ref tReaderErrorCode enRC)
+		{
+			int iCount;
+
+			if (null == pEPC)
+			{
+				enRC = tReaderErrorCode.REC_WrongParameters;
+				return null;
+			}
+			return MakeNativeArray(pEPC.GetEPC(), out iCount, ref enRC);
+		}
+
+		static unsafe stMultiReadDataCall* MakeNativeMultiReadDataCalls(tMultiReadDataCall[] rgstMultiReadDataCall, out int iCount, ref tReaderErrorCode enRC)
+		{
+			stMultiReadDataCall[] rgstCalls = null;
+
+			if (null != rgstMultiReadDataCall)
+			{
+				rgstCalls = new stMultiReadDataCall[rgstMultiReadDataCall.Length];
+				for (int i = 0; i < rgstCalls.Length; i++)
+				{
+					rgstCalls[i].enTagMemoryBank = (global::tTagMemoryBank)rgstMultiReadDataCall[i].enTagMemoryBank;
+					rgstCalls[i].udwWordPointer = rgstMultiReadDataCall[i].udwWordPointer;
+					rgstCalls[i].ubWordCount = rgstMultiReadDataCall[i].ubWordCount;
+				}
+			}
+			return MakeNativeArray(rgstCalls, out iCount, ref enRC);
+		}
+
+		/// <summary>
+		/// Copies the bytes a message of uwMessageBitLength bits takes into native memory (null when
+		/// the message is null or empty), with the checks of SyncAuthenticateAny: an array shorter
+		/// than the bits take, or bits without a message, set REC_WrongParameters.
+		/// </summary>
+		static unsafe byte* MakeNativeMessage(byte[] rgubMessage, ushort uwMessageBitLength, ref tReaderErrorCode enRC)
+		{
+			byte* pubMessage = null;
+			uint udwMessageByteLength = (uint)((uwMessageBitLength + 7) / 8);
+
+			if ((null == rgubMessage) || (0 == rgubMessage.Length))
+			{
+				if (0 != uwMessageBitLength)
+				{
+					enRC = tReaderErrorCode.REC_WrongParameters;
+				}
+			}
+			else if ((uint)rgubMessage.Length < udwMessageByteLength)
+			{
+				enRC = tReaderErrorCode.REC_WrongParameters;
+			}
+			else
+			{
+				pubMessage = (byte*)Module1.malloc(udwMessageByteLength);
+				if (null != pubMessage)
+				{
+					Marshal.Copy(rgubMessage, 0, (IntPtr)pubMessage, (int)udwMessageByteLength);
+				}
+				else
+				{
+					enRC = tReaderErrorCode.REC_NoMemory;
+				}
+			}
+			return pubMessage;
+		}
+
 
 		public unsafe tReaderErrorCode GPIOAssignInputToActionlist(byte ubIOCard, byte ubInput, byte ubEdge, byte ubActionlist)
 		{
@@ -285,8 +382,46 @@ namespace RRU4DotNet
 		}
 
 		/// <summary>
-		/// Only the Any variant of this command is started in this file; these Specific handlers
-		/// just forward results reported through the same native callback scheme.
+		/// SyncReadDataAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncReadDataSpecific(CEPC pEPC, uint udwPassword,
+			tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount)
+		{
+			ushort* puwEPC;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncReadDataSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
+		}
+
+		/// <summary>
+		/// Result of SyncReadDataSpecific, reported through the same native callback scheme as the
+		/// Any command's.
 		/// </summary>
 		public delegate void tDelegateResultHandlerSyncReadDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
@@ -309,6 +444,46 @@ namespace RRU4DotNet
 			return;
 		}
 
+		/// <summary>
+		/// Makes each of the reads given on every tag in the field; each read's result stands in
+		/// the tag's multi-read results. A null array is treated the same as an empty one; at most
+		/// 255 reads are accepted.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncMultiReadDataAny(uint udwPassword, tMultiReadDataCall[] rgstMultiReadDataCall)
+		{
+			int iCount;
+			stMultiReadDataCall* pstMultiReadDataCall;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				pstMultiReadDataCall = MakeNativeMultiReadDataCalls(rgstMultiReadDataCall, out iCount, ref enRC);
+
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncMultiReadDataAny(udwPassword, (byte)iCount, pstMultiReadDataCall))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(pstMultiReadDataCall);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
+		}
+
 
 		public void SetResultHandlerSyncMultiReadDataAny(tDelegateResultHandlerSyncMultiReadDataAny pResultHandlerSyncMultiReadDataAny)
 		{
@@ -327,6 +502,48 @@ namespace RRU4DotNet
 			}
 
 			return;
+		}
+
+		/// <summary>
+		/// SyncMultiReadDataAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncMultiReadDataSpecific(CEPC pEPC, uint udwPassword, tMultiReadDataCall[] rgstMultiReadDataCall)
+		{
+			ushort* puwEPC;
+			int iCount;
+			stMultiReadDataCall* pstMultiReadDataCall;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				pstMultiReadDataCall = MakeNativeMultiReadDataCalls(rgstMultiReadDataCall, out iCount, ref enRC);
+
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncMultiReadDataSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (byte)iCount, pstMultiReadDataCall))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+				Module1.free(pstMultiReadDataCall);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
 		}
 
 
@@ -395,6 +612,43 @@ namespace RRU4DotNet
 			}
 
 			return;
+		}
+
+		/// <summary>
+		/// SyncReadVarAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncReadVarSpecific(CEPC pEPC, uint udwPassword, tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount)
+		{
+			ushort* puwEPC;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncReadVarSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
 		}
 
 
@@ -515,6 +769,49 @@ namespace RRU4DotNet
 			}
 
 			return;
+		}
+
+		/// <summary>
+		/// SyncWriteDataAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncWriteDataSpecific(CEPC pEPC, uint udwPassword,
+			tTagMemoryBank enTagMemoryBank, uint udwWordPointer, ushort[] rguwData)
+		{
+			ushort* puwEPC;
+			int iCount;
+			ushort* pwData;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				pwData = MakeNativeArray(rguwData, out iCount, ref enRC);
+
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncWriteDataSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iCount, pwData))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+				Module1.free(pwData);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
 		}
 
 
@@ -680,6 +977,59 @@ namespace RRU4DotNet
 			return;
 		}
 
+		/// <summary>
+		/// SyncWriteMaskedDataAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncWriteMaskedDataSpecific(CEPC pEPC, uint udwPassword,
+			tTagMemoryBank enTagMemoryBank, uint udwWordPointer, ushort[] rguwData, ushort[] rguwMask)
+		{
+			ushort* puwEPC;
+			int iDataCount;
+			int iMaskCount;
+			ushort* pwData;
+			ushort* pwMask;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				pwData = MakeNativeArray(rguwData, out iDataCount, ref enRC);
+				pwMask = MakeNativeArray(rguwMask, out iMaskCount, ref enRC);
+
+				// Data and mask must be the same length, word for word.
+				if (iDataCount != iMaskCount)
+				{
+					enRC = tReaderErrorCode.REC_WrongParameters;
+				}
+
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncWriteMaskedDataSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iDataCount, pwData, pwMask))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+				Module1.free(pwData);
+				Module1.free(pwMask);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
+		}
+
 		public delegate void tDelegateResultHandlerSyncWriteMaskedDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncWriteMaskedDataSpecific(tDelegateResultHandlerSyncWriteMaskedDataSpecific pResultHandlerSyncWriteMaskedDataSpecific)
@@ -751,6 +1101,44 @@ namespace RRU4DotNet
 			return;
 		}
 
+		/// <summary>
+		/// SyncBlockEraseAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncBlockEraseSpecific(CEPC pEPC, uint udwPassword,
+			tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount)
+		{
+			ushort* puwEPC;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncBlockEraseSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
+		}
+
 
 		public void SetResultHandlerSyncBlockEraseSpecific(tDelegateResultHandlerSyncBlockEraseSpecific pResultHandlerSyncBlockEraseSpecific)
 		{
@@ -820,6 +1208,43 @@ namespace RRU4DotNet
 			return;
 		}
 
+		/// <summary>
+		/// SyncLockAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncLockSpecific(CEPC pEPC, uint udwPassword, uint udwPayload)
+		{
+			ushort* puwEPC;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncLockSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, udwPayload))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
+		}
+
 
 		public void SetResultHandlerSyncLockSpecific(tDelegateResultHandlerSyncLockSpecific pResultHandlerSyncLockSpecific)
 		{
@@ -886,6 +1311,43 @@ namespace RRU4DotNet
 			}
 
 			return;
+		}
+
+		/// <summary>
+		/// SyncKillAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncKillSpecific(CEPC pEPC, uint udwPassword, byte ubRecommissioningBits)
+		{
+			ushort* puwEPC;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncKillSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, ubRecommissioningBits))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
 		}
 
 
@@ -1002,6 +1464,49 @@ namespace RRU4DotNet
 			}
 
 			return;
+		}
+
+		/// <summary>
+		/// SyncBlockPermalockAny on the tag with the EPC given alone; a null EPC gives
+		/// REC_WrongParameters.
+		/// </summary>
+		public unsafe tReaderErrorCode SyncBlockPermalockSpecific(CEPC pEPC, uint udwPassword, byte ubReadLock,
+			tTagMemoryBank enTagMemoryBank, uint udwBlockPointer, ushort[] rguwMask)
+		{
+			ushort* puwEPC;
+			int iCount;
+			ushort* pwMask;
+			tReaderErrorCode enRC;
+
+			if (null != this.m_pPort)
+			{
+				enRC = tReaderErrorCode.REC_NoError;
+				puwEPC = MakeNativeEPC(pEPC, ref enRC);
+				pwMask = MakeNativeArray(rguwMask, out iCount, ref enRC);
+
+				if (tReaderErrorCode.REC_NoError == enRC)
+				{
+					if (true == this.m_pPort->SyncBlockPermalockSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, ubReadLock, (global::tTagMemoryBank)enTagMemoryBank, udwBlockPointer, (byte)iCount, pwMask))
+					{
+						enRC = tReaderErrorCode.REC_CommunicationError;
+					}
+					else
+					{
+						enRC = tReaderErrorCode.REC_NoError;
+					}
+				}
+
+				Module1.free(puwEPC);
+				Module1.free(pwMask);
+			}
+			else
+			{
+				enRC = tReaderErrorCode.REC_NotInitialized;
+			}
+
+			GC.KeepAlive(this);
+
+			return enRC;
 		}
 
 

@@ -10,6 +10,32 @@ namespace RRU4DotNet
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
 
 		///<summary>
+		///Sends SyncAuthenticateAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncAuthenticateSpecific(CEPC pEPC, uint udwPassword, byte ubCSI, ushort uwMessageBitLength, byte[] rgubMessage)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				byte* pubMessage = MakeNativeMessage(rgubMessage, uwMessageBitLength, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncAuthenticateSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, ubCSI, uwMessageBitLength, pubMessage) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+				Module1.free(pubMessage);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
 		///Registers a delegate to handle the response with RRUPacketCommandID_EAUTHENTICATE_AUTHENTICATE_SPECIFIC.
 		///</summary>
 		public void SetResultHandlerSyncAuthenticateSpecific(tDelegateResultHandlerSyncAuthenticateSpecific pResultHandlerSyncAuthenticateSpecific)
@@ -118,6 +144,30 @@ namespace RRU4DotNet
 			{
 				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
 			}
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
+		///Sends SyncReadBufferAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncReadBufferSpecific(CEPC pEPC, uint udwPassword, ushort uwWordPointer, ushort uwBitCount)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncReadBufferSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, uwWordPointer, uwBitCount) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
 		}
 
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
@@ -236,6 +286,33 @@ namespace RRU4DotNet
 			{
 				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
 			}
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
+		///Sends SyncReadAfterWriteAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncReadAfterWriteSpecific(CEPC pEPC, uint udwPassword, tTagMemoryBank enTagMemoryBank, uint udwWordPointer, ushort[] rguwData)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				int udwWordCount;
+				ushort* pBuffer = MakeNativeArray(rguwData, out udwWordCount, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncReadAfterWriteSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)udwWordCount, pBuffer) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+				Module1.free(pBuffer);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
 		}
 
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
@@ -368,6 +445,32 @@ namespace RRU4DotNet
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
 
 		///<summary>
+		///Sends SyncReadAndAuthenticateAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncReadAndAuthenticateSpecific(CEPC pEPC, uint udwPassword, tTagMemoryBank enTagMemoryBank, uint udwWordPointer, byte ubCount, byte ubCSI, ushort uwMessageBitLength, byte[] rgubMessage)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				byte* pubMessage = MakeNativeMessage(rgubMessage, uwMessageBitLength, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncReadAndAuthenticateSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, ubCount, ubCSI, uwMessageBitLength, pubMessage) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+				Module1.free(pubMessage);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
 		///Registers a delegate to handle the response with RRUPacketCommandID_EREAD_AND_WRITE_READ_AND_AUTHENTICATE_SPECIFIC.
 		///</summary>
 		public void SetResultHandlerSyncReadAndAuthenticateSpecific(tDelegateResultHandlerSyncReadAndAuthenticateSpecific pResultHandlerSyncReadAndAuthenticateSpecific)
@@ -382,6 +485,30 @@ namespace RRU4DotNet
 			{
 				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
 			}
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
+		///Sends SyncUntraceableAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncUntraceableSpecific(CEPC pEPC, uint udwPassword, bool bU, byte ubEPC, byte ubTID, bool bUser, byte ubRange)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncUntraceableSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, bU, ubEPC, ubTID, bUser, ubRange) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
 		}
 
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
@@ -439,6 +566,30 @@ namespace RRU4DotNet
 			{
 				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
 			}
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
+		///Sends SyncSJ5511ActivateSecureModeAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncSJ5511ActivateSecureModeSpecific(CEPC pEPC, uint udwPassword, byte ubRFU)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncSJ5511ActivateSecureModeSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, ubRFU) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
 		}
 
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
@@ -541,6 +692,38 @@ namespace RRU4DotNet
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
 
 		///<summary>
+		///Sends SyncSJ5511AuthenticateOBUAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncSJ5511AuthenticateOBUSpecific(CEPC pEPC, uint udwPassword, bool bTC, byte ubRFU, byte[] rgubR96)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				// The array must be exactly 3 + 9 = 12 bytes, as for SyncSJ5511AuthenticateOBUAny.
+				if ((null == rgubR96) || ((3 + 9) != rgubR96.Length))
+				{
+					enReturnValue = tReaderErrorCode.REC_WrongParameters;
+				}
+				int iR96Count;
+				byte* pubR96 = MakeNativeArray(rgubR96, out iR96Count, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncSJ5511AuthenticateOBUSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, bTC, ubRFU, pubR96) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+				Module1.free(pubR96);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
 		///Registers a delegate to handle the response with RRUPacketCommandID_NXP_SJ5511_AUTHENTICATE_OBU_SPECIFIC.
 		///</summary>
 		public void SetResultHandlerSyncSJ5511AuthenticateOBUSpecific(tDelegateResultHandlerSyncSJ5511AuthenticateOBUSpecific pResultHandlerSyncSJ5511AuthenticateOBUSpecific)
@@ -560,6 +743,32 @@ namespace RRU4DotNet
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
 
 		///<summary>
+		///Writes a new EPC (and its length) to the tag with the EPC given alone; a null EPC, old
+		///or new, gives REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncWriteEPCSpecific(CEPC pEPC, uint udwPassword, CEPC pNewEPC)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				ushort* puwNewEPC = MakeNativeEPC(pNewEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncWriteEPCSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, pNewEPC.GetEPCWordLength(), puwNewEPC) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+				Module1.free(puwNewEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
 		///Registers a delegate to handle the response with RRUPacketCommandID_EWRITE_EPC_SPECIFIC.
 		///</summary>
 		public void SetResultHandlerSyncWriteEPCSpecific(tDelegateResultHandlerSyncWriteEPCSpecific pResultHandlerSyncWriteEPCSpecific)
@@ -574,6 +783,30 @@ namespace RRU4DotNet
 			{
 				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
 			}
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
+		///Writes a new EPC (and its length) to the only tag in the field; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncWriteEPCToSingleTag(uint udwPassword, CEPC pNewEPC)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwNewEPC = MakeNativeEPC(pNewEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncWriteEPCToSingleTag(udwPassword, pNewEPC.GetEPCWordLength(), puwNewEPC) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwNewEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
 		}
 
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
@@ -636,6 +869,30 @@ namespace RRU4DotNet
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
 
 		///<summary>
+		///Sends SyncNXPG2XReadProtectAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncNXPG2XReadProtectSpecific(CEPC pEPC, uint udwPassword)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncNXPG2XReadProtectSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
 		///Registers a delegate to handle the response with RRUPacketCommandID_NXP_G2X_READ_PROTECT_SPECIFIC.
 		///</summary>
 		public void SetResultHandlerSyncNXPG2XReadProtectSpecific(tDelegateResultHandlerSyncNXPG2XReadProtectSpecific pResultHandlerSyncNXPG2XReadProtectSpecific)
@@ -686,6 +943,30 @@ namespace RRU4DotNet
 			{
 				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
 			}
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
+		///Sends SyncNXPG2XResetReadProtectAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncNXPG2XResetReadProtectSpecific(CEPC pEPC, uint udwPassword)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncNXPG2XResetReadProtectSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
 		}
 
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
@@ -748,6 +1029,30 @@ namespace RRU4DotNet
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
 
 		///<summary>
+		///Sends SyncNXPG2XChangeEASAny to the tag with the EPC given alone; a null EPC gives
+		///REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncNXPG2XChangeEASSpecific(CEPC pEPC, uint udwPassword, byte ubEASAlarmBit)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncNXPG2XChangeEASSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, ubEASAlarmBit) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
 		///Registers a delegate to handle the response with RRUPacketCommandID_NXP_G2X_CHANGE_EAS_SPECIFIC.
 		///</summary>
 		public void SetResultHandlerSyncNXPG2XChangeEASSpecific(tDelegateResultHandlerSyncNXPG2XChangeEASSpecific pResultHandlerSyncNXPG2XChangeEASSpecific)
@@ -805,6 +1110,30 @@ namespace RRU4DotNet
 			{
 				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
 			}
+		}
+
+		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------
+
+		///<summary>
+		///Starts, updates or stops the LED bar showing the RSSI of the tag with the EPC given; a
+		///null EPC gives REC_WrongParameters.
+		///</summary>
+		public unsafe tReaderErrorCode SyncRSSILedBarSpecific(CEPC pEPC, tRSSILedBarControlFlag enRSSILedBarControlFlag)
+		{
+			tReaderErrorCode enReturnValue = tReaderErrorCode.REC_NotInitialized;
+			CPort* pPort = m_pPort;
+			if (null != pPort)
+			{
+				enReturnValue = tReaderErrorCode.REC_NoError;
+				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
+				if (tReaderErrorCode.REC_NoError == enReturnValue)
+				{
+					enReturnValue = pPort->SyncRSSILedBarSpecific(pEPC.GetEPCWordLength(), puwEPC, (global::tRSSILedBarControlFlag)enRSSILedBarControlFlag) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+				}
+				Module1.free(puwEPC);
+			}
+			GC.KeepAlive(this);
+			return enReturnValue;
 		}
 
 		// ----- Delegate for Handling a Specific Response Packet --------------------------------------------------

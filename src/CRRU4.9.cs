@@ -207,6 +207,42 @@ namespace RRU4DotNet
 		  }
 		}
 
+		/// <summary>
+		/// Starts the reads given on every tag in the field; each read's result stands in the tag's
+		/// multi-read results. Null counts as an empty array, and at most 255 reads are accepted.
+		/// </summary>
+		public unsafe tReaderErrorCode ASyncMultiReadDataAny(uint udwPassword, tMultiReadDataCall[] rgstMultiReadDataCall)
+		{
+		  int nCount;
+		  stMultiReadDataCall* pstMultiReadDataCall;
+		  tReaderErrorCode enReaderErrorCode;
+		  if (m_pPort != null)
+		  {
+			enReaderErrorCode = tReaderErrorCode.REC_NoError;
+			pstMultiReadDataCall = MakeNativeMultiReadDataCalls(rgstMultiReadDataCall, out nCount, ref enReaderErrorCode);
+			if (tReaderErrorCode.REC_NoError == enReaderErrorCode)
+			{
+			  // Call C++ wrapper
+			  if (m_pPort->ASyncMultiReadDataAny(udwPassword, ((byte)(nCount)), pstMultiReadDataCall))
+			  {
+				enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
+			  }
+			  else
+			  {
+				enReaderErrorCode = tReaderErrorCode.REC_NoError;
+			  }
+			}
+			// Free read buffer
+			Module1.free(pstMultiReadDataCall);
+		  }
+		  else
+		  {
+					enReaderErrorCode = tReaderErrorCode.REC_NotInitialized;
+		  }
+		  System.GC.KeepAlive(this);
+		  return enReaderErrorCode;
+		}
+
 		//! Typedef to ASyncMultiReadDataAny sync callback
 
 		//! Typedef to ASyncMultiReadDataAny async callback
