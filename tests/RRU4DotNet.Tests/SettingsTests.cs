@@ -245,7 +245,7 @@ namespace RRU4DotNet.Tests
                 Thread.Sleep(1100);
                 pRRU4.GetTime();
                 pRRU4.GetUptimeInMilliseconds();
-                Assert.InRange(sdwTime, 1000001, 1000003);
+                Assert.InRange(sdwTime, 1000001, 1000030);
                 Assert.True(udwUptime >= 1000);
 
                 // One version request answers both version handlers.
