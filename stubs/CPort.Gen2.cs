@@ -51,14 +51,23 @@ public unsafe partial struct CPort
     /// </summary>
     public bool OpenNoninventoriedTag(byte ubFlags)
     {
+        return OpenTag("OpenNoninventoriedTag", null);
+    }
+
+    /// <summary>
+    /// Opens the tag with that EPC, or the one tag in the field (null), and answers its entry
+    /// through the handler of that name.
+    /// </summary>
+    bool OpenTag(string sName, ushort[] rguwEPC)
+    {
         StandInPort pPort = Port;
         if (!pPort.Answers)
         {
             return true;
         }
         List<EPCListEntry> rgEntries = new List<EPCListEntry>();
-        tResultFlag enResultFlag = pPort.OpenTag(rgEntries);
-        pPort.AnswerEPCList("OpenNoninventoriedTag", (byte)enResultFlag, rgEntries);
+        tResultFlag enResultFlag = pPort.OpenTag(rgEntries, rguwEPC);
+        pPort.AnswerEPCList(sName, (byte)enResultFlag, rgEntries);
         return false;
     }
 
@@ -294,7 +303,7 @@ public unsafe partial struct CPort
             return true;
         }
         List<EPCListEntry> rgEntries = new List<EPCListEntry>();
-        tResultFlag enResultFlag = pPort.OpenTag(rgEntries);
+        tResultFlag enResultFlag = pPort.OpenTag(rgEntries, null);
         if (rgEntries.Count != 0)
         {
             tTagErrorCode enTagErrorCode;

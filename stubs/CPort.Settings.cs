@@ -436,18 +436,18 @@ public unsafe partial struct CPort
     }
 
     /// <summary>
-    /// The uptime is the time since the port was opened.
+    /// The uptime is the time since the reader was placed or last rebooted.
     /// </summary>
     public bool GetUptimeInMilliseconds()
     {
-        return Answer(r => DateTime.UtcNow, (p, dtNow) =>
-            ((delegate* unmanaged[Cdecl]<uint, CPort*, void*, void>)p.Handler("GetUptimeInMilliseconds"))((uint)(dtNow - p.dtOpened).TotalMilliseconds, p.pSelf, null));
+        return Answer(r => DateTime.UtcNow - r.dtStarted, (p, tsUptime) =>
+            ((delegate* unmanaged[Cdecl]<uint, CPort*, void*, void>)p.Handler("GetUptimeInMilliseconds"))((uint)tsUptime.TotalMilliseconds, p.pSelf, null));
     }
 
     public bool GetUptimeInSeconds()
     {
-        return Answer(r => DateTime.UtcNow, (p, dtNow) =>
-            ((delegate* unmanaged[Cdecl]<tResultFlag, uint, CPort*, void*, void>)p.Handler("GetUptimeInSeconds"))(tResultFlag.RF_NoError, (uint)(dtNow - p.dtOpened).TotalSeconds, p.pSelf, null));
+        return Answer(r => DateTime.UtcNow - r.dtStarted, (p, tsUptime) =>
+            ((delegate* unmanaged[Cdecl]<tResultFlag, uint, CPort*, void*, void>)p.Handler("GetUptimeInSeconds"))(tResultFlag.RF_NoError, (uint)tsUptime.TotalSeconds, p.pSelf, null));
     }
 
     public bool GetLEDMode()
@@ -584,8 +584,8 @@ public unsafe partial struct CPort
     }
 
     /// <summary>
-    /// The reader starts again: an update under way is dropped and the default parameter set
-    /// becomes the active one.
+    /// The reader starts again: an update under way is dropped, the default parameter set
+    /// becomes the active one and the uptime counts from 0.
     /// </summary>
     public bool RebootSystem(ushort uwData)
     {
@@ -594,13 +594,18 @@ public unsafe partial struct CPort
             r.sqwFirmwareLength = -1;
             r.sqwFirmwareReceived = 0;
             r.ActivateParameterSet(r.ubDefaultParameterSet);
+            r.dtStarted = DateTime.UtcNow;
             return tResultFlag.RF_NoError;
         });
     }
 
     public bool ActivateBuzzer(ushort uwTime)
     {
-        return AnswerSet("ActivateBuzzer", r => tResultFlag.RF_NoError);
+        return AnswerSet("ActivateBuzzer", r =>
+        {
+            r.udwBuzzerTime += uwTime;
+            return tResultFlag.RF_NoError;
+        });
     }
 
     public bool GetSelSessionAndTarget()

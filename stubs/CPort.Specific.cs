@@ -211,10 +211,11 @@ public unsafe partial struct CPort
     }
 
     /// <summary>
-    /// Opens the chosen tag: it answers as in an inventory. The flags are taken as given.
+    /// Opens the chosen tag as OpenNoninventoriedTag opens the one tag; its entry carries the
+    /// handle. The flags are taken as given.
     /// </summary>
     public bool OpenSpecificTag(byte ubEPCWordLength, ushort* puwEPC, byte ubFlags)
     {
-        return Port.AnswerTags("OpenSpecificTag", Words(puwEPC, ubEPCWordLength), 0, null);
+        return OpenTag("OpenSpecificTag", Words(puwEPC, ubEPCWordLength));
     }
 }

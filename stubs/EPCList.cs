@@ -27,7 +27,16 @@ public static unsafe class EPCList
 {
     static readonly DateTime s_dtStart = DateTime.UtcNow;
 
-    public static stEPCListEntry* Build(IList<EPCListEntry> rgEntries, byte ubPort, uint udwFrequency)
+    /// <summary>
+    /// The optional fields of a result, by the bits of the extended result flag that select them.
+    /// </summary>
+    const byte ERFM_A = 0x01, ERFM_R = 0x02, ERFM_T = 0x04, ERFM_PC = 0x08, ERFM_FRTP = 0x10, ERFM_RDBM = 0x20, ERFM_TMS = 0x40;
+
+    /// <summary>
+    /// The list of the entries, with the optional fields the extended result flag selects (the
+    /// others stay 0, no PC words).
+    /// </summary>
+    public static stEPCListEntry* Build(IList<EPCListEntry> rgEntries, byte ubExtendedResultFlag, byte ubPort, uint udwFrequency)
     {
         stEPCListEntry* pstFirst = null;
         for (int i = rgEntries.Count - 1; i >= 0; i--)
@@ -36,13 +45,16 @@ public static unsafe class EPCList
             stEPCListEntry* p = (stEPCListEntry*)Module1.@new((ulong)sizeof(stEPCListEntry));
             p->pNext = pstFirst;
             pstFirst = p;
-            p->ubPort = ubPort;
-            p->ubRSSI = pEntry.pTag.ubRSSI;
-            p->swRSSIdBmValue = (short)(pEntry.pTag.ubRSSI / 2 - 128);
-            p->udwTimestamp = (uint)(DateTime.UtcNow - s_dtStart).TotalMilliseconds;
-            p->ulwTimestampUTCMilliseconds = (ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            p->ubPCWordLength = 1;
-            p->rguwPC[0] = pEntry.pTag.uwPC;
+            p->ubPort = Has(ubExtendedResultFlag, ERFM_A) ? ubPort : (byte)0;
+            p->ubRSSI = Has(ubExtendedResultFlag, ERFM_R) ? pEntry.pTag.ubRSSI : (byte)0;
+            p->swRSSIdBmValue = Has(ubExtendedResultFlag, ERFM_RDBM) ? (short)(pEntry.pTag.ubRSSI / 2 - 128) : (short)0;
+            p->udwTimestamp = Has(ubExtendedResultFlag, ERFM_T) ? (uint)(DateTime.UtcNow - s_dtStart).TotalMilliseconds : 0;
+            p->ulwTimestampUTCMilliseconds = Has(ubExtendedResultFlag, ERFM_TMS) ? (ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() : 0;
+            if (Has(ubExtendedResultFlag, ERFM_PC))
+            {
+                p->ubPCWordLength = 1;
+                p->rguwPC[0] = pEntry.pTag.uwPC;
+            }
             ushort[] rguwEPC = pEntry.pTag.rguwEPC;
             p->ubEPCWordLength = (byte)Math.Min(rguwEPC.Length, 31);
             for (int j = 0; j < p->ubEPCWordLength; j++)
@@ -51,7 +63,7 @@ public static unsafe class EPCList
             }
             p->enTagErrorCode = pEntry.enTagErrorCode;
             p->uwReadCount = 1;
-            p->udwFrequency = udwFrequency;
+            p->udwFrequency = Has(ubExtendedResultFlag, ERFM_FRTP) ? udwFrequency : 0;
             p->puwData = CopyWords(pEntry.rguwData, out p->ubCountWords);
             p->ubMoreWords = pEntry.ubMoreWords;
             if (pEntry.rgubGen2V2Message != null)
@@ -98,6 +110,11 @@ public static unsafe class EPCList
             Module1.delete(pstList, (ulong)sizeof(stEPCListEntry));
             pstList = pNext;
         }
+    }
+
+    static bool Has(byte ubExtendedResultFlag, byte ubField)
+    {
+        return (ubExtendedResultFlag & ubField) != 0;
     }
 
     static ushort* CopyWords(ushort[] rguwWords, out byte ubCount)

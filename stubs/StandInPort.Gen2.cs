@@ -71,18 +71,7 @@ public sealed unsafe partial class StandInPort
         HashSet<StandInTag> rgFlagged = m_rgrgFlagged[ubTarget];
         foreach (StandInTag pTag in Reader.TagsInField())
         {
-            // A: assert (SL asserted, inventoried A), D: deassert, N: negate, .: nothing.
-            char cAction = (Matches(pTag, enTagMemoryBank, udwPointer, ubMaskBitLength, pubMask) ? "AA.NDD.." : "D.D.A.AN")[ubAction];
-            bool bFlagged = rgFlagged.Contains(pTag);
-            if (cAction == 'N')
-            {
-                bFlagged = !bFlagged;
-            }
-            else if (cAction != '.')
-            {
-                bFlagged = (cAction == 'A') == (ubTarget == 4);
-            }
-            if (bFlagged)
+            if (Selected(rgFlagged.Contains(pTag), ubTarget, ubAction, Matches(pTag, enTagMemoryBank, udwPointer, ubMaskBitLength, pubMask)))
             {
                 rgFlagged.Add(pTag);
             }
@@ -95,6 +84,42 @@ public sealed unsafe partial class StandInPort
         m_enState = tGen2State.GS_Arbitrate;
         m_rgRound.Clear();
         return tResultFlag.RF_NoError;
+    }
+
+    /// <summary>
+    /// A tag's flag (SL asserted, or inventoried B) after a Select with that target and action,
+    /// as its memory matches the mask or not.
+    /// </summary>
+    static bool Selected(bool bFlagged, byte ubTarget, byte ubAction, bool bMatches)
+    {
+        // A: assert (SL asserted, inventoried A), D: deassert, N: negate, .: nothing.
+        char cAction = (bMatches ? "AA.NDD.." : "D.D.A.AN")[ubAction];
+        if (cAction == 'N')
+        {
+            return !bFlagged;
+        }
+        return cAction == '.' ? bFlagged : (cAction == 'A') == (ubTarget == 4);
+    }
+
+    /// <summary>
+    /// Whether a tag takes part in an inventory or an Any command: whether a Query with the
+    /// reader's Sel, session and target takes it once the select filters that are on have acted,
+    /// in filter order, on fresh flags (SL deasserted, every session A).
+    /// </summary>
+    bool TakesPart(StandInTag pTag)
+    {
+        bool[] rgbFlags = new bool[5];
+        foreach (StandInReader.SelectFilter pFilter in Reader.rgSelectFilters)
+        {
+            if (pFilter.enOnOffFlag == tOnOffFlag.OOF_On && pFilter.ubTarget <= 4)
+            {
+                fixed (byte* pubMask = pFilter.rgubMask)
+                {
+                    rgbFlags[pFilter.ubTarget] = Selected(rgbFlags[pFilter.ubTarget], pFilter.ubTarget, pFilter.ubAction, Matches(pTag, (tTagMemoryBank)pFilter.ubTagMemoryBank, pFilter.udwBitPointer, pFilter.ubMaskBitLength, pubMask));
+                }
+            }
+        }
+        return Takes(Reader.ubSel, Reader.ubTarget, rgbFlags[4], rgbFlags[Reader.ubSession]);
     }
 
     static bool Matches(StandInTag pTag, tTagMemoryBank enTagMemoryBank, uint udwPointer, int nBits, byte* pubMask)
@@ -116,8 +141,17 @@ public sealed unsafe partial class StandInPort
     }
 
     /// <summary>
-    /// Query: starts a round with the tags Sel (0-1 all, 2 SL deasserted, 3 SL asserted), the
-    /// session and the target (0 A, 1 B) choose; the first of them replies with an RN16.
+    /// Whether a Query with that Sel (0-1 all, 2 SL deasserted, 3 SL asserted) and target (0 A,
+    /// 1 B) takes a tag with those flags (SL, and inventoried B in the Query's session).
+    /// </summary>
+    static bool Takes(byte ubSel, byte ubTarget, bool bSL, bool bInventoriedB)
+    {
+        return (ubSel < 2 || bSL == (ubSel == 3)) && bInventoriedB == (ubTarget == 1);
+    }
+
+    /// <summary>
+    /// Query: starts a round with the tags the Sel, the session and the target choose (see
+    /// Takes); the first of them replies with an RN16.
     /// </summary>
     internal tResultFlag Query(byte ubSel, byte ubSession, byte ubTarget, out ushort uwRN)
     {
@@ -151,7 +185,7 @@ public sealed unsafe partial class StandInPort
 
     tResultFlag StartRound(out ushort uwRN)
     {
-        m_rgRound = Reader.TagsInField().FindAll(t => (m_ubSel < 2 || m_rgrgFlagged[4].Contains(t) == (m_ubSel == 3)) && m_rgrgFlagged[m_ubSession].Contains(t) == (m_ubTarget == 1));
+        m_rgRound = Reader.TagsInField().FindAll(t => Takes(m_ubSel, m_ubTarget, m_rgrgFlagged[4].Contains(t), m_rgrgFlagged[m_ubSession].Contains(t)));
         return NextSlot(out uwRN);
     }
 
@@ -239,12 +273,13 @@ public sealed unsafe partial class StandInPort
     }
 
     /// <summary>
-    /// Opens, without a round, the one tag in the field (of those with SL asserted once a Select
-    /// on SL was sent). The answer's entry carries the handle as its data word.
+    /// Opens, without a round, the tag with the EPC given or, with none given, the one tag in the
+    /// field (of those with SL asserted once a Select on SL was sent). The answer's entry carries
+    /// the handle as its data word.
     /// </summary>
-    internal tResultFlag OpenTag(List<EPCListEntry> rgEntries)
+    internal tResultFlag OpenTag(List<EPCListEntry> rgEntries, ushort[] rguwEPC)
     {
-        List<StandInTag> rgTags = Reader.TagsInField().FindAll(t => !m_bSelectOnSL || m_rgrgFlagged[4].Contains(t));
+        List<StandInTag> rgTags = Reader.TagsInField().FindAll(t => rguwEPC != null ? t.rguwEPC.AsSpan().SequenceEqual(rguwEPC) : !m_bSelectOnSL || m_rgrgFlagged[4].Contains(t));
         m_enState = tGen2State.GS_Arbitrate;
         if (rgTags.Count != 1)
         {

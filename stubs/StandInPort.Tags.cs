@@ -17,10 +17,20 @@ public sealed unsafe partial class StandInPort
     DateTime m_dtASyncStart;
 
     /// <summary>
+    /// What the running ASync command does to each tag (see AnswerTags), and the tags it
+    /// reported coming that have not gone.
+    /// </summary>
+    ushort[] m_rguwASyncEPC;
+    uint m_udwASyncPassword;
+    TagOperation m_fnASyncOperation;
+    readonly HashSet<StandInTag> m_rgASyncReported = new HashSet<StandInTag>();
+
+    /// <summary>
     /// Runs the operation (none: an inventory) after an access with the password, on every tag in
-    /// the field or, when rguwEPC is given, on the tag with that EPC alone, and answers: a command
-    /// named ASync... starts (see StartASync), any other answers its list (RF_NoTag when no tag
-    /// answered). Returns true when the port does not answer.
+    /// the field that takes part (see TakesPart) or, when rguwEPC is given, on the tag with that
+    /// EPC alone, and answers: a command named ASync... starts and reports the tags as coming
+    /// (see TagPlaced for the tags that come later), any other answers its list (RF_NoTag when
+    /// no tag answered). Returns true when the port does not answer.
     /// </summary>
     internal bool AnswerTags(string sName, ushort[] rguwEPC, uint udwPassword, TagOperation fnOperation)
     {
@@ -33,18 +43,8 @@ public sealed unsafe partial class StandInPort
         {
             foreach (StandInTag pTag in Reader.TagsInField())
             {
-                if (rguwEPC != null && !pTag.rguwEPC.AsSpan().SequenceEqual(rguwEPC))
-                {
-                    continue;
-                }
-                bool bSecured;
-                EPCListEntry pEntry = new EPCListEntry(pTag);
-                pEntry.enTagErrorCode = pTag.Access(udwPassword, out bSecured);
-                if (pEntry.enTagErrorCode == tTagErrorCode.TEC_NoError && fnOperation != null)
-                {
-                    pEntry.enTagErrorCode = fnOperation(pTag, bSecured, pEntry);
-                }
-                if (pEntry.enTagErrorCode != tTagErrorCode.TEC_NoAnswer)
+                EPCListEntry pEntry = Operate(pTag, rguwEPC, udwPassword, fnOperation);
+                if (pEntry != null)
                 {
                     rgEntries.Add(pEntry);
                 }
@@ -55,33 +55,107 @@ public sealed unsafe partial class StandInPort
             AnswerEPCList(sName, (byte)(rgEntries.Count != 0 ? tResultFlag.RF_NoError : tResultFlag.RF_NoTag), rgEntries);
             return false;
         }
-        m_nASyncTagCount = rgEntries.Count;
+        m_rguwASyncEPC = rguwEPC;
+        m_udwASyncPassword = udwPassword;
+        m_fnASyncOperation = fnOperation;
+        m_rgASyncReported.Clear();
+        m_nASyncTagCount = 0;
         m_dtASyncStart = DateTime.UtcNow;
-        if (!sName.Contains("Raw"))
-        {
-            StartASync(sName, rgEntries);
-            return false;
-        }
-        // The raw commands' ASync handler has no coming/going flag.
         sASyncCommand = sName;
         AnswerASyncSync(tResultFlag.RF_NoError, tStartStopHeartbeatFlag.SSHBF_Start);
-        if (rgEntries.Count != 0)
-        {
-            stEPCListEntry* pstEPCList = EPCList.Build(rgEntries, Reader.ubAntenna, Reader.udwFrequency);
-            try
-            {
-                ((delegate* unmanaged[Cdecl]<byte, stEPCListEntry*, CPort*, void*, void>)Handler(sName + "ASync"))(Reader.ubExtendedResultFlag, pstEPCList, pSelf, null);
-            }
-            finally
-            {
-                EPCList.Free(pstEPCList);
-            }
-        }
+        ReportASync(sName, tComingGoingFlag.CGF_Coming, rgEntries);
         return false;
     }
 
     /// <summary>
-    /// The tags per second the running ASync command reported, over at least one second; 0 when
+    /// The tag's entry after the access and the operation, or null when the tag does not take
+    /// part or does not answer.
+    /// </summary>
+    EPCListEntry Operate(StandInTag pTag, ushort[] rguwEPC, uint udwPassword, TagOperation fnOperation)
+    {
+        if (rguwEPC != null ? !pTag.rguwEPC.AsSpan().SequenceEqual(rguwEPC) : !TakesPart(pTag))
+        {
+            return null;
+        }
+        bool bSecured;
+        EPCListEntry pEntry = new EPCListEntry(pTag);
+        pEntry.enTagErrorCode = pTag.Access(udwPassword, out bSecured);
+        if (pEntry.enTagErrorCode == tTagErrorCode.TEC_NoError && fnOperation != null)
+        {
+            pEntry.enTagErrorCode = fnOperation(pTag, bSecured, pEntry);
+        }
+        return pEntry.enTagErrorCode != tTagErrorCode.TEC_NoAnswer ? pEntry : null;
+    }
+
+    /// <summary>
+    /// Reports tags through the ASync handler of the command; the raw commands' handler has no
+    /// coming/going flag and reports no going tag. The tags coming count for the tag rate.
+    /// </summary>
+    void ReportASync(string sCommand, tComingGoingFlag enComingGoingFlag, List<EPCListEntry> rgEntries)
+    {
+        bool bRaw = sCommand.Contains("Raw");
+        if (rgEntries.Count == 0 || bRaw && enComingGoingFlag == tComingGoingFlag.CGF_Going)
+        {
+            return;
+        }
+        if (enComingGoingFlag == tComingGoingFlag.CGF_Coming)
+        {
+            rgEntries.ForEach(e => m_rgASyncReported.Add(e.pTag));
+            m_nASyncTagCount += rgEntries.Count;
+        }
+        if (!bRaw)
+        {
+            AnswerEPCList(sCommand + "ASync", (byte)enComingGoingFlag, rgEntries);
+            return;
+        }
+        byte ubExtendedResultFlag = Reader.ubExtendedResultFlag;
+        stEPCListEntry* pstEPCList = EPCList.Build(rgEntries, ubExtendedResultFlag, Reader.ubAntenna, Reader.udwFrequency);
+        try
+        {
+            ((delegate* unmanaged[Cdecl]<byte, stEPCListEntry*, CPort*, void*, void>)Handler(sCommand + "ASync"))(ubExtendedResultFlag, pstEPCList, pSelf, null);
+        }
+        finally
+        {
+            EPCList.Free(pstEPCList);
+        }
+    }
+
+    /// <summary>
+    /// A tag placed in the field while an ASync command runs is handled as the tags at its start
+    /// were, and reported coming.
+    /// </summary>
+    internal void TagPlaced(StandInTag pTag)
+    {
+        string sCommand = sASyncCommand;
+        if (sCommand == null)
+        {
+            return;
+        }
+        EPCListEntry pEntry;
+        lock (Reader.csState)
+        {
+            pEntry = Operate(pTag, m_rguwASyncEPC, m_udwASyncPassword, m_fnASyncOperation);
+        }
+        if (pEntry != null)
+        {
+            ReportASync(sCommand, tComingGoingFlag.CGF_Coming, new List<EPCListEntry> { pEntry });
+        }
+    }
+
+    /// <summary>
+    /// A tag the running ASync command reported, taken out of the field, is reported going.
+    /// </summary>
+    internal void TagRemoved(StandInTag pTag)
+    {
+        string sCommand = sASyncCommand;
+        if (sCommand != null && m_rgASyncReported.Remove(pTag))
+        {
+            ReportASync(sCommand, tComingGoingFlag.CGF_Going, new List<EPCListEntry> { new EPCListEntry(pTag) });
+        }
+    }
+
+    /// <summary>
+    /// The tags per second the running ASync command reported coming, over at least one second; 0 when
     /// none runs.
     /// </summary>
     internal ushort ASyncTagRate()

@@ -13,7 +13,6 @@ public sealed unsafe partial class StandInPort
     /// 0 for a serial port, else the Ethernet generation the port was opened with.
     /// </summary>
     internal byte ubGeneration;
-    internal DateTime dtOpened;
 
     internal StandInPort(CPort* pSelf)
     {
@@ -60,7 +59,6 @@ public sealed unsafe partial class StandInPort
         }
         Reader = pReader;
         this.ubGeneration = ubGeneration;
-        dtOpened = DateTime.UtcNow;
         lock (pReader.csState)
         {
             pReader.rgPorts.Add(this);
@@ -87,10 +85,11 @@ public sealed unsafe partial class StandInPort
     /// </summary>
     internal void AnswerEPCList(string sName, byte ubFlag, IList<EPCListEntry> rgEntries)
     {
-        stEPCListEntry* pstEPCList = EPCList.Build(rgEntries, Reader.ubAntenna, Reader.udwFrequency);
+        byte ubExtendedResultFlag = Reader.ubExtendedResultFlag;
+        stEPCListEntry* pstEPCList = EPCList.Build(rgEntries, ubExtendedResultFlag, Reader.ubAntenna, Reader.udwFrequency);
         try
         {
-            ((delegate* unmanaged[Cdecl]<byte, byte, stEPCListEntry*, CPort*, void*, void>)Handler(sName))(ubFlag, Reader.ubExtendedResultFlag, pstEPCList, pSelf, null);
+            ((delegate* unmanaged[Cdecl]<byte, byte, stEPCListEntry*, CPort*, void*, void>)Handler(sName))(ubFlag, ubExtendedResultFlag, pstEPCList, pSelf, null);
         }
         finally
         {
@@ -103,20 +102,6 @@ public sealed unsafe partial class StandInPort
     /// with), or null.
     /// </summary>
     internal string sASyncCommand;
-
-    /// <summary>
-    /// Starts an ASync command: its Sync handler answers the start, then its ASync handler gets
-    /// the tags as coming. ASyncStopCommand ends it.
-    /// </summary>
-    internal void StartASync(string sCommand, IList<EPCListEntry> rgEntries)
-    {
-        sASyncCommand = sCommand;
-        AnswerASyncSync(tResultFlag.RF_NoError, tStartStopHeartbeatFlag.SSHBF_Start);
-        if (rgEntries.Count != 0)
-        {
-            AnswerEPCList(sCommand + "ASync", (byte)tComingGoingFlag.CGF_Coming, rgEntries);
-        }
-    }
 
     /// <summary>
     /// Answers the Sync handler of the running ASync command.

@@ -29,7 +29,7 @@ public sealed partial class StandInReader
     /// <summary>
     /// When each output of each I/O card and each LED of the reader switches off again.
     /// </summary>
-    readonly DateTime[][] rgrgdtOutputOff = { new DateTime[IOLineCount] };
+    readonly DateTime[][] rgrgdtOutputOff = Array.ConvertAll(new int[IOCardCount], n => new DateTime[IOLineCount]);
     public readonly DateTime[] rgdtLEDOff = new DateTime[LEDCount];
 
     /// <summary>

@@ -31,6 +31,11 @@ public sealed partial class StandInReader
     public tCommandFunctionMode enMode;
 
     /// <summary>
+    /// When the reader was placed or last rebooted: its uptime counts from then.
+    /// </summary>
+    public DateTime dtStarted = DateTime.UtcNow;
+
+    /// <summary>
     /// What tag results report: the extended result flag (a tExtendedResultFlagMask), the
     /// antenna port in use and the carrier frequency in kHz.
     /// </summary>

@@ -26,9 +26,26 @@ public sealed partial class StandInTag
     public byte[] rgubResponseBuffer = new byte[0];
 
     /// <summary>
-    /// Permalock mask words (16 blocks each), by bank and mask word index.
+    /// Permalock mask words (16 blocks each), by bank and mask word index: bit 15 - n % 16 of
+    /// word n / 16 permalocks block n. A block is one word here, the stand-in's own choice.
     /// </summary>
     readonly Dictionary<(tTagMemoryBank, uint), ushort> m_rguwPermalock = new Dictionary<(tTagMemoryBank, uint), ushort>();
+
+    /// <summary>
+    /// Whether a permalocked block lies among the nCount words from udwPointer on.
+    /// </summary>
+    bool Permalocked(tTagMemoryBank enTagMemoryBank, uint udwPointer, int nCount)
+    {
+        for (uint udwBlock = udwPointer; udwBlock < udwPointer + (uint)nCount; udwBlock++)
+        {
+            ushort uwMask;
+            if (m_rguwPermalock.TryGetValue((enTagMemoryBank, udwBlock / 16), out uwMask) && (uwMask >> (15 - (int)(udwBlock % 16)) & 1) != 0)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
 
     int WordsShown(tTagMemoryBank enTagMemoryBank, bool bSecured)
     {

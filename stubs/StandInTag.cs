@@ -104,7 +104,8 @@ public sealed partial class StandInTag
     }
 
     /// <summary>
-    /// Writes the words from udwPointer on; a locked bank takes them only in the secured state.
+    /// Writes the words from udwPointer on; a locked bank takes them only in the secured state,
+    /// a permalocked block never.
     /// </summary>
     public tTagErrorCode Write(tTagMemoryBank enTagMemoryBank, uint udwPointer, ushort[] rguwData, bool bSecured)
     {
@@ -113,7 +114,7 @@ public sealed partial class StandInTag
         {
             return tTagErrorCode.TEC_MemoryOverrun;
         }
-        if (rgbLocked[(int)enTagMemoryBank] && !bSecured)
+        if (rgbLocked[(int)enTagMemoryBank] && !bSecured || Permalocked(enTagMemoryBank, udwPointer, rguwData.Length))
         {
             return tTagErrorCode.TEC_MemoryLocked;
         }

@@ -32,6 +32,9 @@ namespace RRU4DotNet.Tests
                 pRRU4.GPIOSetOutput(0, 3, 0);
                 pRRU4.GPIOGetIOData(0);
                 Assert.Equal(0, uwOutputs);
+                Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.GPIOSetOutput(1, 4, 60000));
+                pRRU4.GPIOGetIOData(1);
+                Assert.Equal(0x0010, uwOutputs);
 
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.GPIOAddActionToActionlist(7, new byte[] { 0x10, 0x01 }));
                 pRRU4.GPIOAddActionToActionlist(7, new byte[] { 0x20 });

@@ -121,6 +121,16 @@ namespace RRU4DotNet.Tests
                 Assert.Equal(rgstProfiles[1].ubProfile, ubProfile);
                 Assert.Equal(tModulationType.MT_DSB, enModulation);
                 Assert.Equal(tExtendedResultFlagMask.ERFM_A | tExtendedResultFlagMask.ERFM_T, enExtended);
+
+                // Results carry only the optional fields the flag selects: no RSSI, PC, frequency or UTC time.
+                tEPCListEntry[] rgstList = null;
+                pRRU4.SetResultHandlerSyncGetEPCs((s, f, x, l) => rgstList = l);
+                pReader.PlaceTag(new ushort[] { 0x1234 });
+                pRRU4.SyncGetEPCs();
+                tEPCListEntry stEntry = Assert.Single(rgstList);
+                Assert.Equal(new ushort[] { 0x1234 }, stEntry.pEPC.GetEPC());
+                Assert.Empty(stEntry.rguwPC);
+                Assert.Equal(((byte)0, (short)0, 0u, 0ul), (stEntry.ubRSSI, stEntry.swRSSIdBmValue, stEntry.udwFrequency, stEntry.ulwTimestampUTCMilliseconds));
             }
         }
 
@@ -371,6 +381,19 @@ namespace RRU4DotNet.Tests
                 Assert.Equal(new byte[] { 0xAB, 0x80 }, rgstQueryXY[0].rgubFlxMask);
                 Assert.Equal(0x0F0F, rgstQueryXY[0].uwFastMask);
                 Assert.Empty(rgstQueryXY[1].rgubFlxMask);
+
+                // Filter 0 asserts SL on EPC AAAA alone (filter 2 would deassert it again): with Sel
+                // SL, inventories take that tag alone, and the next one agrees.
+                tEPCListEntry[] rgstList = null;
+                pRRU4.SetResultHandlerSyncGetEPCs((s, f, x, l) => rgstList = l);
+                pReader.PlaceTag(new ushort[] { 0xAAAA });
+                pReader.PlaceTag(new ushort[] { 0xBBBB });
+                pRRU4.SetSelectFilterOnOff(2, tOnOffFlag.OOF_Off);
+                pRRU4.SetSelSessionAndTarget(3, 2, 0);
+                pRRU4.SetSelectFilterData(0, tOnOffFlag.OOF_On, 4, 0, tTagMemoryBank.TMB_EPC, 32, 16, new byte[] { 0xAA, 0xAA });
+                pRRU4.SyncGetEPCs();
+                pRRU4.SyncGetEPCs();
+                Assert.Equal(new ushort[] { 0xAAAA }, Assert.Single(rgstList).pEPC.GetEPC());
             }
         }
     }

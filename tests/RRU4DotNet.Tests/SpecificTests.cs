@@ -133,6 +133,12 @@ namespace RRU4DotNet.Tests
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.OpenSpecificTag(s_pEPC2, 0));
                 Assert.Equal(tResultFlag.RF_NoError, enOpenFlag);
                 Assert.Equal(new[] { "5555-4444-3333" }, EPCs(rgstOpened));
+                ushort[] rguwRead = null;
+                pRRU4.SetResultHandlerTxGen2CommandRead((s, f, e, h, data) => rguwRead = data);
+                Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.TxGen2CommandRead(rgstOpened[0].rguwData[0], tTagMemoryBank.TMB_EPC, 2, 3));
+                Assert.Equal(s_pEPC2.GetEPC(), rguwRead);
+                pRRU4.OpenSpecificTag(new CEPC(new ushort[] { 0x9999 }), 0);
+                Assert.Equal(tResultFlag.RF_NoTag, enOpenFlag);
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.SyncRSSILedBarSpecific(s_pEPC1, tRSSILedBarControlFlag.RLBCF_Start));
                 Assert.Equal(tResultFlag.RF_NoError, enLedBarFlag);
                 Assert.Equal(new[] { "2222-1111" }, EPCs(rgstLedBar));

@@ -13,9 +13,8 @@ namespace RRU4DotNet.Tests
         /// A CRRU4 connected to a new reader with two tags: EPC 1111 2222 and EPC 3333 4444 5555,
         /// eight words of user memory each, and passwords of their own.
         /// </summary>
-        static CRRU4 ConnectWithTwoTags()
+        static CRRU4 ConnectWithTwoTags(out StandInReader pReader)
         {
-            StandInReader pReader;
             CRRU4 pRRU4 = StandIn.Connect(out pReader);
             pReader.PlaceTag(new ushort[] { 0x1111, 0x2222 }, null, new ushort[8], udwAccess1, udwKill1);
             pReader.PlaceTag(new ushort[] { 0x3333, 0x4444, 0x5555 }, new ushort[] { 0xE280, 0x1234, 0x5678 }, new ushort[8], udwAccess2, udwKill2);
@@ -30,7 +29,7 @@ namespace RRU4DotNet.Tests
         [Fact]
         public void InventorySyncAndASyncWithStop()
         {
-            using (CRRU4 pRRU4 = ConnectWithTwoTags())
+            using (CRRU4 pRRU4 = ConnectWithTwoTags(out StandInReader pReader))
             {
                 tResultFlag? enResultFlag = null;
                 tEPCListEntry[] rgstList = null;
@@ -51,18 +50,33 @@ namespace RRU4DotNet.Tests
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.ASyncGetEPCs());
                 Assert.Equal(tComingGoingFlag.CGF_Coming, enComingGoing);
                 Assert.Equal(new[] { "2222-1111", "5555-4444-3333" }, EPCs(rgstList));
+
+                // A tag placed while the command runs comes, one taken out goes; none after the stop.
+                StandInTag pTag = pReader.PlaceTag(new ushort[] { 0x6666 });
+                Assert.Equal(new[] { "6666" }, EPCs(rgstList));
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.ASyncGetTagRate());
-                Assert.Equal((ushort)2, uwTagRate);
+                Assert.Equal((ushort)3, uwTagRate);
+                pReader.RemoveTag(pTag);
+                Assert.Equal(tComingGoingFlag.CGF_Going, enComingGoing);
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.ASyncStopCommand());
                 Assert.Equal(tResultFlag.RF_NoError, enStopFlag);
                 Assert.Equal(new[] { tStartStopHeartbeatFlag.SSHBF_Start, tStartStopHeartbeatFlag.SSHBF_Stop }, rgenFlags);
+                rgstList = null;
+                pReader.PlaceTag(new ushort[] { 0x7777 });
+                Assert.Null(rgstList);
+
+                // The operation of an ASync Any command acts on a tag placed later too.
+                pRRU4.SetResultHandlerASyncReadDataAny((s, f, h) => { }, (s, c, x, l) => rgstList = l);
+                Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.ASyncReadDataAny(0, tTagMemoryBank.TMB_User, 0, 1));
+                pReader.PlaceTag(new ushort[] { 0x8888 }, null, new ushort[] { 0xABCD });
+                Assert.Equal(new ushort[] { 0xABCD }, rgstList.Single().rguwData);
             }
         }
 
         [Fact]
         public void WrittenDataIsReadBackMaskedAndErased()
         {
-            using (CRRU4 pRRU4 = ConnectWithTwoTags())
+            using (CRRU4 pRRU4 = ConnectWithTwoTags(out _))
             {
                 tEPCListEntry[] rgstWritten = null, rgstRead = null;
                 pRRU4.SetResultHandlerSyncWriteDataAny((s, f, x, l) => rgstWritten = l);
@@ -88,7 +102,7 @@ namespace RRU4DotNet.Tests
         [Fact]
         public void LockAndKillTakeTheRightPasswords()
         {
-            using (CRRU4 pRRU4 = ConnectWithTwoTags())
+            using (CRRU4 pRRU4 = ConnectWithTwoTags(out _))
             {
                 tEPCListEntry[] rgstList = null;
                 pRRU4.SetResultHandlerSyncLockAny((s, f, x, l) => rgstList = l);
@@ -104,6 +118,13 @@ namespace RRU4DotNet.Tests
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.SyncWriteDataAny(udwAccess1, tTagMemoryBank.TMB_User, 0, new ushort[] { 1 }));
                 Assert.Equal(new[] { tTagErrorCode.TEC_NoError, tTagErrorCode.TEC_AccessDenied }, rgstList.Select(e => e.enTagErrorCode));
 
+                // Permalock user block 0 of the first tag: no write reaches it, secured or not.
+                pRRU4.SetResultHandlerSyncBlockPermalockAny((s, f, x, l) => rgstList = l);
+                Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.SyncBlockPermalockAny(udwAccess1, 1, tTagMemoryBank.TMB_User, 0, new ushort[] { 0x8000 }));
+                Assert.Equal(new ushort[] { 0x8000 }, rgstList[0].rguwData);
+                Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.SyncWriteDataAny(udwAccess1, tTagMemoryBank.TMB_User, 0, new ushort[] { 2 }));
+                Assert.Equal(tTagErrorCode.TEC_MemoryLocked, rgstList[0].enTagErrorCode);
+
                 // Kill the second tag: it no longer answers.
                 Assert.Equal(tReaderErrorCode.REC_NoError, pRRU4.SyncKillAny(udwKill2, 0));
                 Assert.Equal(new[] { tTagErrorCode.TEC_AccessDenied, tTagErrorCode.TEC_NoError }, rgstList.Select(e => e.enTagErrorCode));
@@ -115,7 +136,7 @@ namespace RRU4DotNet.Tests
         [Fact]
         public void SecurityAndVendorOperationsReachTheirHandlers()
         {
-            using (CRRU4 pRRU4 = ConnectWithTwoTags())
+            using (CRRU4 pRRU4 = ConnectWithTwoTags(out _))
             {
                 tEPCListEntry[] rgstList = null, rgstBuffer = null;
                 pRRU4.SetResultHandlerSyncAuthenticateAny((s, f, x, l) => rgstList = l);
