@@ -103,21 +103,7 @@ public sealed unsafe partial class StandInPort
             rgEntries.ForEach(e => m_rgASyncReported.Add(e.pTag));
             m_nASyncTagCount += rgEntries.Count;
         }
-        if (!bRaw)
-        {
-            AnswerEPCList(sCommand + "ASync", (byte)enComingGoingFlag, rgEntries);
-            return;
-        }
-        byte ubExtendedResultFlag = Reader.ubExtendedResultFlag;
-        stEPCListEntry* pstEPCList = EPCList.Build(rgEntries, ubExtendedResultFlag, Reader.ubAntenna, Reader.udwFrequency);
-        try
-        {
-            ((delegate* unmanaged[Cdecl]<byte, stEPCListEntry*, CPort*, void*, void>)Handler(sCommand + "ASync"))(ubExtendedResultFlag, pstEPCList, pSelf, null);
-        }
-        finally
-        {
-            EPCList.Free(pstEPCList);
-        }
+        AnswerEPCList(sCommand + "ASync", bRaw ? null : (byte)enComingGoingFlag, rgEntries);
     }
 
     /// <summary>

@@ -81,15 +81,23 @@ public sealed unsafe partial class StandInPort
 
     /// <summary>
     /// Answers a tag result list through the handler of that name, whose first parameter is a
-    /// result or coming/going flag, and frees the list once the handler has returned.
+    /// result or coming/going flag (null: a raw commands' ASync handler, which has none), and
+    /// frees the list once the handler has returned.
     /// </summary>
-    internal void AnswerEPCList(string sName, byte ubFlag, IList<EPCListEntry> rgEntries)
+    internal void AnswerEPCList(string sName, byte? ubFlag, IList<EPCListEntry> rgEntries)
     {
         byte ubExtendedResultFlag = Reader.ubExtendedResultFlag;
         stEPCListEntry* pstEPCList = EPCList.Build(rgEntries, ubExtendedResultFlag, Reader.ubAntenna, Reader.udwFrequency);
         try
         {
-            ((delegate* unmanaged[Cdecl]<byte, byte, stEPCListEntry*, CPort*, void*, void>)Handler(sName))(ubFlag, ubExtendedResultFlag, pstEPCList, pSelf, null);
+            if (ubFlag.HasValue)
+            {
+                ((delegate* unmanaged[Cdecl]<byte, byte, stEPCListEntry*, CPort*, void*, void>)Handler(sName))(ubFlag.Value, ubExtendedResultFlag, pstEPCList, pSelf, null);
+            }
+            else
+            {
+                ((delegate* unmanaged[Cdecl]<byte, stEPCListEntry*, CPort*, void*, void>)Handler(sName))(ubExtendedResultFlag, pstEPCList, pSelf, null);
+            }
         }
         finally
         {
