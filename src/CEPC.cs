@@ -13,30 +13,29 @@ namespace RRU4DotNet
 
 		public CEPC(ushort[] rguwEPC)
 		{
-			int num;
+			byte ubEPCWordLength;
 			if (rguwEPC != null)
 			{
-				int length = (int)rguwEPC.Length;
+				int length = rguwEPC.Length;
 				// Longer input is cut to its first 31 words and the rest is dropped.
 				if (length > 31)
 				{
-					num = 31;
+					ubEPCWordLength = 31;
 				}
 				else
 				{
-					num = (byte)length;
+					ubEPCWordLength = (byte)length;
 				}
 			}
 			else
 			{
-				num = (byte)0;
+				ubEPCWordLength = 0;
 			}
-			this.m_ubEPCWordLength = (byte)num;
-			byte mUbEPCWordLength = this.m_ubEPCWordLength;
-			this.m_rguwEPC = new ushort[mUbEPCWordLength];
-			if (mUbEPCWordLength != 0)
+			this.m_ubEPCWordLength = ubEPCWordLength;
+			this.m_rguwEPC = new ushort[this.m_ubEPCWordLength];
+			if (this.m_ubEPCWordLength != 0)
 			{
-				Array.Copy(rguwEPC, this.m_rguwEPC, (int)mUbEPCWordLength);
+				Array.Copy(rguwEPC, this.m_rguwEPC, this.m_ubEPCWordLength);
 			}
 		}
 
@@ -55,24 +54,24 @@ namespace RRU4DotNet
 
 		public string ToString(string sDelimiter)
 		{
-			string upper = string.Empty;
-			byte num = 0;
+			string sEPC = string.Empty;
+			byte ubWordIndex = 0;
 			if (this.m_ubEPCWordLength > 0)
 			{
 				do
 				{
-					if (num != 0)
+					if (ubWordIndex != 0)
 					{
-						upper = string.Concat(upper, sDelimiter);
+						sEPC = string.Concat(sEPC, sDelimiter);
 					}
 					// Words print in reverse order, four hex digits each: {0x1234, 0xABCD} gives
 					// "ABCD1234", or "ABCD-1234" with "-".
-					upper = string.Concat(upper, string.Format("{0:X4}", this.m_rguwEPC[this.m_ubEPCWordLength - num - 1]));
-					num = (byte)(num + 1);
+					sEPC = string.Concat(sEPC, string.Format("{0:X4}", this.m_rguwEPC[this.m_ubEPCWordLength - ubWordIndex - 1]));
+					ubWordIndex = (byte)(ubWordIndex + 1);
 				}
-				while ((uint)this.m_ubEPCWordLength > (uint)num);
+				while (this.m_ubEPCWordLength > ubWordIndex);
 			}
-			return upper;
+			return sEPC;
 		}
 
 		public override string ToString()

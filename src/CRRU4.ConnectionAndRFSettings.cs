@@ -28,7 +28,7 @@ namespace RRU4DotNet
                 Module1.DestroySearchReaderIP(pSearchReaderIP);
                 // The size given to delete must match the native object size of CSearchReaderIP.
                 // Change it only together with that type.
-                Module1.delete((void*)pSearchReaderIP, 112ul);
+                Module1.delete(pSearchReaderIP, 112ul);
             }
             m_pSearchReaderIP = null;
             System.Threading.Monitor.Exit(m_csSearchReaderIP);
@@ -166,9 +166,9 @@ namespace RRU4DotNet
                     byte[] rgubAddress = stEthernet.enIPAddressType == tIPAddressType.IPAT_IPv6 ? stEthernet.rgubIPv6Address : stEthernet.rgubIPv4Address;
                     sAddress = rgubAddress != null ? new System.Net.IPAddress(rgubAddress).ToString() : null;
                 }
-                IntPtr intPtr = Marshal.StringToHGlobalAnsi(sAddress ?? string.Empty);
-                bFailed = pPort->OpenEthernet((sbyte*)intPtr.ToPointer(), stEthernet.uwPort, (byte)enCommunicationType, stEthernet.udwKeepAliveTime);
-                Marshal.FreeHGlobal(intPtr);
+                IntPtr pAddress = Marshal.StringToHGlobalAnsi(sAddress ?? string.Empty);
+                bFailed = pPort->OpenEthernet((sbyte*)pAddress.ToPointer(), stEthernet.uwPort, (byte)enCommunicationType, stEthernet.udwKeepAliveTime);
+                Marshal.FreeHGlobal(pAddress);
             }
             if (bFailed)
             {
@@ -976,12 +976,12 @@ namespace RRU4DotNet
         /// </summary>
         private unsafe void ResultHandlerGetETSIPortChannelListNative(global::tResultFlag enResultFlag, byte ubPort, byte* pubChannelList, byte ubChannelListLength, CPort* pPort, void* pTag)
         {
-            byte[] rgubChannelList = new byte[(int)ubChannelListLength];
+            byte[] rgubChannelList = new byte[ubChannelListLength];
             // Copying is skipped when there is nothing to copy. The array is already sized from
             // ubChannelListLength, so it stays empty for 0.
             if (pubChannelList != null && ubChannelListLength != 0)
             {
-                Marshal.Copy((IntPtr)((void*)pubChannelList), rgubChannelList, 0, (int)ubChannelListLength);
+                Marshal.Copy((IntPtr)pubChannelList, rgubChannelList, 0, ubChannelListLength);
             }
             tDelegateResultHandlerGetETSIPortChannelList pResultHandlerGetETSIPortChannelList = m_pResultHandlerGetETSIPortChannelList;
             if (pResultHandlerGetETSIPortChannelList != null)
@@ -1015,7 +1015,7 @@ namespace RRU4DotNet
                 }
                 // The length goes to the native side as a byte. Without this check, 256 entries
                 // would be sent as length 0 and 300 as 44, so anything over 255 is rejected.
-                if (255 < nChannelListLength)
+                if (byte.MaxValue < nChannelListLength)
                 {
                     enReaderErrorCode = tReaderErrorCode.REC_WrongParameters;
                 }
@@ -1028,7 +1028,7 @@ namespace RRU4DotNet
                         pubChannelList = (byte*)Module1.malloc((uint)nChannelListLength);
                         if (pubChannelList != null)
                         {
-                            IntPtr destination = (IntPtr)((void*)pubChannelList);
+                            IntPtr destination = (IntPtr)pubChannelList;
                             Marshal.Copy(rgubChannelList, 0, destination, nChannelListLength);
                         }
                     }
@@ -1049,7 +1049,7 @@ namespace RRU4DotNet
                 }
                 // Reached on every path, including WrongParameters and the empty list. In those
                 // cases the pointer is null, and free on null does nothing.
-                Module1.free((void*)pubChannelList);
+                Module1.free(pubChannelList);
                 result = enReaderErrorCode;
             }
             GC.KeepAlive(this);
