@@ -58,8 +58,7 @@ namespace RRU4DotNet
                     pubData = (byte *)Module1.malloc((uint)iSize);
                     if (null != pubData)
                     {
-                        IntPtr intptrDestination = (IntPtr)pubData;
-                        Marshal.Copy(rgubData, 0, intptrDestination, iSize);
+                        Marshal.Copy(rgubData, 0, (IntPtr)pubData, iSize);
                     }
                     else
                     {
@@ -778,8 +777,7 @@ namespace RRU4DotNet
                         pubMask = (byte *)Module1.malloc(udwMaskSize);
                         if (null != pubMask)
                         {
-                            IntPtr intptrDestination = (IntPtr)pubMask;
-                            Marshal.Copy(rgubMask, 0, intptrDestination, (int)udwMaskSize);
+                            Marshal.Copy(rgubMask, 0, (IntPtr)pubMask, (int)udwMaskSize);
                         }
                         else
                         {
@@ -941,8 +939,7 @@ namespace RRU4DotNet
                     pubData = (byte *)Module1.malloc((uint)iSize);
                     if (null != pubData)
                     {
-                        IntPtr intptrDestination = (IntPtr)pubData;
-                        Marshal.Copy(rgubData, 0, intptrDestination, iSize);
+                        Marshal.Copy(rgubData, 0, (IntPtr)pubData, iSize);
                     }
                     else
                     {

@@ -22,10 +22,10 @@ namespace RRU4DotNet
 		{
 			// The handler field is read once into a local, so replacing or clearing it on another
 			// thread between the check and the call cannot cause a null call.
-			CRRU4.tDelegateResultHandlerSetExtendedResultFlag result_handler_set_extended_result_flag = m_pResultHandlerSetExtendedResultFlag;
-			if (result_handler_set_extended_result_flag != null)
+			CRRU4.tDelegateResultHandlerSetExtendedResultFlag pResultHandlerSetExtendedResultFlag = m_pResultHandlerSetExtendedResultFlag;
+			if (pResultHandlerSetExtendedResultFlag != null)
 			{
-				result_handler_set_extended_result_flag(this, (tResultFlag)enResultFlag);
+				pResultHandlerSetExtendedResultFlag(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -65,10 +65,10 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerGetErrorStatusNative(uint udwErrorStatus, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerGetErrorStatus result_handler_get_error_status = m_pResultHandlerGetErrorStatus;
-			if (result_handler_get_error_status != null)
+			CRRU4.tDelegateResultHandlerGetErrorStatus pResultHandlerGetErrorStatus = m_pResultHandlerGetErrorStatus;
+			if (pResultHandlerGetErrorStatus != null)
 			{
-				result_handler_get_error_status(this, udwErrorStatus);
+				pResultHandlerGetErrorStatus(this, udwErrorStatus);
 			}
 		}
 
@@ -94,10 +94,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerClearErrorStatusNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerClearErrorStatus result_handler_clear_error_status = m_pResultHandlerClearErrorStatus;
-			if (result_handler_clear_error_status != null)
+			CRRU4.tDelegateResultHandlerClearErrorStatus pResultHandlerClearErrorStatus = m_pResultHandlerClearErrorStatus;
+			if (pResultHandlerClearErrorStatus != null)
 			{
-				result_handler_clear_error_status(this, (tResultFlag)enResultFlag);
+				pResultHandlerClearErrorStatus(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -123,10 +123,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerGetDefaultParameterSetNative(byte ubParameterSet, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerGetDefaultParameterSet result_handler_get_default_parameter_set = m_pResultHandlerGetDefaultParameterSet;
-			if (result_handler_get_default_parameter_set != null)
+			CRRU4.tDelegateResultHandlerGetDefaultParameterSet pResultHandlerGetDefaultParameterSet = m_pResultHandlerGetDefaultParameterSet;
+			if (pResultHandlerGetDefaultParameterSet != null)
 			{
-				result_handler_get_default_parameter_set(this, ubParameterSet);
+				pResultHandlerGetDefaultParameterSet(this, ubParameterSet);
 			}
 		}
 
@@ -156,10 +156,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerSetDefaultParameterSetNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSetDefaultParameterSet result_handler_set_default_parameter_set = m_pResultHandlerSetDefaultParameterSet;
-			if (result_handler_set_default_parameter_set != null)
+			CRRU4.tDelegateResultHandlerSetDefaultParameterSet pResultHandlerSetDefaultParameterSet = m_pResultHandlerSetDefaultParameterSet;
+			if (pResultHandlerSetDefaultParameterSet != null)
 			{
-				result_handler_set_default_parameter_set(this, (tResultFlag)enResultFlag);
+				pResultHandlerSetDefaultParameterSet(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -185,10 +185,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerGetActiveParameterSetNative(byte ubParameterSet, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerGetActiveParameterSet result_handler_get_active_parameter_set = m_pResultHandlerGetActiveParameterSet;
-			if (result_handler_get_active_parameter_set != null)
+			CRRU4.tDelegateResultHandlerGetActiveParameterSet pResultHandlerGetActiveParameterSet = m_pResultHandlerGetActiveParameterSet;
+			if (pResultHandlerGetActiveParameterSet != null)
 			{
-				result_handler_get_active_parameter_set(this, ubParameterSet);
+				pResultHandlerGetActiveParameterSet(this, ubParameterSet);
 			}
 		}
 
@@ -214,10 +214,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerSetActiveParameterSetNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSetActiveParameterSet result_handler_set_active_parameter_set = m_pResultHandlerSetActiveParameterSet;
-			if (result_handler_set_active_parameter_set != null)
+			CRRU4.tDelegateResultHandlerSetActiveParameterSet pResultHandlerSetActiveParameterSet = m_pResultHandlerSetActiveParameterSet;
+			if (pResultHandlerSetActiveParameterSet != null)
 			{
-				result_handler_set_active_parameter_set(this, (tResultFlag)enResultFlag);
+				pResultHandlerSetActiveParameterSet(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -248,10 +248,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerSaveActiveParameterSetNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSaveActiveParameterSet result_handler_save_active_parameter_set = m_pResultHandlerSaveActiveParameterSet;
-			if (result_handler_save_active_parameter_set != null)
+			CRRU4.tDelegateResultHandlerSaveActiveParameterSet pResultHandlerSaveActiveParameterSet = m_pResultHandlerSaveActiveParameterSet;
+			if (pResultHandlerSaveActiveParameterSet != null)
 			{
-				result_handler_save_active_parameter_set(this, (tResultFlag)enResultFlag);
+				pResultHandlerSaveActiveParameterSet(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -279,12 +279,12 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerGetParameterByConfigIdNative(global::tResultFlag enResultFlag, uint udwId, uint udwValue, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerGetParameterByConfigId result_handler_get_parameter_by_config_id = m_pResultHandlerGetParameterByConfigId;
-			if (result_handler_get_parameter_by_config_id != null)
+			CRRU4.tDelegateResultHandlerGetParameterByConfigId pResultHandlerGetParameterByConfigId = m_pResultHandlerGetParameterByConfigId;
+			if (pResultHandlerGetParameterByConfigId != null)
 			{
 				// The returned ID is cast back to tConfigId without checking, so an ID that is not
 				// a defined enum member still reaches the handler as a raw number.
-				result_handler_get_parameter_by_config_id(this, (tResultFlag)enResultFlag, (tConfigId)udwId, udwValue);
+				pResultHandlerGetParameterByConfigId(this, (tResultFlag)enResultFlag, (tConfigId)udwId, udwValue);
 			}
 		}
 
@@ -311,10 +311,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerSetParameterByConfigIdNative(global::tResultFlag enResultFlag, uint udwId, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSetParameterByConfigId result_handler_set_parameter_by_config_id = m_pResultHandlerSetParameterByConfigId;
-			if (result_handler_set_parameter_by_config_id != null)
+			CRRU4.tDelegateResultHandlerSetParameterByConfigId pResultHandlerSetParameterByConfigId = m_pResultHandlerSetParameterByConfigId;
+			if (pResultHandlerSetParameterByConfigId != null)
 			{
-				result_handler_set_parameter_by_config_id(this, (tResultFlag)enResultFlag, (tConfigId)udwId);
+				pResultHandlerSetParameterByConfigId(this, (tResultFlag)enResultFlag, (tConfigId)udwId);
 			}
 		}
 
@@ -373,22 +373,22 @@ namespace RRU4DotNet
 				{
 					byte[] rgubData = pstIOCardConfigData.rgubData;
 					byte* pubData = null;
-					int num = (rgubData != null) ? rgubData.Length : 0;
-					if (num != 0)
+					int dwDataLength = (rgubData != null) ? rgubData.Length : 0;
+					if (dwDataLength != 0)
 					{
-						pubData = (byte*)Module1.malloc((uint)num);
+						pubData = (byte*)Module1.malloc((uint)dwDataLength);
 						if (pubData != null)
 						{
-							Marshal.Copy(rgubData, 0, (IntPtr)pubData, num);
+							Marshal.Copy(rgubData, 0, (IntPtr)pubData, dwDataLength);
 						}
 					}
-					if (num != 0 && pubData == null)
+					if (dwDataLength != 0 && pubData == null)
 					{
 						result = tReaderErrorCode.REC_NoMemory;
 					}
 					else
 					{
-						result = m_pPort->SetIOCardHwConfig(ubIOCard, (global::tIOCardType)pstIOCardConfigData.enIOCardType, (global::tIOCardService)pstIOCardConfigData.enIOCardService, pubData, (uint)num) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+						result = m_pPort->SetIOCardHwConfig(ubIOCard, (global::tIOCardType)pstIOCardConfigData.enIOCardType, (global::tIOCardService)pstIOCardConfigData.enIOCardService, pubData, (uint)dwDataLength) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 					}
 					Module1.free(pubData);
 				}
@@ -416,10 +416,10 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerSetIOCardHwConfigNative(global::tResultFlag enResultFlag, byte ubIOCard, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSetIOCardHwConfig result_handler_set_io_card_hw_config = m_pResultHandlerSetIOCardHwConfig;
-			if (result_handler_set_io_card_hw_config != null)
+			CRRU4.tDelegateResultHandlerSetIOCardHwConfig pResultHandlerSetIOCardHwConfig = m_pResultHandlerSetIOCardHwConfig;
+			if (pResultHandlerSetIOCardHwConfig != null)
 			{
-				result_handler_set_io_card_hw_config(this, (tResultFlag)enResultFlag, ubIOCard);
+				pResultHandlerSetIOCardHwConfig(this, (tResultFlag)enResultFlag, ubIOCard);
 			}
 		}
 
@@ -448,17 +448,17 @@ namespace RRU4DotNet
 			// The array is sized from the native length, so an empty result still reaches the
 			// handler as a zero-length array, never null; the copy is skipped because pubData may
 			// not point anywhere when the length is zero.
-			byte[] array = new byte[udwDataLength];
+			byte[] rgubData = new byte[udwDataLength];
 			if (udwDataLength != 0)
 			{
 				// The native buffer is only valid during this callback, so the bytes are copied
 				// into managed memory before the handler sees them.
-				Marshal.Copy((IntPtr)pubData, array, 0, (int)udwDataLength);
+				Marshal.Copy((IntPtr)pubData, rgubData, 0, (int)udwDataLength);
 			}
-			CRRU4.tDelegateResultHandlerGetIOCardProtocolConfig result_handler_get_io_card_protocol_config = m_pResultHandlerGetIOCardProtocolConfig;
-			if (result_handler_get_io_card_protocol_config != null)
+			CRRU4.tDelegateResultHandlerGetIOCardProtocolConfig pResultHandlerGetIOCardProtocolConfig = m_pResultHandlerGetIOCardProtocolConfig;
+			if (pResultHandlerGetIOCardProtocolConfig != null)
 			{
-				result_handler_get_io_card_protocol_config(this, (tResultFlag)enResultFlag, ubIOCard, array);
+				pResultHandlerGetIOCardProtocolConfig(this, (tResultFlag)enResultFlag, ubIOCard, rgubData);
 			}
 		}
 
@@ -470,18 +470,18 @@ namespace RRU4DotNet
 				byte* pubData = null;
 				// A null array is treated the same as an empty one: no buffer is allocated, and a
 				// null pointer with length zero is passed on.
-				int num = (rgubData != null) ? rgubData.Length : 0;
+				int dwDataLength = (rgubData != null) ? rgubData.Length : 0;
 				// This starts true so that an empty payload, which needs no allocation, still goes
 				// to the reader.
 				bool bAllocated = true;
-				if (num != 0)
+				if (dwDataLength != 0)
 				{
 					// The payload is copied into native heap memory because the native call takes
 					// a raw pointer, and a managed array could be moved by the garbage collector.
-					pubData = (byte*)Module1.malloc((uint)num);
+					pubData = (byte*)Module1.malloc((uint)dwDataLength);
 					if (pubData != null)
 					{
-						Marshal.Copy(rgubData, 0, (IntPtr)pubData, num);
+						Marshal.Copy(rgubData, 0, (IntPtr)pubData, dwDataLength);
 					}
 					else
 					{
@@ -490,7 +490,7 @@ namespace RRU4DotNet
 				}
 				if (bAllocated)
 				{
-					result = m_pPort->SetIOCardProtocolConfig(ubIOCard, pubData, (uint)num) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					result = m_pPort->SetIOCardProtocolConfig(ubIOCard, pubData, (uint)dwDataLength) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
 				}
 				else
 				{
@@ -518,10 +518,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerSetIOCardProtocolConfigNative(global::tResultFlag enResultFlag, byte ubIOCard, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSetIOCardProtocolConfig result_handler_set_io_card_protocol_config = m_pResultHandlerSetIOCardProtocolConfig;
-			if (result_handler_set_io_card_protocol_config != null)
+			CRRU4.tDelegateResultHandlerSetIOCardProtocolConfig pResultHandlerSetIOCardProtocolConfig = m_pResultHandlerSetIOCardProtocolConfig;
+			if (pResultHandlerSetIOCardProtocolConfig != null)
 			{
-				result_handler_set_io_card_protocol_config(this, (tResultFlag)enResultFlag, ubIOCard);
+				pResultHandlerSetIOCardProtocolConfig(this, (tResultFlag)enResultFlag, ubIOCard);
 			}
 		}
 
@@ -550,10 +550,10 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerGetTimeNative(int sdwSeconds, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerGetTime result_handler_get_time = m_pResultHandlerGetTime;
-			if (result_handler_get_time != null)
+			CRRU4.tDelegateResultHandlerGetTime pResultHandlerGetTime = m_pResultHandlerGetTime;
+			if (pResultHandlerGetTime != null)
 			{
-				result_handler_get_time(this, sdwSeconds);
+				pResultHandlerGetTime(this, sdwSeconds);
 			}
 		}
 
@@ -581,10 +581,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerSetTimeNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSetTime result_handler_set_time = m_pResultHandlerSetTime;
-			if (result_handler_set_time != null)
+			CRRU4.tDelegateResultHandlerSetTime pResultHandlerSetTime = m_pResultHandlerSetTime;
+			if (pResultHandlerSetTime != null)
 			{
-				result_handler_set_time(this, (tResultFlag)enResultFlag);
+				pResultHandlerSetTime(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -613,10 +613,10 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerGetTemperatureNative(short swTemperature, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerGetTemperature result_handler_get_temperature = m_pResultHandlerGetTemperature;
-			if (result_handler_get_temperature != null)
+			CRRU4.tDelegateResultHandlerGetTemperature pResultHandlerGetTemperature = m_pResultHandlerGetTemperature;
+			if (pResultHandlerGetTemperature != null)
 			{
-				result_handler_get_temperature(this, swTemperature);
+				pResultHandlerGetTemperature(this, swTemperature);
 			}
 		}
 
@@ -642,10 +642,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerGetSwVersionNative(ushort uwMajor, ushort uwMinor, ushort uwPatch, uint udwBuild, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerGetSwVersion result_handler_get_sw_version = m_pResultHandlerGetSwVersion;
-			if (result_handler_get_sw_version != null)
+			CRRU4.tDelegateResultHandlerGetSwVersion pResultHandlerGetSwVersion = m_pResultHandlerGetSwVersion;
+			if (pResultHandlerGetSwVersion != null)
 			{
-				result_handler_get_sw_version(this, uwMajor, uwMinor, uwPatch, udwBuild);
+				pResultHandlerGetSwVersion(this, uwMajor, uwMinor, uwPatch, udwBuild);
 			}
 		}
 
@@ -819,15 +819,15 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerGetIOCardExtendedInfoNative(global::tResultFlag enResultFlag, byte ubIOCard, byte* pubData, uint udwDataLength, CPort* pPort, void* pTag)
 		{
-			byte[] array = new byte[udwDataLength];
+			byte[] rgubData = new byte[udwDataLength];
 			if (udwDataLength != 0)
 			{
-				Marshal.Copy((IntPtr)pubData, array, 0, (int)udwDataLength);
+				Marshal.Copy((IntPtr)pubData, rgubData, 0, (int)udwDataLength);
 			}
-			CRRU4.tDelegateResultHandlerGetIOCardExtendedInfo result_handler_get_io_card_extended_info = m_pResultHandlerGetIOCardExtendedInfo;
-			if (result_handler_get_io_card_extended_info != null)
+			CRRU4.tDelegateResultHandlerGetIOCardExtendedInfo pResultHandlerGetIOCardExtendedInfo = m_pResultHandlerGetIOCardExtendedInfo;
+			if (pResultHandlerGetIOCardExtendedInfo != null)
 			{
-				result_handler_get_io_card_extended_info(this, (tResultFlag)enResultFlag, ubIOCard, array);
+				pResultHandlerGetIOCardExtendedInfo(this, (tResultFlag)enResultFlag, ubIOCard, rgubData);
 			}
 		}
 
@@ -842,11 +842,11 @@ namespace RRU4DotNet
 				{
 					// Both strings are copied into unmanaged ANSI buffers, and both are freed once
 					// the synchronous call has returned.
-					IntPtr intPtr = Marshal.StringToHGlobalAnsi(sOldPassword);
-					IntPtr intPtr2 = Marshal.StringToHGlobalAnsi(sNewPassword);
-					result = m_pPort->SetConfigPassword((sbyte*)intPtr.ToPointer(), (sbyte*)intPtr2.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
-					Marshal.FreeHGlobal(intPtr);
-					Marshal.FreeHGlobal(intPtr2);
+					IntPtr ptrOldPassword = Marshal.StringToHGlobalAnsi(sOldPassword);
+					IntPtr ptrNewPassword = Marshal.StringToHGlobalAnsi(sNewPassword);
+					result = m_pPort->SetConfigPassword((sbyte*)ptrOldPassword.ToPointer(), (sbyte*)ptrNewPassword.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					Marshal.FreeHGlobal(ptrOldPassword);
+					Marshal.FreeHGlobal(ptrNewPassword);
 				}
 				else
 				{
@@ -868,10 +868,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerSetConfigPasswordNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerSetConfigPassword result_handler_set_config_password = m_pResultHandlerSetConfigPassword;
-			if (result_handler_set_config_password != null)
+			CRRU4.tDelegateResultHandlerSetConfigPassword pResultHandlerSetConfigPassword = m_pResultHandlerSetConfigPassword;
+			if (pResultHandlerSetConfigPassword != null)
 			{
-				result_handler_set_config_password(this, (tResultFlag)enResultFlag);
+				pResultHandlerSetConfigPassword(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -884,9 +884,9 @@ namespace RRU4DotNet
 				// reader.
 				if (sPassword != null)
 				{
-					IntPtr intPtr = Marshal.StringToHGlobalAnsi(sPassword);
-					result = m_pPort->EnterConfigPassword((sbyte*)intPtr.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
-					Marshal.FreeHGlobal(intPtr);
+					IntPtr ptrPassword = Marshal.StringToHGlobalAnsi(sPassword);
+					result = m_pPort->EnterConfigPassword((sbyte*)ptrPassword.ToPointer()) ? tReaderErrorCode.REC_CommunicationError : tReaderErrorCode.REC_NoError;
+					Marshal.FreeHGlobal(ptrPassword);
 				}
 				else
 				{
@@ -908,10 +908,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerEnterConfigPasswordNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerEnterConfigPassword result_handler_enter_config_password = m_pResultHandlerEnterConfigPassword;
-			if (result_handler_enter_config_password != null)
+			CRRU4.tDelegateResultHandlerEnterConfigPassword pResultHandlerEnterConfigPassword = m_pResultHandlerEnterConfigPassword;
+			if (pResultHandlerEnterConfigPassword != null)
 			{
-				result_handler_enter_config_password(this, (tResultFlag)enResultFlag);
+				pResultHandlerEnterConfigPassword(this, (tResultFlag)enResultFlag);
 			}
 		}
 
@@ -941,10 +941,10 @@ namespace RRU4DotNet
 
 		private unsafe void ResultHandlerLoadFactoryDefaultsNative(global::tResultFlag enResultFlag, CPort* pPort, void* pTag)
 		{
-			CRRU4.tDelegateResultHandlerLoadFactoryDefaults result_handler_load_factory_defaults = m_pResultHandlerLoadFactoryDefaults;
-			if (result_handler_load_factory_defaults != null)
+			CRRU4.tDelegateResultHandlerLoadFactoryDefaults pResultHandlerLoadFactoryDefaults = m_pResultHandlerLoadFactoryDefaults;
+			if (pResultHandlerLoadFactoryDefaults != null)
 			{
-				result_handler_load_factory_defaults(this, (tResultFlag)enResultFlag);
+				pResultHandlerLoadFactoryDefaults(this, (tResultFlag)enResultFlag);
 			}
 		}
 

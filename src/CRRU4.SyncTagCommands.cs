@@ -106,14 +106,12 @@ namespace RRU4DotNet
 		/// </summary>
 		static unsafe ushort* MakeNativeEPC(CEPC pEPC, ref tReaderErrorCode enRC)
 		{
-			int iCount;
-
 			if (null == pEPC)
 			{
 				enRC = tReaderErrorCode.REC_WrongParameters;
 				return null;
 			}
-			return MakeNativeArray(pEPC.GetEPC(), out iCount, ref enRC);
+			return MakeNativeArray(pEPC.GetEPC(), out _, ref enRC);
 		}
 
 		static unsafe stMultiReadDataCall* MakeNativeMultiReadDataCalls(tMultiReadDataCall[] rgstMultiReadDataCall, out int iCount, ref tReaderErrorCode enRC)
@@ -708,9 +706,6 @@ namespace RRU4DotNet
 						pwData = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iCount));
 						if (pwData != null)
 						{
-							IntPtr pTMP;
-
-							pTMP = (IntPtr)(void*)pwData;
 							for (int i = 0; i < iCount; i++) { pwData[i] = rguwData[i]; }
 						}
 						else
@@ -878,9 +873,6 @@ namespace RRU4DotNet
 						pwData = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iDataCount));
 						if (pwData != null)
 						{
-							IntPtr pTMP;
-
-							pTMP = (IntPtr)(void*)pwData;
 							for (int i = 0; i < iDataCount; i++) { pwData[i] = rguwData[i]; }
 						}
 						else
@@ -904,9 +896,6 @@ namespace RRU4DotNet
 						pwMask = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iMaskCount));
 						if (pwMask != null)
 						{
-							IntPtr pTMP;
-
-							pTMP = (IntPtr)(void*)pwMask;
 							for (int i = 0; i < iMaskCount; i++) { pwMask[i] = rguwMask[i]; }
 						}
 						else
@@ -1404,9 +1393,6 @@ namespace RRU4DotNet
 						pwMask = (ushort*)Module1.malloc((uint)(sizeof(ushort) * iCount));
 						if (pwMask != null)
 						{
-							IntPtr pTMP;
-
-							pTMP = (IntPtr)(void*)pwMask;
 							for (int i = 0; i < iCount; i++) { pwMask[i] = rguwMask[i]; }
 						}
 						else
@@ -1572,13 +1558,10 @@ namespace RRU4DotNet
 							pubMessage = (byte*)Module1.malloc(udwMessageByteLength);
 							if (pubMessage != null)
 							{
-								IntPtr pTMP;
-
-								pTMP = (IntPtr)(void*)pubMessage;
 								// Copies only the rounded-up byte count, never the whole array, so
 								// the native buffer is exactly as large as the bit length
 								// requires.
-								Marshal.Copy(rgubMessage, 0, pTMP, (int)udwMessageByteLength);
+								Marshal.Copy(rgubMessage, 0, (IntPtr)pubMessage, (int)udwMessageByteLength);
 							}
 							else
 							{
