@@ -61,12 +61,12 @@ namespace RRU4DotNet {
     unsafe void ResultHandlerASyncUntraceableAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
       // The native list is copied into managed entries here. The handler therefore gets an array
       // it can keep after this callback returns.
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncUntraceableAnyASync pResultHandlerASyncUntraceableAnyASync = m_pResultHandlerASyncUntraceableAnyASync;
 
       if (null != pResultHandlerASyncUntraceableAnyASync) {
-        pResultHandlerASyncUntraceableAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncUntraceableAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -104,12 +104,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncReadBufferAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncReadBufferAnyASync pResultHandlerASyncReadBufferAnyASync = m_pResultHandlerASyncReadBufferAnyASync;
 
       if (null != pResultHandlerASyncReadBufferAnyASync) {
-        pResultHandlerASyncReadBufferAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncReadBufferAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -178,12 +178,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncReadAfterWriteAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncReadAfterWriteAnyASync pResultHandlerASyncReadAfterWriteAnyASync = m_pResultHandlerASyncReadAfterWriteAnyASync;
 
       if (null != pResultHandlerASyncReadAfterWriteAnyASync) {
-        pResultHandlerASyncReadAfterWriteAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncReadAfterWriteAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -225,12 +225,12 @@ namespace RRU4DotNet {
     /// handlers. It cannot share a delegate type with them.
     /// </summary>
     unsafe void ResultHandlerASyncReadDataRawASyncNative(Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncReadDataRawASync pResultHandlerASyncReadDataRawASync = m_pResultHandlerASyncReadDataRawASync;
 
       if (null != pResultHandlerASyncReadDataRawASync) {
-        pResultHandlerASyncReadDataRawASync(this, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncReadDataRawASync(this, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -298,12 +298,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncReadAndAuthenticateAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncReadAndAuthenticateAnyASync pResultHandlerASyncReadAndAuthenticateAnyASync = m_pResultHandlerASyncReadAndAuthenticateAnyASync;
 
       if (null != pResultHandlerASyncReadAndAuthenticateAnyASync) {
-        pResultHandlerASyncReadAndAuthenticateAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncReadAndAuthenticateAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -340,12 +340,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncSJ5511ActivateSecureModeAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncSJ5511ActivateSecureModeAnyASync pResultHandlerASyncSJ5511ActivateSecureModeAnyASync = m_pResultHandlerASyncSJ5511ActivateSecureModeAnyASync;
 
       if (null != pResultHandlerASyncSJ5511ActivateSecureModeAnyASync) {
-        pResultHandlerASyncSJ5511ActivateSecureModeAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncSJ5511ActivateSecureModeAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -402,12 +402,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncSJ5511AuthenticateOBUAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncSJ5511AuthenticateOBUAnyASync pResultHandlerASyncSJ5511AuthenticateOBUAnyASync = m_pResultHandlerASyncSJ5511AuthenticateOBUAnyASync;
 
       if (null != pResultHandlerASyncSJ5511AuthenticateOBUAnyASync) {
-        pResultHandlerASyncSJ5511AuthenticateOBUAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncSJ5511AuthenticateOBUAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -445,12 +445,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncNXPG2XReadProtectAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncNXPG2XReadProtectAnyASync pResultHandlerASyncNXPG2XReadProtectAnyASync = m_pResultHandlerASyncNXPG2XReadProtectAnyASync;
 
       if (null != pResultHandlerASyncNXPG2XReadProtectAnyASync) {
-        pResultHandlerASyncNXPG2XReadProtectAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncNXPG2XReadProtectAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -488,12 +488,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncNXPG2XResetReadProtectAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncNXPG2XResetReadProtectAnyASync pResultHandlerASyncNXPG2XResetReadProtectAnyASync = m_pResultHandlerASyncNXPG2XResetReadProtectAnyASync;
 
       if (null != pResultHandlerASyncNXPG2XResetReadProtectAnyASync) {
-        pResultHandlerASyncNXPG2XResetReadProtectAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncNXPG2XResetReadProtectAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -530,12 +530,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncNXPG2XChangeEASAnyASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncNXPG2XChangeEASAnyASync pResultHandlerASyncNXPG2XChangeEASAnyASync = m_pResultHandlerASyncNXPG2XChangeEASAnyASync;
 
       if (null != pResultHandlerASyncNXPG2XChangeEASAnyASync) {
-        pResultHandlerASyncNXPG2XChangeEASAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncNXPG2XChangeEASAnyASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion
@@ -573,12 +573,12 @@ namespace RRU4DotNet {
     }
 
     unsafe void ResultHandlerASyncNXPG2XEASAlarmASyncNative(global::tComingGoingFlag enComingGoingFlag, Byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag) {
-      tEPCListEntry[] asEPCList = MakeManagedArrayOfList(pstEPCList);
+      tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 
       tDelegateResultHandlerASyncNXPG2XEASAlarmASync pResultHandlerASyncNXPG2XEASAlarmASync = m_pResultHandlerASyncNXPG2XEASAlarmASync;
 
       if (null != pResultHandlerASyncNXPG2XEASAlarmASync) {
-        pResultHandlerASyncNXPG2XEASAlarmASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, asEPCList);
+        pResultHandlerASyncNXPG2XEASAlarmASync(this, (tComingGoingFlag)enComingGoingFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
       }
     }
     #endregion

@@ -916,8 +916,8 @@ namespace RRU4DotNet
 		public unsafe tReaderErrorCode ASyncAuthenticateAny(uint udwPassword, byte ubCSI, UInt16 uwMessageBitLength, byte[] rgubMessage)
 		{
 		  int nMessageLength;
-		  uint uwMessageLength;
-		  byte* rgubMessageData = null;
+		  uint udwMessageLength;
+		  byte* pubMessage = null;
 		  tReaderErrorCode enReaderErrorCode;
 		  if (m_pPort != null)
 		  {
@@ -934,7 +934,7 @@ namespace RRU4DotNet
 			}
 			// Starts as the array length so an empty or null message leaves this at zero, which
 			// the match check below relies on.
-			uwMessageLength = (uint)(nMessageLength);
+			udwMessageLength = (uint)(nMessageLength);
 
 			// Perform range check
 			if (nMessageLength != 0)
@@ -946,13 +946,13 @@ namespace RRU4DotNet
 			  {
 				// Only the bytes covered by the bit length are copied to native memory; any extra
 				// trailing bytes in the caller's array are ignored.
-				uwMessageLength = (uint)((uwMessageBitLength + 7) / 8);
-				rgubMessageData = (byte*)Module1.malloc(uwMessageLength);
-				if ((rgubMessageData != null))
+				udwMessageLength = (uint)((uwMessageBitLength + 7) / 8);
+				pubMessage = (byte*)Module1.malloc(udwMessageLength);
+				if ((pubMessage != null))
 				{
-				  IntPtr pMessage = (IntPtr)rgubMessageData;
+				  IntPtr pMessage = (IntPtr)pubMessage;
 				  // Copy bytes to data area
-				  System.Runtime.InteropServices.Marshal.Copy(rgubMessage, 0, pMessage, (int)uwMessageLength);
+				  System.Runtime.InteropServices.Marshal.Copy(rgubMessage, 0, pMessage, (int)udwMessageLength);
 				}
 				else
 				{
@@ -965,7 +965,7 @@ namespace RRU4DotNet
 			  }
 			}
 			// Check if parameters match
-			if ((uwMessageBitLength != 0) && (uwMessageLength == 0))
+			if ((uwMessageBitLength != 0) && (udwMessageLength == 0))
 			{
 			  enReaderErrorCode = tReaderErrorCode.REC_WrongParameters;
 			}
@@ -974,7 +974,7 @@ namespace RRU4DotNet
 			  if (tReaderErrorCode.REC_NoError == enReaderErrorCode)
 			  {
 				// Call C++ wrapper
-				if (m_pPort->ASyncAuthenticateAny(udwPassword, ubCSI, uwMessageBitLength, rgubMessageData))
+				if (m_pPort->ASyncAuthenticateAny(udwPassword, ubCSI, uwMessageBitLength, pubMessage))
 				{
 				  enReaderErrorCode = tReaderErrorCode.REC_CommunicationError;
 				}
@@ -985,7 +985,7 @@ namespace RRU4DotNet
 			  }
 			}
 			// Free message buffer
-			Module1.free(rgubMessageData);
+			Module1.free(pubMessage);
 		  }
 		  else
 		  {

@@ -49,7 +49,7 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerSyncAuthenticateSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			// The field is read once into a local. A concurrent Set call that clears it between
 			// the null check and the call therefore cannot make the call go through null.
 			var handler = m_pResultHandlerSyncAuthenticateSpecific;
@@ -58,7 +58,7 @@ namespace RRU4DotNet
 				// The native result flag and the extended result byte are cast straight to the
 				// managed enum types. This relies on the managed values matching the native ones
 				// one for one.
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -102,11 +102,11 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerSyncUntraceableAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncUntraceableAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -138,11 +138,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncReadBufferAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncReadBufferAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -181,11 +181,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncReadBufferSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncReadBufferSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -203,30 +203,29 @@ namespace RRU4DotNet
 			{
 				enReturnValue = tReaderErrorCode.REC_NoError;
 				ushort* pBuffer = null;
-				int udwWordCount;
+				int iWordCount;
 				// A null array counts the same as an empty one. Either way zero words are sent and
 				// the buffer pointer stays null.
 				if (null == rguwData)
 				{
-					udwWordCount = 0;
+					iWordCount = 0;
 				}
 				else
 				{
-					udwWordCount = rguwData.Length;
+					iWordCount = rguwData.Length;
 				}
-				if (0 != udwWordCount)
+				if (0 != iWordCount)
 				{
 					// The count is later narrowed to a byte, so at most 255 words are allowed. For
 					// example, 256 words give WrongParameters instead of wrapping to a count of 0.
-					if (255 >= udwWordCount)
+					if (255 >= iWordCount)
 					{
 						// The size is given in bytes, two per word. For example, 4 words allocate
 						// 8 bytes.
-						pBuffer = (ushort*)Module1.malloc((uint)(udwWordCount * sizeof(ushort)));
+						pBuffer = (ushort*)Module1.malloc((uint)(iWordCount * sizeof(ushort)));
 						if (null != pBuffer)
 						{
-							IntPtr pData = (IntPtr)pBuffer;
-							for (int i = 0; i < udwWordCount; i++)
+							for (int i = 0; i < iWordCount; i++)
 							{
 								// Words are copied one at a time into unmanaged memory, so the
 								// native call never sees the managed array.
@@ -251,7 +250,7 @@ namespace RRU4DotNet
 				{
 					// The cast to byte is lossless here because the count was limited to 255
 					// above.
-					enReturnValue = m_pPort->SyncReadAfterWriteAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)udwWordCount, pBuffer) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+					enReturnValue = m_pPort->SyncReadAfterWriteAny(udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iWordCount, pBuffer) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 				}
 				// Runs on every path inside the port check: after a send, after a rejected count,
 				// or after a failed allocation. When the pointer is still null, the standard C
@@ -280,11 +279,11 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerSyncReadAfterWriteAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncReadAfterWriteAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -302,11 +301,11 @@ namespace RRU4DotNet
 			{
 				enReturnValue = tReaderErrorCode.REC_NoError;
 				ushort* puwEPC = MakeNativeEPC(pEPC, ref enReturnValue);
-				int udwWordCount;
-				ushort* pBuffer = MakeNativeArray(rguwData, out udwWordCount, ref enReturnValue);
+				int iWordCount;
+				ushort* pBuffer = MakeNativeArray(rguwData, out iWordCount, ref enReturnValue);
 				if (tReaderErrorCode.REC_NoError == enReturnValue)
 				{
-					enReturnValue = pPort->SyncReadAfterWriteSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)udwWordCount, pBuffer) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+					enReturnValue = pPort->SyncReadAfterWriteSpecific(pEPC.GetEPCWordLength(), puwEPC, udwPassword, (global::tTagMemoryBank)enTagMemoryBank, udwWordPointer, (byte)iWordCount, pBuffer) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 				}
 				Module1.free(puwEPC);
 				Module1.free(pBuffer);
@@ -326,11 +325,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncReadAfterWriteSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncReadAfterWriteSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -349,23 +348,23 @@ namespace RRU4DotNet
 				// succeeds.
 				byte* pMessage = null;
 				uint udwMessageMaxByteLength;
-				int MessageLengthInBytes;
+				int iMessageLength;
 				// A null message array counts the same as an empty one.
 				if (null == rgubMessage)
 				{
-					MessageLengthInBytes = 0;
+					iMessageLength = 0;
 				}
 				else
 				{
-					MessageLengthInBytes = rgubMessage.Length;
+					iMessageLength = rgubMessage.Length;
 				}
 				// With an empty array this stays 0, which the bit-length check below depends on.
-				udwMessageMaxByteLength = (uint)MessageLengthInBytes;
-				if (0 != MessageLengthInBytes)
+				udwMessageMaxByteLength = (uint)iMessageLength;
+				if (0 != iMessageLength)
 				{
 					// The array must hold at least the bit length rounded up to whole bytes. For
 					// example, 12 bits need (12 + 7) >> 3 = 2 bytes, and 16 bits need 2 bytes.
-					if ((uint)MessageLengthInBytes >= (uwMessageBitLength + 7) >> 3)
+					if ((uint)iMessageLength >= (uwMessageBitLength + 7) >> 3)
 					{
 						// Only the rounded-up byte count is allocated and copied. For example, a
 						// 10-byte array with a bit length of 20 copies just 3 bytes, and the extra
@@ -434,11 +433,11 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerSyncReadAndAuthenticateAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncReadAndAuthenticateAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -479,11 +478,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncReadAndAuthenticateSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncReadAndAuthenticateSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -522,11 +521,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncUntraceableSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncUntraceableSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -560,11 +559,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncSJ5511ActivateSecureModeAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncSJ5511ActivateSecureModeAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -603,11 +602,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncSJ5511ActivateSecureModeSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncSJ5511ActivateSecureModeSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -625,24 +624,24 @@ namespace RRU4DotNet
 				// SyncReadAndAuthenticateAny, this command has no form without data.
 				if (null != rgubR96)
 				{
-					byte* pDestination;
-					int MessageLengthInBytes = rgubR96.Length;
+					byte* pubR96;
+					int iR96Length = rgubR96.Length;
 					// The array must be exactly 3 + 9 = 12 bytes. Both shorter and longer arrays
 					// give WrongParameters.
-					if ((3 + 9) == MessageLengthInBytes)
+					if ((3 + 9) == iR96Length)
 					{
 						// Exactly 12 bytes are allocated, matching the length check above.
-						pDestination = (byte*)Module1.malloc((3 + 9) * sizeof(byte));
-						if (null != pDestination)
+						pubR96 = (byte*)Module1.malloc((3 + 9) * sizeof(byte));
+						if (null != pubR96)
 						{
-							IntPtr pData = (IntPtr)pDestination;
+							IntPtr pData = (IntPtr)pubR96;
 							Marshal.Copy(rgubR96, 0, pData, (3 + 9));
 							// The command is sent only after the bytes have been copied into
 							// unmanaged memory.
-							enReturnValue = m_pPort->SyncSJ5511AuthenticateOBUAny(udwPassword, bTC, ubRFU, pDestination) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
+							enReturnValue = m_pPort->SyncSJ5511AuthenticateOBUAny(udwPassword, bTC, ubRFU, pubR96) ? (tReaderErrorCode.REC_CommunicationError) : (tReaderErrorCode.REC_NoError);
 							// Freed right after the call, inside the branch that allocated it, so
 							// the buffer is freed exactly once.
-							Module1.free(pDestination);
+							Module1.free(pubR96);
 						}
 						else
 						{
@@ -681,11 +680,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncSJ5511AuthenticateOBUAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncSJ5511AuthenticateOBUAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -732,11 +731,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncSJ5511AuthenticateOBUSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncSJ5511AuthenticateOBUSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -777,11 +776,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncWriteEPCSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncWriteEPCSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -820,11 +819,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncWriteEPCToSingleTagNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncWriteEPCToSingleTag;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -858,11 +857,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncNXPG2XReadProtectAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncNXPG2XReadProtectAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -901,11 +900,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncNXPG2XReadProtectSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncNXPG2XReadProtectSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -937,11 +936,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncNXPG2XResetReadProtectAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncNXPG2XResetReadProtectAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -980,11 +979,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncNXPG2XResetReadProtectSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncNXPG2XResetReadProtectSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -1018,11 +1017,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncNXPG2XChangeEASAnyNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncNXPG2XChangeEASAny;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -1061,11 +1060,11 @@ namespace RRU4DotNet
 		}
 		private unsafe void ResultHandlerSyncNXPG2XChangeEASSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncNXPG2XChangeEASSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -1104,11 +1103,11 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerSyncNXPG2XEASAlarmNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncNXPG2XEASAlarm;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 
@@ -1151,11 +1150,11 @@ namespace RRU4DotNet
 		/// </summary>
 		private unsafe void ResultHandlerSyncRSSILedBarSpecificNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
 		{
-			tEPCListEntry[] _EPCListEntry = MakeManagedArrayOfList(pstEPCList);
+			tEPCListEntry[] rgstEPCList = MakeManagedArrayOfList(pstEPCList);
 			var handler = m_pResultHandlerSyncRSSILedBarSpecific;
 			if (null != handler)
 			{
-				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, _EPCListEntry);
+				handler(this, (tResultFlag)enResultFlag, (tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
 			}
 		}
 	}
