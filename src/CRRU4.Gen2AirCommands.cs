@@ -168,7 +168,7 @@ namespace RRU4DotNet
                 // The count goes to the native call as a single byte, so at most 255 words can be
                 // sent. Longer arrays are rejected here rather than silently truncated by the
                 // cast.
-                if (lenArrayData <= 255)
+                if (lenArrayData <= System.Byte.MaxValue)
                 {
                    // Allocates two bytes per 16-bit word on the native heap. For example, 3 words
                    // need 3 << 1 = 6 bytes. The length was checked against 255 just above, so the
@@ -176,11 +176,11 @@ namespace RRU4DotNet
                    pguwData = (System.UInt16 *)Module1.malloc((uint)(lenArrayData << 1));
                    if (pguwData != null)
                    {
-                      System.IntPtr dst = (System.IntPtr)(void *)pguwData;
+                      System.IntPtr intPtrData = (System.IntPtr)(void *)pguwData;
                       // The cast through object reinterprets the UInt16[] as Int16[]. The CLR
                       // allows this because both element types have the same size, so each word's
                       // bit pattern is copied unchanged, including values above 0x7FFF.
-                      Marshal.Copy((System.Int16[])(object)rguwData, 0, dst, lenArrayData);
+                      Marshal.Copy((System.Int16[])(object)rguwData, 0, intPtrData, lenArrayData);
                    }
                    else
                       rv = tReaderErrorCode.REC_NoMemory;
@@ -201,7 +201,7 @@ namespace RRU4DotNet
 
              // Runs on every path inside the initialized branch, including when the buffer was
              // never allocated and the pointer is still null.
-             Module1.free((void *)(pguwData));
+             Module1.free(pguwData);
           }
           else
              rv = tReaderErrorCode.REC_NotInitialized;
@@ -423,8 +423,8 @@ namespace RRU4DotNet
                         pgubMessage = (System.Byte *)Module1.malloc(lenArrayMessage);
                         if (pgubMessage != null)
                         {
-                           System.IntPtr dst = (System.IntPtr)(void *)pgubMessage;
-                           Marshal.Copy(rgubMessage, 0, dst, (int)lenArrayMessage);
+                           System.IntPtr intPtrMessage = (System.IntPtr)(void *)pgubMessage;
+                           Marshal.Copy(rgubMessage, 0, intPtrMessage, (int)lenArrayMessage);
                         }
                         else
                            rv = tReaderErrorCode.REC_NoMemory;
@@ -498,16 +498,15 @@ namespace RRU4DotNet
           {
              if (rgubR96 != null)
              {
-                int lenArrayR96 = rgubR96.Length;
                 // The R96 parameter must be exactly 12 bytes, which is 96 bits. Any other length,
                 // or null, gives REC_WrongParameters before any allocation is made.
-                if (12 == lenArrayR96)
+                if (12 == rgubR96.Length)
                 {
                    System.Byte *pgubR96 = (System.Byte *)Module1.malloc(12);
                    if (pgubR96 != null)
                    {
-                      System.IntPtr dst = (System.IntPtr)(void *)pgubR96;
-                      Marshal.Copy(rgubR96, 0, dst, 12);
+                      System.IntPtr intPtrR96 = (System.IntPtr)(void *)pgubR96;
+                      Marshal.Copy(rgubR96, 0, intPtrR96, 12);
                       if (m_pPort->TxSJ5511AuthenticateOBU(uwHandle, bTC, ubRFU, pgubR96))
                          rv = tReaderErrorCode.REC_CommunicationError;
                       else
@@ -577,15 +576,14 @@ namespace RRU4DotNet
           {
              if (rgubR96 != null)
              {
-                int lenArrayR96 = rgubR96.Length;
                 // The same 12-byte (96-bit) rule applies here as in TxSJ5511AuthenticateOBU.
-                if (12 == lenArrayR96)
+                if (12 == rgubR96.Length)
                 {
                    System.Byte *pgubR96 = (System.Byte *)Module1.malloc(12);
                    if (pgubR96 != null)
                    {
-                      System.IntPtr dst = (System.IntPtr)(void *)pgubR96;
-                      Marshal.Copy(rgubR96, 0, dst, 12);
+                      System.IntPtr intPtrR96 = (System.IntPtr)(void *)pgubR96;
+                      Marshal.Copy(rgubR96, 0, intPtrR96, 12);
                       if (m_pPort->OpenNoninventoriedTagAndSJ5511AuthenticateOBU(ubFlags, bTC, ubRFU, pgubR96))
                          rv = tReaderErrorCode.REC_CommunicationError;
                       else
@@ -658,8 +656,8 @@ namespace RRU4DotNet
                         pgubData = (System.Byte *)Module1.malloc(lenArrayData);
                         if (pgubData != null)
                         {
-                           System.IntPtr dst = (System.IntPtr)(void *)pgubData;
-                           Marshal.Copy(rgubData, 0, dst, (int)lenArrayData);
+                           System.IntPtr intPtrData = (System.IntPtr)(void *)pgubData;
+                           Marshal.Copy(rgubData, 0, intPtrData, (int)lenArrayData);
                         }
                         else
                            rv = tReaderErrorCode.REC_NoMemory;

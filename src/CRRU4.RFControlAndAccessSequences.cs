@@ -357,11 +357,11 @@ namespace RRU4DotNet
         /// </summary>
         private unsafe void ResultHandlerOpenNoninventoriedTagNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
         {
-            RRU4DotNet.tEPCListEntry[] pInt1EPCList = RRU4DotNet.CRRU4.MakeManagedArrayOfList(pstEPCList);
+            RRU4DotNet.tEPCListEntry[] rgstEPCList = RRU4DotNet.CRRU4.MakeManagedArrayOfList(pstEPCList);
             RRU4DotNet.CRRU4.tDelegateResultHandlerOpenNoninventoriedTag pResultHandlerOpenNoninventoriedTag = m_pResultHandlerOpenNoninventoriedTag;
             // The extended result byte is cast straight to the flag mask enum, so bits the enum
             // does not define pass through unchanged.
-            pResultHandlerOpenNoninventoriedTag?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tExtendedResultFlagMask)ubExtendedResultFlag, pInt1EPCList);
+            pResultHandlerOpenNoninventoriedTag?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
         }
 
         /// <summary>
@@ -395,9 +395,9 @@ namespace RRU4DotNet
 
         private unsafe void ResultHandlerOpenSpecificTagNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
         {
-            RRU4DotNet.tEPCListEntry[] pInt1EPCList = RRU4DotNet.CRRU4.MakeManagedArrayOfList(pstEPCList);
+            RRU4DotNet.tEPCListEntry[] rgstEPCList = RRU4DotNet.CRRU4.MakeManagedArrayOfList(pstEPCList);
             RRU4DotNet.CRRU4.tDelegateResultHandlerOpenSpecificTag pResultHandlerOpenSpecificTag = m_pResultHandlerOpenSpecificTag;
-            pResultHandlerOpenSpecificTag?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tExtendedResultFlagMask)ubExtendedResultFlag, pInt1EPCList);
+            pResultHandlerOpenSpecificTag?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
         }
 
         /// <summary>
@@ -421,9 +421,9 @@ namespace RRU4DotNet
 
         private unsafe void ResultHandlerDirectBulkGetEPCsNative(global::tResultFlag enResultFlag, byte ubExtendedResultFlag, stEPCListEntry* pstEPCList, CPort* pPort, void* pTag)
         {
-            RRU4DotNet.tEPCListEntry[] pInt1EPCList = RRU4DotNet.CRRU4.MakeManagedArrayOfList(pstEPCList);
+            RRU4DotNet.tEPCListEntry[] rgstEPCList = RRU4DotNet.CRRU4.MakeManagedArrayOfList(pstEPCList);
             RRU4DotNet.CRRU4.tDelegateResultHandlerDirectBulkGetEPCs pResultHandlerDirectBulkGetEPCs = m_pResultHandlerDirectBulkGetEPCs;
-            pResultHandlerDirectBulkGetEPCs?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tExtendedResultFlagMask)ubExtendedResultFlag, pInt1EPCList);
+            pResultHandlerDirectBulkGetEPCs?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tExtendedResultFlagMask)ubExtendedResultFlag, rgstEPCList);
         }
 
         /// <summary>
@@ -510,10 +510,10 @@ namespace RRU4DotNet
         {
             unsafe
             {
-                global::RRU4DotNet.tReaderErrorCode eReaderErrorCode;
+                global::RRU4DotNet.tReaderErrorCode enReaderErrorCode;
                 if (m_pPort != null)
                 {
-                    eReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_NoError;
+                    enReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_NoError;
                     byte* pubMask = null;
                     // A null mask is treated the same as an empty array.
                     uint udwMaskByteLength = (uint)(rgubMask?.Length ?? 0);
@@ -524,7 +524,7 @@ namespace RRU4DotNet
                         // rejected.
                         if (udwMaskByteLength < (uint)((ubMaskBitLength + 7) >> 3))
                         {
-                            eReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_WrongParameters;
+                            enReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_WrongParameters;
                         }
                         else
                         {
@@ -544,7 +544,7 @@ namespace RRU4DotNet
                             {
                                 // The mask pointer stays null here, so the command is not sent and
                                 // the call below is skipped.
-                                eReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_NoMemory;
+                                enReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_NoMemory;
                             }
                         }
                     }
@@ -553,13 +553,13 @@ namespace RRU4DotNet
                     // this test with a zero byte count.
                     if ((0 != ubMaskBitLength) && (0 == udwMaskByteLength))
                     {
-                        eReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_WrongParameters;
+                        enReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_WrongParameters;
                     }
-                    else if (global::RRU4DotNet.tReaderErrorCode.REC_NoError == eReaderErrorCode)
+                    else if (global::RRU4DotNet.tReaderErrorCode.REC_NoError == enReaderErrorCode)
                     {
                         // The command is sent only when validation and the allocation both
                         // succeeded; otherwise the earlier error code is returned.
-                        eReaderErrorCode = (m_pPort->TxGen2CommandSelect(ubTarget, ubAction, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubMaskBitLength, pubMask) ? global::RRU4DotNet.tReaderErrorCode.REC_CommunicationError : global::RRU4DotNet.tReaderErrorCode.REC_NoError);
+                        enReaderErrorCode = (m_pPort->TxGen2CommandSelect(ubTarget, ubAction, (global::tTagMemoryBank)enTagMemoryBank, udwPointer, ubMaskBitLength, pubMask) ? global::RRU4DotNet.tReaderErrorCode.REC_CommunicationError : global::RRU4DotNet.tReaderErrorCode.REC_NoError);
                     }
                     // Runs on every path, including the error paths where pubMask is still null,
                     // so the buffer is freed after the native call whatever the outcome.
@@ -567,12 +567,12 @@ namespace RRU4DotNet
                 }
                 else
                 {
-                    eReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_NotInitialized;
+                    enReaderErrorCode = global::RRU4DotNet.tReaderErrorCode.REC_NotInitialized;
                 }
                 // Keeps the instance alive until after the native call and the free, so the
                 // finalizer cannot run in between.
                 global::System.GC.KeepAlive(this);
-                return eReaderErrorCode;
+                return enReaderErrorCode;
             }
         }
 
@@ -707,18 +707,18 @@ namespace RRU4DotNet
         {
             // The array is always ubWordCount long, even when puwData is null, so its length
             // reflects the count the reader reported and not how many words were actually copied.
-            ushort[] pInt1Data = new ushort[ubWordCount];
+            ushort[] rguwData = new ushort[ubWordCount];
             if (0 != ubWordCount && puwData != null)
             {
-                for (int i = 0; i < (int)ubWordCount; i++)
+                for (int i = 0; i < ubWordCount; i++)
                 {
                     // Reads exactly ubWordCount words, so the native buffer has to hold at least
                     // that many.
-                    pInt1Data[i] = puwData[i];
+                    rguwData[i] = puwData[i];
                 }
             }
             RRU4DotNet.CRRU4.tDelegateResultHandlerTxGen2CommandRead pResultHandlerTxGen2CommandRead = m_pResultHandlerTxGen2CommandRead;
-            pResultHandlerTxGen2CommandRead?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tTagErrorCode)enTagErrorCode, uwHandle, pInt1Data);
+            pResultHandlerTxGen2CommandRead?.Invoke(this, (RRU4DotNet.tResultFlag)enResultFlag, (RRU4DotNet.tTagErrorCode)enTagErrorCode, uwHandle, rguwData);
         }
     }
 }
