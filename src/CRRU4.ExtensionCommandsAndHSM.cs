@@ -11,18 +11,18 @@ namespace RRU4DotNet {
         /// </summary>
         public unsafe tReaderErrorCode ReaderCustomCommand(UInt16 uwCommandId, byte[] rgubData) {
             int iByteArraySize;
-            byte* pulDataBuffer;
+            byte* pubDataBuffer;
             tReaderErrorCode returnValue;
             if(null != m_pPort) {
                 returnValue = tReaderErrorCode.REC_NoError;
-                pulDataBuffer = null;
+                pubDataBuffer = null;
                 if(null != rgubData) { iByteArraySize = rgubData.Length; }
                 else { iByteArraySize = 0; }
                 if(0 != iByteArraySize) {
-                    pulDataBuffer = (byte*)Module1.malloc((UInt32)iByteArraySize);
-                    if(null != pulDataBuffer) {
-                        IntPtr intPtr = new IntPtr((void*)pulDataBuffer);
-                        Marshal.Copy(rgubData, 0, intPtr, iByteArraySize);
+                    pubDataBuffer = (byte*)Module1.malloc((UInt32)iByteArraySize);
+                    if(null != pubDataBuffer) {
+                        IntPtr pDataBuffer = new IntPtr(pubDataBuffer);
+                        Marshal.Copy(rgubData, 0, pDataBuffer, iByteArraySize);
                     }
                     else {
                         returnValue = tReaderErrorCode.REC_NoMemory;
@@ -31,16 +31,16 @@ namespace RRU4DotNet {
                 // The native call is skipped if allocation failed, so a null buffer is never sent
                 // with a non-zero length.
                 if(tReaderErrorCode.REC_NoError == returnValue) {
-                    if(m_pPort->ReaderCustomCommand(uwCommandId, pulDataBuffer, (UInt32)iByteArraySize)) {
+                    if(m_pPort->ReaderCustomCommand(uwCommandId, pubDataBuffer, (UInt32)iByteArraySize)) {
                         returnValue = tReaderErrorCode.REC_CommunicationError;
                     }
                     else {
                         returnValue = tReaderErrorCode.REC_NoError;
                     }
                 }
-                // Runs on both success and failure. pulDataBuffer is null when nothing was
+                // Runs on both success and failure. pubDataBuffer is null when nothing was
                 // allocated, and free accepts null.
-                Module1.free(pulDataBuffer);
+                Module1.free(pubDataBuffer);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;
@@ -192,13 +192,12 @@ namespace RRU4DotNet {
         public void SetResultHandlerGetUptimeInSeconds(tDelegateResultHandlerGetUptimeInSeconds pResultHandlerGetUptimeInSeconds) { m_pResultHandlerGetUptimeInSeconds = pResultHandlerGetUptimeInSeconds; }
 
         /// <summary>
-        /// The value passed on is named udwMilliseconds although this is the seconds request. It is
-        /// forwarded unchanged, with no conversion.
+        /// The seconds value is forwarded unchanged, with no conversion.
         /// </summary>
-        private unsafe void ResultHandlerGetUptimeInSecondsNative(global::tResultFlag enResultFlag, UInt32 udwMilliseconds, CPort* pPort, void* pTag) {
+        private unsafe void ResultHandlerGetUptimeInSecondsNative(global::tResultFlag enResultFlag, UInt32 udwSeconds, CPort* pPort, void* pTag) {
             tDelegateResultHandlerGetUptimeInSeconds pResultHandler = m_pResultHandlerGetUptimeInSeconds;
             if(null != pResultHandler) {
-                pResultHandler(this, (tResultFlag)enResultFlag, udwMilliseconds);
+                pResultHandler(this, (tResultFlag)enResultFlag, udwSeconds);
             }
         }
         /// <summary>
@@ -207,29 +206,29 @@ namespace RRU4DotNet {
         /// </summary>
         public unsafe tReaderErrorCode KBRPTInterProcComm(UInt16 uwClientId, byte[] rgubData) {
             int iByteArraySize;
-            byte* pulDataBuffer;
+            byte* pubDataBuffer;
             tReaderErrorCode returnValue;
             if(null != m_pPort) {
                 returnValue = tReaderErrorCode.REC_NoError;
-                pulDataBuffer = null;
+                pubDataBuffer = null;
                 if(null != rgubData) { iByteArraySize = rgubData.Length; }
                 else { iByteArraySize = 0; }
                 if(0 != iByteArraySize) {
-                    pulDataBuffer = (byte*)Module1.malloc((UInt32)iByteArraySize);
-                    if(null != pulDataBuffer) {
-                        IntPtr intPtr = new IntPtr((void*)pulDataBuffer);
-                        Marshal.Copy(rgubData, 0, intPtr, iByteArraySize);
+                    pubDataBuffer = (byte*)Module1.malloc((UInt32)iByteArraySize);
+                    if(null != pubDataBuffer) {
+                        IntPtr pDataBuffer = new IntPtr(pubDataBuffer);
+                        Marshal.Copy(rgubData, 0, pDataBuffer, iByteArraySize);
                     }
                     else {
                         returnValue = tReaderErrorCode.REC_NoMemory;
                     }
                 }
                 if(tReaderErrorCode.REC_NoError == returnValue) {
-                    if(m_pPort->KBRPTInterProcComm(uwClientId, pulDataBuffer, (UInt32)iByteArraySize)) {
+                    if(m_pPort->KBRPTInterProcComm(uwClientId, pubDataBuffer, (UInt32)iByteArraySize)) {
                         returnValue = tReaderErrorCode.REC_CommunicationError;
                     }
                 }
-                Module1.free(pulDataBuffer);
+                Module1.free(pubDataBuffer);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;
@@ -658,8 +657,8 @@ namespace RRU4DotNet {
                 if(0 != iPlaintextLength) {
                     pubPlaintext = (byte*)Module1.malloc((uint)iPlaintextLength);
                     if(null != pubPlaintext) {
-                        IntPtr intPtr = new IntPtr((void*)pubPlaintext);
-                        Marshal.Copy(rgubPlaintext, 0, intPtr, iPlaintextLength);
+                        IntPtr pPlaintext = new IntPtr(pubPlaintext);
+                        Marshal.Copy(rgubPlaintext, 0, pPlaintext, iPlaintextLength);
                     }
                     else {
                         returnValue = tReaderErrorCode.REC_NoMemory;
@@ -675,8 +674,8 @@ namespace RRU4DotNet {
                     if(255 >= iIVLength) {
                         pubIV = (byte*)Module1.malloc((uint)iIVLength);
                         if(null != pubIV) {
-                            IntPtr intPtr = new IntPtr((void*)pubIV);
-                            Marshal.Copy(rgubIV, 0, intPtr, iIVLength);
+                            IntPtr pIV = new IntPtr(pubIV);
+                            Marshal.Copy(rgubIV, 0, pIV, iIVLength);
                         }
                         else {
                             returnValue = tReaderErrorCode.REC_NoMemory;
@@ -695,8 +694,8 @@ namespace RRU4DotNet {
                     if(255 >= iKeyDiversificationLength) {
                         pubKeyDiversification = (byte*)Module1.malloc((uint)iKeyDiversificationLength);
                         if(null != pubKeyDiversification) {
-                            IntPtr intPtr = new IntPtr((void*)pubKeyDiversification);
-                            Marshal.Copy(rgubDiversificationData, 0, intPtr, iKeyDiversificationLength);
+                            IntPtr pKeyDiversification = new IntPtr(pubKeyDiversification);
+                            Marshal.Copy(rgubDiversificationData, 0, pKeyDiversification, iKeyDiversificationLength);
                         }
                         else {
                             returnValue = tReaderErrorCode.REC_NoMemory;
@@ -776,8 +775,8 @@ namespace RRU4DotNet {
                 if(0 != iCiphertextLength) {
                     pubCiphertext = (byte*)Module1.malloc((uint)iCiphertextLength);
                     if(null != pubCiphertext) {
-                        IntPtr intPtr = new IntPtr((void*)pubCiphertext);
-                        Marshal.Copy(rgubCiphertext, 0, intPtr, iCiphertextLength);
+                        IntPtr pCiphertext = new IntPtr(pubCiphertext);
+                        Marshal.Copy(rgubCiphertext, 0, pCiphertext, iCiphertextLength);
                     }
                     else {
                         returnValue = tReaderErrorCode.REC_NoMemory;
@@ -790,8 +789,8 @@ namespace RRU4DotNet {
                     if(255 >= iIVLength) {
                         pubIV = (byte*)Module1.malloc((uint)iIVLength);
                         if(null != pubIV) {
-                            IntPtr intPtr = new IntPtr((void*)pubIV);
-                            Marshal.Copy(rgubIV, 0, intPtr, iIVLength);
+                            IntPtr pIV = new IntPtr(pubIV);
+                            Marshal.Copy(rgubIV, 0, pIV, iIVLength);
                         }
                         else {
                             returnValue = tReaderErrorCode.REC_NoMemory;
@@ -807,8 +806,8 @@ namespace RRU4DotNet {
                     if(255 >= iKeyDiversificationLength) {
                         pubKeyDiversification = (byte*)Module1.malloc((uint)iKeyDiversificationLength);
                         if(null != pubKeyDiversification) {
-                            IntPtr intPtr = new IntPtr((void*)pubKeyDiversification);
-                            Marshal.Copy(rgubDiversificationData, 0, intPtr, iKeyDiversificationLength);
+                            IntPtr pKeyDiversification = new IntPtr(pubKeyDiversification);
+                            Marshal.Copy(rgubDiversificationData, 0, pKeyDiversification, iKeyDiversificationLength);
                         }
                         else {
                             returnValue = tReaderErrorCode.REC_NoMemory;
@@ -937,25 +936,25 @@ namespace RRU4DotNet {
         /// </summary>
         public unsafe tReaderErrorCode HSMAuthenticate(byte[] rgubSignedChallenge) {
             int iSignedChallengeByteArraySize;
-            byte* pulSignedChallengeBuffer;
+            byte* pubSignedChallengeBuffer;
             tReaderErrorCode returnValue;
             if(null != m_pPort) {
                 returnValue = tReaderErrorCode.REC_NoError;
-                pulSignedChallengeBuffer = null;
+                pubSignedChallengeBuffer = null;
                 if(null != rgubSignedChallenge) { iSignedChallengeByteArraySize = rgubSignedChallenge.Length; }
                 else { iSignedChallengeByteArraySize = 0; }
                 if(0 != iSignedChallengeByteArraySize) {
-                    pulSignedChallengeBuffer = (byte*)Module1.malloc((UInt32)iSignedChallengeByteArraySize);
-                    if(null != pulSignedChallengeBuffer) {
-                        IntPtr intPtr = new IntPtr((void*)pulSignedChallengeBuffer);
-                        Marshal.Copy(rgubSignedChallenge, 0, intPtr, iSignedChallengeByteArraySize);
+                    pubSignedChallengeBuffer = (byte*)Module1.malloc((UInt32)iSignedChallengeByteArraySize);
+                    if(null != pubSignedChallengeBuffer) {
+                        IntPtr pSignedChallengeBuffer = new IntPtr(pubSignedChallengeBuffer);
+                        Marshal.Copy(rgubSignedChallenge, 0, pSignedChallengeBuffer, iSignedChallengeByteArraySize);
                     }
                     else {
                         returnValue = tReaderErrorCode.REC_NoMemory;
                     }
                 }
                 if(tReaderErrorCode.REC_NoError == returnValue) {
-                    if(m_pPort->HSMAuthenticate(pulSignedChallengeBuffer, (UInt32)iSignedChallengeByteArraySize)) {
+                    if(m_pPort->HSMAuthenticate(pubSignedChallengeBuffer, (UInt32)iSignedChallengeByteArraySize)) {
                         returnValue = tReaderErrorCode.REC_CommunicationError;
                     }
                     else {
@@ -964,7 +963,7 @@ namespace RRU4DotNet {
                 }
                 // Freed whether or not the send succeeded. The pointer is null when nothing was
                 // allocated.
-                Module1.free(pulSignedChallengeBuffer);
+                Module1.free(pubSignedChallengeBuffer);
             }
             else {
                 returnValue = tReaderErrorCode.REC_NotInitialized;

@@ -17,24 +17,24 @@ namespace RRU4DotNet
             if (null != m_pPort)
             {
                 enResult = tReaderErrorCode.REC_NoError;
-                Int32 dwTemp;
+                Int32 dwPublicCertificateLength;
                 Byte* pubPublicCertificateTemp = null;
                 if (null != rgubPublicCertificate)
                 {
-                    dwTemp = (Int32)rgubPublicCertificate.Length;
+                    dwPublicCertificateLength = rgubPublicCertificate.Length;
                 }
                 else
                 {
-                    dwTemp = 0;
+                    dwPublicCertificateLength = 0;
                 }
                 // A null or empty certificate is not rejected. The native call then receives a
                 // null pointer with a length of 0.
-                if (0 != dwTemp)
+                if (0 != dwPublicCertificateLength)
                 {
-                    pubPublicCertificateTemp = (Byte*)Module1.malloc((UInt32)dwTemp);
+                    pubPublicCertificateTemp = (Byte*)Module1.malloc((UInt32)dwPublicCertificateLength);
                     if (null != pubPublicCertificateTemp)
                     {
-                        Marshal.Copy(rgubPublicCertificate, 0, (IntPtr)pubPublicCertificateTemp, dwTemp);
+                        Marshal.Copy(rgubPublicCertificate, 0, (IntPtr)pubPublicCertificateTemp, dwPublicCertificateLength);
 
                     }
                     else
@@ -47,7 +47,7 @@ namespace RRU4DotNet
                 {
                     // The native call returns true on failure, so a true result maps to
                     // REC_CommunicationError and false maps to REC_NoError.
-                    if (m_pPort->HSM_SetPublicCertificate(pubPublicCertificateTemp, (UInt32)dwTemp))
+                    if (m_pPort->HSM_SetPublicCertificate(pubPublicCertificateTemp, (UInt32)dwPublicCertificateLength))
                     {
                         enResult = tReaderErrorCode.REC_CommunicationError;
                     }
@@ -93,34 +93,34 @@ namespace RRU4DotNet
             if (null != m_pPort)
             {
                 enResult = tReaderErrorCode.REC_NoError;
-                Int32 dwTemp;
+                Int32 dwWrappingKeyLength;
                 Byte* pubWrappingKeyTemp = null;
-                Int32 dwTemp2;
+                Int32 dwIVLength;
                 Byte* pubIVTemp = null;
                 if (null != rgubWrappingKey)
                 {
-                    dwTemp = (Int32)rgubWrappingKey.Length;
+                    dwWrappingKeyLength = rgubWrappingKey.Length;
                 }
                 else
                 {
-                    dwTemp = 0;
+                    dwWrappingKeyLength = 0;
                 }
                 if (null != rgubIV)
                 {
-                    dwTemp2 = (Int32)rgubIV.Length;
+                    dwIVLength = rgubIV.Length;
                 }
                 else
                 {
-                    dwTemp2 = 0;
+                    dwIVLength = 0;
                 }
                 // A null or empty wrapping key is passed on as a null pointer with a length of 0,
                 // not rejected.
-                if (0 != dwTemp)
+                if (0 != dwWrappingKeyLength)
                 {
-                    pubWrappingKeyTemp = (Byte*)Module1.malloc((UInt32)dwTemp);
+                    pubWrappingKeyTemp = (Byte*)Module1.malloc((UInt32)dwWrappingKeyLength);
                     if (null != pubWrappingKeyTemp)
                     {
-                        Marshal.Copy(rgubWrappingKey, 0, (IntPtr)pubWrappingKeyTemp, dwTemp);
+                        Marshal.Copy(rgubWrappingKey, 0, (IntPtr)pubWrappingKeyTemp, dwWrappingKeyLength);
 
                     }
                     else
@@ -130,19 +130,19 @@ namespace RRU4DotNet
                 }
                 // The IV is copied only if the key copy succeeded, so a failed key allocation is
                 // never followed by a second allocation.
-                if (0 != dwTemp2)
+                if (0 != dwIVLength)
                 {
                     if (tReaderErrorCode.REC_NoError == enResult)
                     {
                         // The IV length must fit the byte-sized length argument of the native
                         // call. A 256-byte IV would wrap to 0, so lengths above 255 are rejected
                         // with REC_WrongParameters.
-                        if (((UInt32)255) >= dwTemp2)
+                        if (((UInt32)255) >= dwIVLength)
                         {
-                            pubIVTemp = (Byte*)Module1.malloc((UInt32)dwTemp2);
+                            pubIVTemp = (Byte*)Module1.malloc((UInt32)dwIVLength);
                             if (null != pubIVTemp)
                             {
-                                Marshal.Copy(rgubIV, 0, (IntPtr)pubIVTemp, dwTemp2);
+                                Marshal.Copy(rgubIV, 0, (IntPtr)pubIVTemp, dwIVLength);
 
                             }
                             else
@@ -161,7 +161,7 @@ namespace RRU4DotNet
                 {
                     // The native call returns true on failure. The IV length is narrowed to a byte
                     // here, which is why it was limited to 255 above.
-                    if (m_pPort->HSM_SetWrappingKey(pubWrappingKeyTemp, (UInt32)dwTemp, pubIVTemp, (byte)dwTemp2, (global::tHSMWrappingAlgorithm)enHSMWrappingAlgorithm))
+                    if (m_pPort->HSM_SetWrappingKey(pubWrappingKeyTemp, (UInt32)dwWrappingKeyLength, pubIVTemp, (byte)dwIVLength, (global::tHSMWrappingAlgorithm)enHSMWrappingAlgorithm))
                     {
                         enResult = tReaderErrorCode.REC_CommunicationError;
                     }
@@ -206,34 +206,34 @@ namespace RRU4DotNet
             if (null != m_pPort)
             {
                 enResult = tReaderErrorCode.REC_NoError;
-                Int32 dwTemp;
+                Int32 dwAESKeyLength;
                 Byte* pubAESKeyTemp = null;
-                Int32 dwTemp2;
+                Int32 dwIVLength;
                 Byte* pubIVTemp = null;
                 if (null != rgubAESKey)
                 {
-                    dwTemp = (Int32)rgubAESKey.Length;
+                    dwAESKeyLength = rgubAESKey.Length;
                 }
                 else
                 {
-                    dwTemp = 0;
+                    dwAESKeyLength = 0;
                 }
                 if (null != rgubIV)
                 {
-                    dwTemp2 = (Int32)rgubIV.Length;
+                    dwIVLength = rgubIV.Length;
                 }
                 else
                 {
-                    dwTemp2 = 0;
+                    dwIVLength = 0;
                 }
                 // A null or empty AES key is passed on as a null pointer with a length of 0, not
                 // rejected.
-                if (0 != dwTemp)
+                if (0 != dwAESKeyLength)
                 {
-                    pubAESKeyTemp = (Byte*)Module1.malloc((UInt32)dwTemp);
+                    pubAESKeyTemp = (Byte*)Module1.malloc((UInt32)dwAESKeyLength);
                     if (null != pubAESKeyTemp)
                     {
-                        Marshal.Copy(rgubAESKey, 0, (IntPtr)pubAESKeyTemp, dwTemp);
+                        Marshal.Copy(rgubAESKey, 0, (IntPtr)pubAESKeyTemp, dwAESKeyLength);
 
                     }
                     else
@@ -243,19 +243,19 @@ namespace RRU4DotNet
                 }
                 // The IV is copied only if the key copy succeeded, so a failed key allocation is
                 // never followed by a second allocation.
-                if (0 != dwTemp2)
+                if (0 != dwIVLength)
                 {
                     if (tReaderErrorCode.REC_NoError == enResult)
                     {
                         // The IV length must fit the byte-sized length argument of the native
                         // call. A 256-byte IV would wrap to 0, so lengths above 255 are rejected
                         // with REC_WrongParameters.
-                        if (((UInt32)255) >= dwTemp2)
+                        if (((UInt32)255) >= dwIVLength)
                         {
-                            pubIVTemp = (Byte*)Module1.malloc((UInt32)dwTemp2);
+                            pubIVTemp = (Byte*)Module1.malloc((UInt32)dwIVLength);
                             if (null != pubIVTemp)
                             {
-                                Marshal.Copy(rgubIV, 0, (IntPtr)pubIVTemp, dwTemp2);
+                                Marshal.Copy(rgubIV, 0, (IntPtr)pubIVTemp, dwIVLength);
 
                             }
                             else
@@ -275,7 +275,7 @@ namespace RRU4DotNet
                     // The native call returns true on failure. The IV length is narrowed to a byte
                     // here, which is why it was limited to 255 above; for example, a 16-byte IV is
                     // passed as 16.
-                    if (m_pPort->HSM_SetAESKey(ubKeyIndex, pubAESKeyTemp, (UInt32)dwTemp, pubIVTemp, (byte)dwTemp2, (global::tHSMWrappingAlgorithm)enHSMWrappingAlgorithm))
+                    if (m_pPort->HSM_SetAESKey(ubKeyIndex, pubAESKeyTemp, (UInt32)dwAESKeyLength, pubIVTemp, (byte)dwIVLength, (global::tHSMWrappingAlgorithm)enHSMWrappingAlgorithm))
                     {
                         enResult = tReaderErrorCode.REC_CommunicationError;
                     }
@@ -454,8 +454,8 @@ namespace RRU4DotNet
                 Byte* pubMACTemp = (Byte*)Module1.malloc(6);
                 if (null != pubMACTemp)
                 {
-                    IntPtr pubMACTemp2 = (IntPtr)pubMACTemp;
-                    Marshal.Copy(rgubMAC, 0, pubMACTemp2, rgubMAC.Length);
+                    IntPtr pMAC = (IntPtr)pubMACTemp;
+                    Marshal.Copy(rgubMAC, 0, pMAC, rgubMAC.Length);
                     // Any earlier search object is destroyed and replaced by a new one for this
                     // broadcast, which also ends a search that was running.
                     Monitor.Enter(m_csSearchReaderIP);
@@ -465,18 +465,18 @@ namespace RRU4DotNet
                         pSearchReaderIPTemp->DeleteMe();
                         Module1.delete(pSearchReaderIPTemp, 112);
                     }
-                    CSearchReaderIP* pSearchReaderIPTemp2 = (CSearchReaderIP*)Module1.@new(112);
+                    CSearchReaderIP* pNewSearchReaderIP = (CSearchReaderIP*)Module1.@new(112);
                     Boolean bCreated = false;
                     try
                     {
-                        if (null != pSearchReaderIPTemp2)
+                        if (null != pNewSearchReaderIP)
                         {
-                            pSearchReaderIPTemp2 = pSearchReaderIPTemp2->Create();
-                            RegisterResultHandlers(pSearchReaderIPTemp2);
+                            pNewSearchReaderIP = pNewSearchReaderIP->Create();
+                            RegisterResultHandlers(pNewSearchReaderIP);
                         }
                         else
                         {
-                            pSearchReaderIPTemp2 = null;
+                            pNewSearchReaderIP = null;
                         }
                         bCreated = true;
                     }
@@ -486,12 +486,12 @@ namespace RRU4DotNet
                         // allocation is released before the exception propagates.
                         if (!bCreated)
                         {
-                            Module1.delete(pSearchReaderIPTemp2, 112);
+                            Module1.delete(pNewSearchReaderIP, 112);
                         }
                     }
                     // The new object is stored before Init so that a later StopSearchReaderIP or
                     // broadcast call can delete it.
-                    m_pSearchReaderIP = pSearchReaderIPTemp2;
+                    m_pSearchReaderIP = pNewSearchReaderIP;
                     // The beep is sent only when Init succeeds and the send succeeds, because both
                     // native calls return true on failure; if Init fails, the send is never
                     // attempted and the result is REC_CommunicationError.
@@ -508,7 +508,7 @@ namespace RRU4DotNet
                     // which is why the MAC is passed by ref.
                     if (tReaderErrorCode.REC_NoError == enResult)
                     {
-                        Marshal.Copy(pubMACTemp2, rgubMAC, 0, 6);
+                        Marshal.Copy(pMAC, rgubMAC, 0, 6);
                     }
                     Module1.free(pubMACTemp);
                 }
@@ -534,8 +534,8 @@ namespace RRU4DotNet
                 Byte* pubMACTemp = (Byte*)Module1.malloc(6);
                 if (null != pubMACTemp)
                 {
-                    IntPtr pubMACTemp2 = (IntPtr)pubMACTemp;
-                    Marshal.Copy(rgubMAC, 0, pubMACTemp2, rgubMAC.Length);
+                    IntPtr pMAC = (IntPtr)pubMACTemp;
+                    Marshal.Copy(rgubMAC, 0, pMAC, rgubMAC.Length);
                     // Any earlier search object is destroyed and replaced by a new one for this
                     // broadcast, which also ends a search that was running.
                     Monitor.Enter(m_csSearchReaderIP);
@@ -545,18 +545,18 @@ namespace RRU4DotNet
                         pSearchReaderIPTemp->DeleteMe();
                         Module1.delete(pSearchReaderIPTemp, 112);
                     }
-                    CSearchReaderIP* pSearchReaderIPTemp2 = (CSearchReaderIP*)Module1.@new(112);
+                    CSearchReaderIP* pNewSearchReaderIP = (CSearchReaderIP*)Module1.@new(112);
                     Boolean bCreated = false;
                     try
                     {
-                        if (null != pSearchReaderIPTemp2)
+                        if (null != pNewSearchReaderIP)
                         {
-                            pSearchReaderIPTemp2 = pSearchReaderIPTemp2->Create();
-                            RegisterResultHandlers(pSearchReaderIPTemp2);
+                            pNewSearchReaderIP = pNewSearchReaderIP->Create();
+                            RegisterResultHandlers(pNewSearchReaderIP);
                         }
                         else
                         {
-                            pSearchReaderIPTemp2 = null;
+                            pNewSearchReaderIP = null;
                         }
                         bCreated = true;
                     }
@@ -566,10 +566,10 @@ namespace RRU4DotNet
                         // allocation is released before the exception propagates.
                         if (!bCreated)
                         {
-                            Module1.delete(pSearchReaderIPTemp2, 112);
+                            Module1.delete(pNewSearchReaderIP, 112);
                         }
                     }
-                    m_pSearchReaderIP = pSearchReaderIPTemp2;
+                    m_pSearchReaderIP = pNewSearchReaderIP;
                     // The blink is sent only when Init succeeds and the send succeeds, because
                     // both native calls return true on failure; if Init fails, the send is never
                     // attempted and the result is REC_CommunicationError.
@@ -586,7 +586,7 @@ namespace RRU4DotNet
                     // which is why the MAC is passed by ref.
                     if (tReaderErrorCode.REC_NoError == enResult)
                     {
-                        Marshal.Copy(pubMACTemp2, rgubMAC, 0, 6);
+                        Marshal.Copy(pMAC, rgubMAC, 0, 6);
                     }
                     Module1.free(pubMACTemp);
                 }
