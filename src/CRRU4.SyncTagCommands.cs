@@ -421,7 +421,7 @@ namespace RRU4DotNet
 		/// Result of SyncReadDataSpecific, reported through the same native callback scheme as the
 		/// Any command's.
 		/// </summary>
-		public delegate void tDelegateResultHandlerSyncReadDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
+		public delegate void tDelegateResultHandlerSyncReadDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncReadDataSpecific(tDelegateResultHandlerSyncReadDataSpecific pResultHandlerSyncReadDataSpecific)
 		{
@@ -945,7 +945,7 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncWriteMaskedDataAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
+		public delegate void tDelegateResultHandlerSyncWriteMaskedDataAny(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncWriteMaskedDataAny(tDelegateResultHandlerSyncWriteMaskedDataAny pResultHandlerSyncWriteMaskedDataAny)
 		{
@@ -1019,7 +1019,7 @@ namespace RRU4DotNet
 			return enRC;
 		}
 
-		public delegate void tDelegateResultHandlerSyncWriteMaskedDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enuExtendedResultFlag, tEPCListEntry[] rgstEPCList);
+		public delegate void tDelegateResultHandlerSyncWriteMaskedDataSpecific(CRRU4 Sender, tResultFlag enResultFlag, tExtendedResultFlagMask enExtendedResultFlag, tEPCListEntry[] rgstEPCList);
 
 		public void SetResultHandlerSyncWriteMaskedDataSpecific(tDelegateResultHandlerSyncWriteMaskedDataSpecific pResultHandlerSyncWriteMaskedDataSpecific)
 		{
